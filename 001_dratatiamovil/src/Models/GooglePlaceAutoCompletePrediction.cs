@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace dratatia.movil.Models
+{
+    /// <summary>
+    /// One Places autocomplete suggestion; PlaceId feeds the details lookup.
+    /// </summary>
+    public class GooglePlaceAutoCompletePrediction
+    {
+        [JsonProperty("description")]
+        public string Description { get; set; }
+
+        [JsonProperty("id")]
+        public string Id { get; set; }
+
+        [JsonProperty("place_id")]
+        public string PlaceId { get; set; }
+
+        [JsonProperty("reference")]
+        public string Reference { get; set; }
+
+        [JsonProperty("structured_formatting")]
+        public StructuredFormatting StructuredFormatting { get; set; }
+    }
+
+    public class StructuredFormatting
+    {
+        [JsonProperty("main_text")]
+        public string MainText { get; set; }
+
+        [JsonProperty("secondary_text")]
+        public string SecondaryText { get; set; }
+    }
+
+    /// <summary>
+    /// Autocomplete reply; Status should be checked before reading the predictions.
+    /// </summary>
+    public class GooglePlaceAutoCompleteResult
+    {
+        [JsonProperty("status")]
+        public string Status { get; set; }
+        [JsonProperty("predictions")]
+        public List<GooglePlaceAutoCompletePrediction> AutoCompletePlaces { get; set; }
+    }
+}

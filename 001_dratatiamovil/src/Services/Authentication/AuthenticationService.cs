@@ -1,0 +1,154 @@
+using System;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+
+using Xamarin.Forms;
+using Xamarin.Essentials;
+
+using dratatia.movil.ViewModels.Base;
+using dratatia.movil.Models;
+using System.Linq;
+using dratatia.movil.ViewModels.Services;
+using dratatia.movil.Services.Request;
+using dratatia.movil.Helpers;
+
+namespace dratatia.movil.Services.Authentication
+{
+    public class AuthenticationService : IAuthenticationService
+    {
+        private readonly IRequestService requestService;
+        public bool IsAuthenticated
+        {
+            get
+            {
+                // Signed in only means a non-empty token is stored; expiry is not checked.
+                return !string.IsNullOrEmpty(AppSettings.Token); 
+            }
+        }
+
+        private readonly Uri authUri = new Uri(AppSettings.AuthenticationEndPoint);
+        private readonly Uri baseUri = new Uri(AppSettings.BaseURL );
+
+        public AuthenticationService()
+        {
+            requestService = Locator.Instance.Resolve<IRequestService>();
+        }
+
+        public async Task<bool> LoginAsync(string userName, string password, string playerId)
+        {
+            bool autenticado = false;
+            try
+            {
+                //Login a la API
+                TokenModel responseToken = await AcquireTokenAsync(userName, password, playerId);
+                // With an empty token, nothing is stored and the profile is not loaded.
+                if (!string.IsNullOrEmpty(responseToken.Token))
+                {
+                    //Consumir API para cargar el objeto Usuario
+                    string uriMethod = authUri.ToString() + "usuario";
+
+                    // The token is stored before the profile request because that request
+                    // authenticates with AppSettings.Token. From here on IsAuthenticated is true,
+                    // even if a later step fails.
+                    AppSettings.Token = responseToken.Token;
+                    Application.Current.Properties["_Token"] = responseToken.Token;
+
+                    // Only the first role is kept; the count check keeps FirstOrDefault from
+                    // returning null.
+                    if (responseToken.RolUsuarios.Count > 0)
+                    {
+                        AppSettings.RolId = responseToken.RolUsuarios.FirstOrDefault().RolId;
+                        // This id comes from a claim inside the token rather than from the role
+                        // list. A value that cannot convert to a long throws and ends up in the
+                        // catch below.
+                        AppSettings.UsuarioEmpresaAplicacionRolIdUnico = Convert.ToInt64(
+                            UtilCrossPlataform.DecodeJWT(responseToken.Token, "UsuarioEmpresaAplicacionRolId"));
+                    }
+
+                    Usuario userLogin = await requestService.GetAsync<Usuario>(uriMethod, AppSettings.Token, false);
+                    if (userLogin != null)
+                    {
+                        AppSettings.UsuarioId = userLogin.UsuarioId;
+                        AppSettings.SetModelo(userLogin);
+                    };
+                    
+                }
+
+                autenticado = true;
+            }
+            catch (Exception)
+            {
+                // Every failure becomes a ServiceAuthenticationException with no content or inner
+                // exception. This includes network errors and a null token response.
+                throw new ServiceAuthenticationException();
+            }
+            
+            return await Task.FromResult(autenticado);
+        }
+
+        public Task<bool> UserIsAuthenticatedAndValidAsync()
+        {
+            if (!IsAuthenticated)
+                return Task.FromResult(false);
+            
+            return Task.FromResult(true);
+        }
+
+        #region Private METHODS
+
+        private async Task<TokenModel> AcquireTokenAsync(string loginName, string password, string playerId)
+        {
+            // read identity values and create request body
+            string uriMethod = authUri.ToString() + "authenticate/login";
+            var body = new TokenRequest
+            {
+                UserName = loginName,
+                Password = password,
+                empAppId = AppSettings.EmpAppId,
+                sistemaOperativo = DeviceInfo.Platform.ToString(),
+                version = DeviceInfo.VersionString,
+                macAddr = UtilCrossPlataform.ObtenerMac(),
+                ipAddr = UtilCrossPlataform.ObtenerIp(),
+                playerId = playerId
+            };
+
+            // The login call sends an empty token because no session exists yet.
+            TokenModel response = await requestService.PostAsync<TokenRequest, TokenModel>(uriMethod, body, "");
+
+            return response;
+        }
+
+        private async Task HandleResponse(HttpResponseMessage response)
+        {
+            if (!response.IsSuccessStatusCode)
+            {
+                string content = await response.Content.ReadAsStringAsync();
+
+                // 401 and 403 raise a plain Exception, other failures an HttpRequestException,
+                // both carrying the response body.
+                if (response.StatusCode == System.Net.HttpStatusCode.Forbidden || response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                {
+                    throw new Exception(content);
+                }
+
+                throw new HttpRequestException(content);
+            }
+        }
+        #endregion
+    }
+
+    public class ServiceAuthenticationException : Exception
+    {
+        public string Content { get; }
+
+        public ServiceAuthenticationException()
+        { }
+
+        public ServiceAuthenticationException(string content)
+        {
+            Content = content;
+        }
+    }
+}

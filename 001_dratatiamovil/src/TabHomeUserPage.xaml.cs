@@ -1,0 +1,187 @@
+using FFImageLoading.Svg.Forms;
+using dratatia.movil.VistaModelos.Perfilado;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace dratatia.movil
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class TabHomeUserPage : ContentPage
+    {
+        public TabHomeUserPage()
+        {
+            InitializeComponent();
+            HandleReceivedMessages();
+        }
+
+        void HandleReceivedMessages()
+        {
+            // The message name must equal nameof(TickedMessage) on the sending side too, or this
+            // callback never runs.
+            MessagingCenter.Subscribe<TickedMessage>(this, nameof(TickedMessage), message =>
+            {
+                // MessagingCenter runs callbacks on the sender's thread, which may be a background
+                // thread, while UI elements may only be changed on the main thread.
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    ticket.Text = message.Message;
+                });
+            });
+            // The sender must use nameof(CancelledMessage) as the message name, as with the ticked
+            // message above.
+            MessagingCenter.Subscribe<CancelledMessage>(this, nameof(CancelledMessage), message =>
+            {
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    ticket.Text = "Cancelled";
+                });
+            });
+        }
+
+        /// <summary>
+        /// Sizes the first row to hold one member. The sender is the member's StackLayout from the
+        /// item template, which must contain an element named ImgAvatar and a label named
+        /// LbNombreCompleto. FindByName returns null for a missing name, and reading Height would
+        /// then throw. This row has no relationship label, so its height has one fewer term than
+        /// the rows below.
+        /// </summary>
+        private void FilaCero_SizeChanged(object sender, EventArgs e)
+        {
+            int cantidadMiembros = 1;
+            StackLayout localidadMiembroDesktop = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            double alturaImagenAvatar = svgCachedImage.Height;
+            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
+            double alturaApellidosLabel = apellidosLabel.Height;
+
+            // Adds 10 to the vertical margins as spacing. With Margin.Top 5 and Margin.Bottom 5
+            // the total is 20.
+            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+
+            // Example: an avatar 80 high and a name label 20 high with the margins above give 80 +
+            // 20 + 20 = 120.
+            double alturaTotal = alturaImagenAvatar + alturaApellidosLabel + margenTotal;
+            // The row is as wide as one member times the number of members, plus the horizontal
+            // margins counted once. With Width 100, one member and left/right margins of 5, the
+            // width is 110.
+            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+
+            ContenedorFilaCero.HeightRequest = alturaTotal;
+            LstFilaCero.WidthRequest = anchoTotal;
+        }
+
+        /// <summary>
+        /// Like the first row, but the template also needs LbRelacionFamiliar, and its height is
+        /// added.
+        /// </summary>
+        private void PrimeraFila_SizeChanged(object sender, EventArgs e)
+        {
+            int cantidadMiembros = 1;
+            StackLayout localidadMiembroDesktop = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            double alturaImagenAvatar = svgCachedImage.Height;
+            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            double alturaRelacionLabel = relacionLabel.Height;
+
+            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
+            double alturaApellidosLabel = apellidosLabel.Height;
+
+            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+
+            // Example: 80 + 16 + 20 + 20 = 136.
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
+            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+
+            ContenedorPrimeraFila.HeightRequest = alturaTotal;
+            LstPrimeraFila.WidthRequest = anchoTotal;
+        }
+
+        private void SegundaFila_SizeChanged(object sender, EventArgs e)
+        {
+            // Fixed number of members in this row. Rows are sized for 1, 1, 2, 2 and 3 members in
+            // turn.
+            int cantidadMiembros = 2;
+            StackLayout localidadMiembroDesktop = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            double alturaImagenAvatar = svgCachedImage.Height;
+            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            double alturaRelacionLabel = relacionLabel.Height;
+
+            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
+            double alturaApellidosLabel = apellidosLabel.Height;
+
+            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
+            // With Width 100 and margins of 5: 100 * 2 + 5 + 5 = 210.
+            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+
+            ContenedorSegundaFila.HeightRequest = alturaTotal;
+            LstSegundaFila.WidthRequest = anchoTotal;
+        }
+
+        private void TerceraFila_SizeChanged(object sender, EventArgs e)
+        {
+            int cantidadMiembros = 2;
+            StackLayout localidadMiembroDesktop = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            double alturaImagenAvatar = svgCachedImage.Height;
+            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            double alturaRelacionLabel = relacionLabel.Height;
+
+            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
+            double alturaApellidosLabel = apellidosLabel.Height;
+
+            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
+            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+
+            ContenedorTerceraFila.HeightRequest = alturaTotal;
+            LstTerceraFila.WidthRequest = anchoTotal;
+        }
+
+        private void CuartaFila_SizeChanged(object sender, EventArgs e)
+        {
+            // The fourth row holds three members, so with Width 100 and margins of 5 its width is
+            // 310.
+            int cantidadMiembros = 3;
+            StackLayout localidadMiembroDesktop = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            double alturaImagenAvatar = svgCachedImage.Height;
+            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            double alturaRelacionLabel = relacionLabel.Height;
+
+            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
+            double alturaApellidosLabel = apellidosLabel.Height;
+
+            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
+            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+
+            ContenedorCuartaFila.HeightRequest = alturaTotal;
+            LstCuartaFila.WidthRequest = anchoTotal;
+        }
+
+        void Aceptar_Clicked(System.Object sender, System.EventArgs e)
+        {
+            // The message name must match the one the long-running task service subscribes with.
+            // Otherwise the start request is ignored.
+            MessagingCenter.Send(new StartLongRunningTaskMessage(), "StartLongRunningTaskMessage");
+        }
+
+        void Detener_Clicked(System.Object sender, System.EventArgs e)
+        {
+            // The message name must match the stop subscription in the same way.
+            MessagingCenter.Send(new StopLongRunningTaskMessage(), "StopLongRunningTaskMessage");
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MessagingCenter.Unsubscribe<String, bool>("DireccionEditada", "DireccionEditada");
+        }
+    }
+}

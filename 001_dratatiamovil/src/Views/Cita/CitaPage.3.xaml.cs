@@ -1,0 +1,74 @@
+using dratatia.movil.Services.Implement;
+using dratatia.movil.Services.Interface;
+using dratatia.movil.ViewModels;
+using dratatia.movil.ViewModels.Cita;
+using dratatia.movil.ViewModels.Core;
+using dratatia.movil.Views.Cita.Popups;
+using dratatia.movil.Views.Core.Popups;
+using dratatia.movil.Views.HistoriaClinica.Popups;
+using Rg.Plugins.Popup.Extensions;
+using Syncfusion.DataSource.Extensions;
+using Syncfusion.SfListView.XForms;
+using UXDivers.Grial;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using XamForms.Controls.Calendar;
+
+namespace dratatia.movil.Views.Cita
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CitaPage : ContentPage
+    {
+        public CitaPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Template for an option the user can still pick. Each item becomes an unchecked checkbox
+        /// whose content is a label showing the item.
+        /// </summary>
+        private DataTemplate CreateOptionTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var label = new Label();
+                // Binding to "." shows the item itself, so items must display sensibly as text,
+                // such as plain strings.
+                label.SetBinding(Label.TextProperty, ".");
+                label.SetValue(Label.TextColorProperty, Color.White);
+                label.SetValue(View.MarginProperty, new Thickness(4, 0));
+
+                var checkbox = new Checkbox();
+                // Every row starts unchecked, and the state is not bound, so it does not follow
+                // the item.
+                checkbox.SetValue(Checkbox.IsCheckedProperty, false);
+                checkbox.SetValue(ContentView.ContentProperty, label);
+                return checkbox;
+            });
+        }
+
+        /// <summary>
+        /// Same layout as the option template but checked and locked; keep the label styling of
+        /// both in step.
+        /// </summary>
+        private DataTemplate CreateSelectedOptionTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var label = new Label();
+                label.SetBinding(Label.TextProperty, ".");
+                label.SetValue(Label.TextColorProperty, Color.White);
+                label.SetValue(View.MarginProperty, new Thickness(4, 0));
+
+                var checkbox = new Checkbox();
+                checkbox.SetValue(Checkbox.IsCheckedProperty, true);
+                // Input transparency ignores taps, so the user cannot clear the check.
+                checkbox.SetValue(VisualElement.InputTransparentProperty, true);
+                checkbox.SetValue(ContentView.ContentProperty, label);
+                return checkbox;
+            });
+        }
+    }
+}
