@@ -59,6 +59,8 @@ namespace dratatia.movil
         const int DefaultPrimeraEncuestaId = 6;
         const int DefaultUltimaEncuestaId = 6;
         const string DefaultMSPNumero = "171";
+        const string DefaultBRILALINNumero = "171";
+        const string DefaultGoogleMapsURL = "https://maps.googleapis.com/maps/api/";
         const string DefaultNumeroEmergencia = "911";
         const int DefaultMinutosIntervaloTracking = 10;
         const int DefaultTipoDireccionId = 13;
@@ -155,6 +157,30 @@ namespace dratatia.movil
         {
             get => Preferences.Get(nameof(MSPNumero), DefaultMSPNumero);
             set => Preferences.Set(nameof(MSPNumero), value);
+        }
+
+        public static string BRILALINNumero
+        {
+            get => Preferences.Get(nameof(BRILALINNumero), DefaultBRILALINNumero);
+            set => Preferences.Set(nameof(BRILALINNumero), value);
+        }
+
+        /// <summary>
+        /// Dirección base de la API web de Google Maps, terminada en "maps/api/".
+        /// </summary>
+        public static string GoogleMapsURL
+        {
+            get => Preferences.Get(nameof(GoogleMapsURL), DefaultGoogleMapsURL);
+            set => Preferences.Set(nameof(GoogleMapsURL), value);
+        }
+
+        /// <summary>
+        /// Clave de la API web de Google Maps; vacía hasta que se configure.
+        /// </summary>
+        public static string GoogleMapsApiKey
+        {
+            get => Preferences.Get(nameof(GoogleMapsApiKey), string.Empty);
+            set => Preferences.Set(nameof(GoogleMapsApiKey), value);
         }
 
         public static string NumeroEmergencia

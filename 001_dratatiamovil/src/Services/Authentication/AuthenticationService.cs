@@ -10,7 +10,6 @@ using Xamarin.Essentials;
 using dratatia.movil.ViewModels.Base;
 using dratatia.movil.Models;
 using System.Linq;
-using dratatia.movil.ViewModels.Services;
 using dratatia.movil.Services.Request;
 using dratatia.movil.Helpers;
 
@@ -65,6 +64,7 @@ namespace dratatia.movil.Services.Authentication
                         // catch below.
                         AppSettings.UsuarioEmpresaAplicacionRolIdUnico = Convert.ToInt64(
                             UtilCrossPlataform.DecodeJWT(responseToken.Token, "UsuarioEmpresaAplicacionRolId"));
+                        AppSettings.UsuarioEmpresaAplicacionRolId = Convert.ToInt32(AppSettings.UsuarioEmpresaAplicacionRolIdUnico);
                     }
 
                     Usuario userLogin = await requestService.GetAsync<Usuario>(uriMethod, AppSettings.Token, false);
@@ -72,6 +72,11 @@ namespace dratatia.movil.Services.Authentication
                     {
                         AppSettings.UsuarioId = userLogin.UsuarioId;
                         AppSettings.SetModelo(userLogin);
+                        AppSettings.PersonaId = AppSettings.PacienteId = userLogin.PersonaId;
+                        AppSettings.EstablecimientoId = userLogin.EstablecimientoId;
+                        AppSettings.Persona = AppSettings.Paciente = string.Join(" ", new[] { userLogin.PrimerNombre, userLogin.SegundoNombre, userLogin.PrimerApellido, userLogin.SegundoApellido }.Where(n => !string.IsNullOrEmpty(n)));
+                        AppSettings.PacientePrimerNombre = userLogin.PrimerNombre;
+                        if (userLogin.Medico != null) AppSettings.SetModelo(userLogin.Medico);
                     };
                     
                 }
