@@ -160,7 +160,7 @@ namespace dratatia.movil.Helpers
             }
 
             IDialogService dialogService = Locator.Instance.Resolve<IDialogService>();
-            if (await dialogService.ShowConfirmAsync("Debe habilitar el permiso de " + permiso.ToString().ToLower() + " en la configuración de la aplicación. ¿Desea abrir la configuración?", "Permiso", "SI", "NO"))
+            if (await dialogService.ShowConfirmAsync("Debe habilitar el permiso en la configuración de la aplicación. ¿Desea abrir la configuración?", "Permiso", "SI", "NO"))
             {
                 CrossPermissions.Current.OpenAppSettings();
             }
