@@ -1,0 +1,9 @@
+namespace dratatia.movil
+{
+    /// <summary>
+    /// Mensaje que pide iniciar la tarea de larga duración
+    /// </summary>
+    public class StartLongRunningTaskMessage
+    {
+    }
+}
