@@ -1,0 +1,11 @@
+namespace dratatia.movil.ViewModels.Navigation
+{
+    /// <summary>
+    /// Tipos de opción del menú lateral
+    /// </summary>
+    public enum MenuItemType
+    {
+        General,
+        Logout
+    }
+}
