@@ -2075,6 +2075,12 @@ namespace dratatia.movil.Resx {
             }
         }
         
+        internal static string StringTitleWelcomeToGrial {
+            get {
+                return ResourceManager.GetString("StringTitleWelcomeToGrial", resourceCulture);
+            }
+        }
+        
         internal static string StringTotal {
             get {
                 return ResourceManager.GetString("StringTotal", resourceCulture);
