@@ -32,7 +32,7 @@ namespace dratatia.movil.Behaviors
         /// <summary>
         /// El elemento seleccionado es el parámetro del comando.
         /// </summary>
-        static void ComboBoxSelectionChanged(object sender, SelectionChangedEventArgs e)
+        static void ComboBoxSelectionChanged(object sender, Syncfusion.XForms.ComboBox.SelectionChangedEventArgs e)
         {
             var comboBox = sender as SfComboBox;
             ICommand command = GetItemSelectedCommand(comboBox);
