@@ -1,11 +1,8 @@
 using dratatia.movil.Views.Agenda;
-using dratatia.movil.Views.Publicidad;
 using Syncfusion.SfSchedule.XForms;
 using dratatia.movil.ViewModels;
 using Syncfusion.XForms.ComboBox;
-using dratatia.movil.Constantes;
 using dratatia.movil.Models;
-using dratatia.movil.Views.Establecimientos;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -14,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class AgendaUserPage : ContentPage
 	{
 		private static readonly Color ColorTextoItem = Color.FromHex("#5A5A5A");

@@ -1,7 +1,7 @@
 using Acr.UserDialogs;
-using dratatia.movil.ClassApp;
 using dratatia.movil.Services;
 using dratatia.movil.ViewModels;
+using dratatia.movil.ViewModels.Agenda;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -23,7 +23,6 @@ namespace dratatia.movil
     /// Ejemplo: Localizada en la carpeta del proyecto (<see href="/plugin/docs/OtrooEjemplo_Archivos/"/>)
     /// </para>
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AgendaUserPage : ContentPage
     {
         /// <summary>
@@ -47,36 +46,27 @@ namespace dratatia.movil
 
             //Asignar ViewModel
             BindingContext = vm;
+        }
 
-            // The device's local clock decides which month and year are loaded first.
-            var mesActual = DateTime.Now.Month;
-            var añoActual = DateTime.Now.Year;
+        private void LstHorarioM_ItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
+        {
+            // Tapping a morning slot clears the afternoon selection, so at most one slot is
+            // selected across both lists.
+            LstHorarioV.SelectedItem = null;
+        }
 
-            //Cargamos las agendas del mes y año actual
-            vm.EventAgendaPorMesYAño(mesActual, añoActual, this.Sche);
+        private void LstHorarioV_ItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
+        {
+            LstHorarioM.SelectedItem = null;
         }
 
         /// <summary>
-        /// Evento que se da cuando se toca una celda del calendario
-        /// <para>
-        /// Si el día tocado tiene agendas, muestra un aviso con la cantidad de agendas del día
-        /// </para>
+        /// Ajusta el alto del contenedor de días al alto de la tarjeta del día, sus márgenes y 10 de espacio
         /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void Schedule_OnCellTapped(object sender, Syncfusion.SfSchedule.XForms.CellTappedEventArgs e)
+        private void FrameDias_SizeChanged(object sender, EventArgs e)
         {
-            // Days with no appointments show no toast, so tapping an empty day gives no feedback
-            // at all.
-            if (e.Appointments.Count > 0)
-            {
-                //Cantidad de agendas en un día
-                string resumenCitasType = e.Appointments.Count + " agendas en el día.";
-                // DependencyService.Get returns null when a platform has no registered IToast
-                // implementation, and this call would then throw. The "verdeClaro" key is passed
-                // to that platform code as is.
-                DependencyService.Get<Interfaces.IToast>().ShowToastCentroColor(resumenCitasType, "verdeClaro");
-            }
+            var frame = (Frame)sender;
+            ContenedorDias.HeightRequest = frame.Height + frame.Margin.Top + frame.Margin.Bottom + 10;
         }
 
         /// <summary>

@@ -70,5 +70,23 @@ namespace dratatia.movil
             frame.SizeChanged += sizeChanged;
             return frame;
         }
+
+        /// <summary>
+        /// Ajusta el alto de la lista de horas de la mañana al alto de la hora más sus márgenes
+        /// </summary>
+        private void FrameHoraMat_SizeChanged(object sender, EventArgs e)
+        {
+            var frame = (Frame)sender;
+            LstHorarioM.HeightRequest = frame.Height + frame.Margin.Top + frame.Margin.Bottom;
+        }
+
+        /// <summary>
+        /// Ajusta el alto de la lista de horas de la tarde al alto de la hora más sus márgenes
+        /// </summary>
+        private void FrameHoraVes_SizeChanged(object sender, EventArgs e)
+        {
+            var frame = (Frame)sender;
+            LstHorarioV.HeightRequest = frame.Height + frame.Margin.Top + frame.Margin.Bottom;
+        }
     }
 }

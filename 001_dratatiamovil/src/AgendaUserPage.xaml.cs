@@ -1,6 +1,5 @@
 using dratatia.movil.Behaviors;
 using dratatia.movil.Services;
-using dratatia.movil.Services.Models;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.ComboBox;
@@ -14,6 +13,16 @@ namespace dratatia.movil
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AgendaUserPage : ContentPage
     {
+        private SfComboBox cbServicios;
+        private SfComboBox cbServiciosCalificacion;
+        private SfComboBox cbMotivos;
+        private SfComboBox cbEstablecimientoSalud;
+        private StackLayout ContenedorDias;
+        private StackLayout ContenedorHorasM;
+        private StackLayout ContenedorHorasV;
+        private SfListView LstHorarioM;
+        private SfListView LstHorarioV;
+
         /// <summary>
         /// Builds the page in code; the loading overlay is added to the grid last so it stacks over
         /// the content while PanelLoading is true.
@@ -108,7 +117,7 @@ namespace dratatia.movil
                 HeightRequest = 40,
                 TextSize = 16,
                 Watermark = "Selecciona un Servicio",
-                ItemTemplate = new DataTemplate(new ServicioItemTemplate { root = this }.LoadDataTemplate)
+                ItemTemplate = PlantillaServicios
             };
             cbServicios.SetBinding(ItemSelectedCommandComboBox.ItemSelectedCommandProperty, "SeleccionarServicioCommand");
             cbServicios.SetBinding(SfComboBox.DataSourceProperty, "Servicios");
@@ -125,7 +134,7 @@ namespace dratatia.movil
                 HeightRequest = 40,
                 TextSize = 16,
                 Watermark = "Selecciona un Servicio",
-                ItemTemplate = new DataTemplate(new ServicioCalificacionItemTemplate { root = this }.LoadDataTemplate)
+                ItemTemplate = PlantillaServiciosCalificacion
             };
             cbServiciosCalificacion.SetBinding(ItemSelectedCommandComboBox.ItemSelectedCommandProperty, "SeleccionarServicioCommand");
             cbServiciosCalificacion.SetBinding(SfComboBox.DataSourceProperty, "ServiciosCalificacion");
@@ -140,7 +149,7 @@ namespace dratatia.movil
                 HeightRequest = 50,
                 TextSize = 14,
                 Watermark = "Selecciona el motivo",
-                ItemTemplate = new DataTemplate(new MotivoItemTemplate { root = this }.LoadDataTemplate)
+                ItemTemplate = PlantillaMotivos
             };
             cbMotivos.SetBinding(ItemSelectedCommandComboBox.ItemSelectedCommandProperty, "SeleccionarMotivoCommand");
             cbMotivos.SetBinding(SfComboBox.DataSourceProperty, "MotivosServicio");
@@ -166,7 +175,7 @@ namespace dratatia.movil
                 HeightRequest = 40,
                 TextSize = 16,
                 Watermark = "Selecciona un Establecimiento de Salud",
-                ItemTemplate = new DataTemplate(new EstablecimientoItemTemplate { root = this }.LoadDataTemplate)
+                ItemTemplate = PlantillaEstablecimientoSalud
             };
             cbEstablecimientoSalud.SetBinding(ItemSelectedCommandComboBox.ItemSelectedCommandProperty, "SeleccionarESCommand");
             cbEstablecimientoSalud.SetBinding(SfComboBox.DataSourceProperty, "EstablecimientosSalud");
@@ -223,8 +232,8 @@ namespace dratatia.movil
                 HorizontalOptions = LayoutOptions.Center,
                 IsScrollingEnabled = true,
                 Orientation = Syncfusion.ListView.XForms.Orientation.Horizontal,
-                SelectedItemTemplate = new DataTemplate(new DiaSeleccionadoTemplate { root = this }.LoadDataTemplate),
-                ItemTemplate = new DataTemplate(new DiaItemTemplate { root = this }.LoadDataTemplate)
+                SelectedItemTemplate = PlantillaDiaColorPrincipal,
+                ItemTemplate = PlantillaDiaGris
             };
             diasListView.SetBinding(ItemTappedCommandSfListView.ItemTappedCommandProperty, "SeleccionarDiaCommand");
             diasListView.SetDynamicResource(SfListView.FocusBorderColorProperty, "PrimaryColor");
@@ -259,8 +268,8 @@ namespace dratatia.movil
                 IsScrollingEnabled = true,
                 Orientation = Syncfusion.ListView.XForms.Orientation.Horizontal,
                 SelectionBackgroundColor = Color.FromHex("#DADADA"),
-                SelectedItemTemplate = new DataTemplate(new HoraMananaSeleccionadaTemplate { root = this }.LoadDataTemplate),
-                ItemTemplate = new DataTemplate(new HoraMananaItemTemplate { root = this }.LoadDataTemplate)
+                SelectedItemTemplate = HoraMatSelectedTemplate,
+                ItemTemplate = HoraMatTemplate
             };
             LstHorarioM.SetBinding(ItemTappedCommandSfListView.ItemTappedCommandProperty, "SeleccionarHoraCommand");
             LstHorarioM.ItemTapped += LstHorarioM_ItemTapped;
@@ -291,8 +300,8 @@ namespace dratatia.movil
                 IsScrollingEnabled = true,
                 Orientation = Syncfusion.ListView.XForms.Orientation.Horizontal,
                 SelectionBackgroundColor = Color.FromHex("#DADADA"),
-                SelectedItemTemplate = new DataTemplate(new HoraTardeSeleccionadaTemplate { root = this }.LoadDataTemplate),
-                ItemTemplate = new DataTemplate(new HoraTardeItemTemplate { root = this }.LoadDataTemplate)
+                SelectedItemTemplate = HoraVesSelectedTemplate,
+                ItemTemplate = HoraVesTemplate
             };
             LstHorarioV.SetBinding(ItemTappedCommandSfListView.ItemTappedCommandProperty, "SeleccionarHoraCommand");
             LstHorarioV.ItemTapped += LstHorarioV_ItemTapped;
