@@ -8,8 +8,66 @@ namespace dratatia.movil
 
     public partial class TabHomeUserPage : ContentPage
     {
+        #region PlantillaPaciente
+        /// <summary>
+        /// Builds one card per family member: avatar, relationship and full name. The bindings
+        /// expect ImagenRelacionFamiliar, RelacionFamiliar and NombreCompleto, which
+        /// CargarPacientes fills on each PacientBD.
+        /// </summary>
+        private DataTemplate CrearPlantillaPaciente()
+        {
+            return new DataTemplate(() =>
+            {
+                var cuartaFila = new StackLayout
+                {
+                    StyleId = "CuartaFila",
+                    Margin = new Thickness(5),
+                    VerticalOptions = LayoutOptions.Start,
+                    WidthRequest = 150
+                };
+                // The width rule lives in CuartaFila_SizeChanged because the card's final width is
+                // only known after layout.
+                cuartaFila.SizeChanged += CuartaFila_SizeChanged;
+
+                var imgAvatar = new SvgCachedImage
+                {
+                    StyleId = "ImgAvatar",
+                    HeightRequest = 70,
+                    HorizontalOptions = LayoutOptions.Center
+                };
+                imgAvatar.SetBinding(CachedImage.SourceProperty, "ImagenRelacionFamiliar");
+                cuartaFila.Children.Add(imgAvatar);
+
+                var lbRelacionFamiliar = new Label
+                {
+                    StyleId = "LbRelacionFamiliar",
+                    FontAttributes = FontAttributes.Bold,
+                    HorizontalTextAlignment = TextAlignment.Center
+                };
+                lbRelacionFamiliar.SetBinding(Label.TextProperty, "RelacionFamiliar");
+                lbRelacionFamiliar.SetDynamicResource(Label.TextColorProperty, "SecundaryColor");
+                cuartaFila.Children.Add(lbRelacionFamiliar);
+
+                var lbNombreCompleto = new Label
+                {
+                    StyleId = "LbNombreCompleto",
+                    FontAttributes = FontAttributes.Bold,
+                    HorizontalTextAlignment = TextAlignment.Center
+                };
+                lbNombreCompleto.SetBinding(Label.TextProperty, "NombreCompleto");
+                cuartaFila.Children.Add(lbNombreCompleto);
+
+                return cuartaFila;
+            });
+        }
+        #endregion
+
         private sealed partial class SegundaFilaTemplate
         {
+            internal object[] parentValues;
+
+            internal TabHomeUserPage root;
+
             /// <summary>
             /// Builds one family-member card per call; each call returns a new StackLayout, so
             /// cards never share views. Children go in image, relationship, name order, which is
