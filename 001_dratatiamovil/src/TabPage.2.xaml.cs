@@ -34,11 +34,6 @@ namespace dratatia.movil
         StackLayout ContenedorSegundaFila;
         SfListView LstSegundaFila;
 
-        public TabPage()
-        {
-            InitializeComponent();
-        }
-
         void InitializeComponent()
         {
             BackgroundColor = Color.White;
@@ -81,11 +76,7 @@ namespace dratatia.movil
             };
             menuLista.SetBinding(ItemTappedCommandSfListView.ItemTappedCommandProperty, "MenuSelectedCommand");
             menuLista.SetBinding(SfListView.ItemsSourceProperty, "Items");
-            menuLista.ItemTemplate = new DataTemplate(new MenuItemTemplate
-            {
-                parentValues = new object[] { menuLista, menuContenedor, contenido, this },
-                root = this
-            }.LoadDataTemplate);
+            menuLista.ItemTemplate = CrearFondoTemplate();
             menuContenedor.Children.Add(menuLista);
             contenido.Children.Add(menuContenedor);
 
@@ -361,54 +352,34 @@ namespace dratatia.movil
             ContenedorCuartaFila = new StackLayout();
             ContenedorCuartaFila.SetBinding(VisualElement.IsVisibleProperty, "CuartaFilaIsVisible");
             LstCuartaFila = new SfListView();
-            ConfigurarListaNucleos(LstCuartaFila, "CuartaFilaNucleos", new CuartaFilaItemTemplate
-            {
-                parentValues = new object[] { LstCuartaFila, ContenedorCuartaFila, filas, this },
-                root = this
-            }.LoadDataTemplate);
+            ConfigurarListaNucleos(LstCuartaFila, "CuartaFilaNucleos", CrearCuartaFilaTemplate());
             ContenedorCuartaFila.Children.Add(LstCuartaFila);
             filas.Children.Add(ContenedorCuartaFila);
 
             ContenedorTerceraFila = new StackLayout();
             ContenedorTerceraFila.SetBinding(VisualElement.IsVisibleProperty, "TerceraFilaIsVisible");
             LstTerceraFila = new SfListView();
-            ConfigurarListaNucleos(LstTerceraFila, "TerceraFilaNucleos", new TerceraFilaItemTemplate
-            {
-                parentValues = new object[] { LstTerceraFila, ContenedorTerceraFila, filas, this },
-                root = this
-            }.LoadDataTemplate);
+            ConfigurarListaNucleos(LstTerceraFila, "TerceraFilaNucleos", CrearTerceraFilaTemplate());
             ContenedorTerceraFila.Children.Add(LstTerceraFila);
             filas.Children.Add(ContenedorTerceraFila);
 
             ContenedorFilaCero = new StackLayout();
             LstFilaCero = new SfListView();
-            ConfigurarListaNucleos(LstFilaCero, "FilaCeroNucleos", new FilaCeroItemTemplate
-            {
-                parentValues = new object[] { LstFilaCero, ContenedorFilaCero, filas, this },
-                root = this
-            }.LoadDataTemplate);
+            ConfigurarListaNucleos(LstFilaCero, "FilaCeroNucleos", new DataTemplate(LoadFilaCeroTemplate));
             ContenedorFilaCero.Children.Add(LstFilaCero);
             filas.Children.Add(ContenedorFilaCero);
 
             ContenedorPrimeraFila = new StackLayout();
             ContenedorPrimeraFila.SetBinding(VisualElement.IsVisibleProperty, "PrimeraFilaIsVisible");
             LstPrimeraFila = new SfListView();
-            ConfigurarListaNucleos(LstPrimeraFila, "PrimeraFilaNucleos", new PrimeraFilaItemTemplate
-            {
-                parentValues = new object[] { LstPrimeraFila, ContenedorPrimeraFila, filas, this },
-                root = this
-            }.LoadDataTemplate);
+            ConfigurarListaNucleos(LstPrimeraFila, "PrimeraFilaNucleos", new DataTemplate(LoadPrimeraFilaTemplate));
             ContenedorPrimeraFila.Children.Add(LstPrimeraFila);
             filas.Children.Add(ContenedorPrimeraFila);
 
             ContenedorSegundaFila = new StackLayout();
             ContenedorSegundaFila.SetBinding(VisualElement.IsVisibleProperty, "SegundaFilaIsVisible");
             LstSegundaFila = new SfListView();
-            ConfigurarListaNucleos(LstSegundaFila, "SegundaFilaNucleos", new SegundaFilaItemTemplate
-            {
-                parentValues = new object[] { LstSegundaFila, ContenedorSegundaFila, filas, this },
-                root = this
-            }.LoadDataTemplate);
+            ConfigurarListaNucleos(LstSegundaFila, "SegundaFilaNucleos", new DataTemplate(LoadSegundaFilaTemplate));
             ContenedorSegundaFila.Children.Add(LstSegundaFila);
             filas.Children.Add(ContenedorSegundaFila);
 
@@ -477,7 +448,7 @@ namespace dratatia.movil
                 return mensaje;
             }
 
-            void ConfigurarListaNucleos(SfListView lista, string itemsPath, Func<object> cargarPlantilla)
+            void ConfigurarListaNucleos(SfListView lista, string itemsPath, DataTemplate plantilla)
             {
                 lista.SetBinding(ItemTappedCommandSfListView.ItemTappedCommandProperty, "SeleccionarNucleoCommand");
                 lista.AutoFitMode = AutoFitMode.DynamicHeight;
@@ -488,7 +459,7 @@ namespace dratatia.movil
                 lista.Orientation = Syncfusion.ListView.XForms.Orientation.Horizontal;
                 lista.SelectionBackgroundColor = Color.FromHex("#04B4CC");
                 lista.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple;
-                lista.ItemTemplate = new DataTemplate(cargarPlantilla);
+                lista.ItemTemplate = plantilla;
             }
 
             SfButton CrearBotonNavegacion(string comando, LayoutOptions posicion, string icono)

@@ -1,8 +1,6 @@
 using FFImageLoading.Svg.Forms;
 using dratatia.movil.Behaviors;
 using dratatia.movil.Converters;
-using dratatia.movil.CustomRenderers;
-using dratatia.movil.Services.Interface;
 using dratatia.movil.ViewModels;
 using dratatia.movil.ViewModels.Base;
 using Rg.Plugins.Popup.Services;
@@ -10,6 +8,7 @@ using Syncfusion.XForms.Buttons;
 using System;
 using UXDivers.Grial;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil
@@ -92,6 +91,15 @@ namespace dratatia.movil
                 };
                 lbNombreCompleto.SetBinding(Label.TextProperty, "NombreCompleto");
                 fila.Children.Add(lbNombreCompleto);
+
+                // Each card gets its own name scope, as the other rows' cards do, so the size
+                // handler's FindByName finds this card's avatar and labels.
+                var nameScope = new NameScope();
+                NameScope.SetNameScope(fila, nameScope);
+                ((INameScope)nameScope).RegisterName(nombreFila, fila);
+                ((INameScope)nameScope).RegisterName("ImgAvatar", imgAvatar);
+                ((INameScope)nameScope).RegisterName("LbRelacionFamiliar", lbRelacionFamiliar);
+                ((INameScope)nameScope).RegisterName("LbNombreCompleto", lbNombreCompleto);
 
                 return fila;
             });

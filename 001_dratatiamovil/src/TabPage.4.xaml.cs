@@ -1,11 +1,9 @@
 using Autofac;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
-using dratatia.movil.Commands;
 using dratatia.movil.Converters;
 using dratatia.movil.Helpers;
 using dratatia.movil.Services;
-using dratatia.movil.Views.Extended;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Internals;

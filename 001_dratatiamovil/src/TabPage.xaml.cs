@@ -1,4 +1,3 @@
-using dratatia.movil.ViewModels.Directorio;
 using dratatia.movil.ViewModels.Navigation;
 using System;
 using Xamarin.Essentials;
