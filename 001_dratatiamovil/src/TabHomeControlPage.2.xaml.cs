@@ -9,15 +9,7 @@ namespace dratatia.movil
     public partial class TabHomeControlPage : ContentPage
     {
         #region private fields
-        #endregion
-        #region constructor
-        //---------------------
-        // Constructor
-        //---------------------
-        public TabHomeControlPage()
-        {
-            InitializeComponent();
-        }
+        Picker CalendarPicker;
         #endregion
 
         #region public methods
@@ -431,6 +423,24 @@ namespace dratatia.movil
                 return value;
 
             return null;
+        }
+
+        /// <summary>
+        /// Tile for the items whose IsNotification is true.
+        /// </summary>
+        private object CreateNotificationItemTemplate()
+        {
+            return new DashboardAppNotificationItemTemplate();
+        }
+
+        /// <summary>
+        /// Tile for the menu items: background image, icon, badge and title of each item.
+        /// </summary>
+        private object CreateMenuItemTemplate()
+        {
+            var dashboardItem = new DashboardVariantItemTemplate();
+            dashboardItem.SetDynamicResource(DashboardItemTemplateBase.TextColorProperty, "DashboardTextColor");
+            return dashboardItem;
         }
 
         private static GrialNavigationBar CreateNavigationBar()

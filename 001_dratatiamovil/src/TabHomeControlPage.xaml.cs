@@ -1,7 +1,6 @@
 using dratatia.movil.Controls;
 using dratatia.movil.Models;
 using dratatia.movil.Services;
-using dratatia.movil.ViewModels.Staff;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
