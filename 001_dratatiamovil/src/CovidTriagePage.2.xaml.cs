@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using dratatia.movil.Models;
 using dratatia.movil.Services;
-using dratatia.movil.Util;
 using dratatia.movil.ViewModels.Base;
 using UXDivers.Grial;
 using Xamarin.Forms;
@@ -9,13 +8,8 @@ using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CovidTriagePage : ContentPage
     {
-        public CovidTriagePage () {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// One row per question: name left, answer switch right.
         /// </summary>

@@ -122,7 +122,7 @@ namespace dratatia.movil
             var valoracionesList = new ListView
             {
                 Margin = new Thickness(20),
-                ItemTemplate = new DataTemplate(new ValoracionTemplate { root = this }.LoadDataTemplate),
+                ItemTemplate = CreateQuestionTemplate(),
                 Footer = new StackLayout
                 {
                     Orientation = StackOrientation.Vertical,
