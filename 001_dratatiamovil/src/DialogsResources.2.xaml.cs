@@ -31,7 +31,7 @@ namespace dratatia.movil
 
 			var actionSheetStyle = new Style(typeof(VisualElement));
 			actionSheetStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = new DynamicResource("CustomActionSheetBackgroundColor") });
-			actionSheetStyle.Setters.Add(new Setter { Property = Effects.BackgroundGradientProperty, Value = new DynamicResource("CustomActionSheetGradient") });
+			actionSheetStyle.Setters.Add(new Setter { Property = UXDivers.Grial.Effects.BackgroundGradientProperty, Value = new DynamicResource("CustomActionSheetGradient") });
 			Add("CustomActionSheetStyle", actionSheetStyle);
 
 			var listViewStyle = new Style(typeof(ListView));
@@ -83,11 +83,11 @@ namespace dratatia.movil
 
 		private Style CreateDialogButtonStyle(string baseStyleKey)
 		{
-			var style = new Style(typeof(Button));
+			var style = new Style(typeof(Xamarin.Forms.Button));
 			// The base style key must name a Button style already loaded, or the lookup throws.
 			style.BasedOn = (Style)GetStaticResource(baseStyleKey);
 			style.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = new DynamicResource("DialogsButtonHeightRequest") });
-			style.Setters.Add(new Setter { Property = Button.CornerRadiusProperty, Value = new DynamicResource("DialogsButtonCornerRadius") });
+			style.Setters.Add(new Setter { Property = Xamarin.Forms.Button.CornerRadiusProperty, Value = new DynamicResource("DialogsButtonCornerRadius") });
 			style.Setters.Add(new Setter { Property = VisualElement.WidthRequestProperty, Value = new DynamicResource("DialogsButtonWidthRequest") });
 			return style;
 		}
