@@ -1,30 +1,17 @@
-using dratatia.movil.Services.Implement;
-using dratatia.movil.Services.Interface;
 using dratatia.movil.ViewModels;
 using dratatia.movil.ViewModels.Cita;
-using dratatia.movil.ViewModels.Core;
-using dratatia.movil.Views.Cita.Popups;
-using dratatia.movil.Views.Core.Popups;
 using dratatia.movil.Views.HistoriaClinica.Popups;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.DataSource.Extensions;
-using Syncfusion.SfListView.XForms;
 using UXDivers.Grial;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using XamForms.Controls.Calendar;
 
 namespace dratatia.movil.Views.Cita
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CitaPage : ContentPage
     {
-        public CitaPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Template for an option the user can still pick. Each item becomes an unchecked checkbox
         /// whose content is a label showing the item.
