@@ -1,16 +1,11 @@
-using dratatia.movil.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using dratatia.movil.ViewModel;
-using dratatia.movil.Model;
-using dratatia.movil.ViewModel.Cita;
 using UXDivers.Grial;
 using FFImageLoading.Transformations;   
 
 namespace dratatia.movil.Views.Cita
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BusquedaPacientePage : ContentPage
     {
         private DataTemplate CrearPlantillaCita()

@@ -1,9 +1,5 @@
 using dratatia.movil.Controls;
 using dratatia.movil.Models;
-using dratatia.movil.Services.DataSets;
-using dratatia.movil.Services.Dialogs;
-using dratatia.movil.Views.Nutricion;
-using dratatia.movil.Views.Psicologia;
 using System;
 using System.ComponentModel;
 using Xamarin.Forms;

@@ -10,6 +10,10 @@ namespace dratatia.movil.Views.Cita
 {
     public partial class BusquedaPacientePage : ContentPage
     {
+        private Picker CalendarPicker;
+        private CustomMap MapView;
+        private ListView listViewCitas;
+
         private void InitializeComponent()
         {
             var resources = new ResourceDictionary();
@@ -46,7 +50,7 @@ namespace dratatia.movil.Views.Cita
                 Padding = new Thickness(5, 0),
                 Spacing = 5
             };
-            searchHeader.SetValue(Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
+            searchHeader.SetValue(UXDivers.Grial.Effects.ApplyIOSSafeAreaAsPaddingProperty, IOSSafeArea.Left | IOSSafeArea.Right);
 
             var searchGrid = new Grid();
             searchGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
@@ -155,14 +159,7 @@ namespace dratatia.movil.Views.Cita
             telefonosLayout.SetBinding(BindableLayout.ItemsSourceProperty, "Paciente.Telefono");
             telefonosLayout.Orientation = StackOrientation.Vertical;
 
-            var telefonosLoader = new TelefonosTemplateLoader();
-            var telefonosTemplate = new DataTemplate(telefonosLoader.LoadDataTemplate);
-            telefonosLoader.parentValues = new object[]
-            {
-                telefonosTemplate, telefonosLayout, datosGrid, datosScroll, datosTab, tabControl, contentGrid, rootGrid, this
-            };
-            telefonosLoader.root = this;
-            BindableLayout.SetItemTemplate(telefonosLayout, telefonosTemplate);
+            BindableLayout.SetItemTemplate(telefonosLayout, CreateDocumentoTemplate());
             datosGrid.Children.Add(telefonosLayout);
 
             datosGrid.Children.Add(CreateCaptionLabel("Correo:"), 0, 6);
@@ -185,7 +182,7 @@ namespace dratatia.movil.Views.Cita
                 Margin = new Thickness(10),
                 Padding = new Thickness(12, 0)
             };
-            direccionGrid.SetValue(Effects.CornerRadiusProperty, 4d);
+            direccionGrid.SetValue(UXDivers.Grial.Effects.CornerRadiusProperty, 4d);
             direccionGrid.SetDynamicResource(VisualElement.BackgroundColorProperty, "SecundaryLightColor");
             direccionGrid.HeightRequest = 44d;
 
@@ -273,14 +270,7 @@ namespace dratatia.movil.Views.Cita
             listViewCitas.ItemTapped += ListViewCitas_ItemTapped;
             listViewCitas.SetBinding(ListView.ItemsSourceProperty, "Citas");
 
-            var citasLoader = new CitasTemplateLoader();
-            var citasTemplate = new DataTemplate(citasLoader.LoadDataTemplate);
-            citasLoader.parentValues = new object[]
-            {
-                citasTemplate, listViewCitas, citasGrid, citasTab, tabControl, contentGrid, rootGrid, this
-            };
-            citasLoader.root = this;
-            listViewCitas.ItemTemplate = citasTemplate;
+            listViewCitas.ItemTemplate = CrearPlantillaCita();
             citasGrid.Children.Add(listViewCitas);
 
             var leyendaGrid = new Grid();
