@@ -201,10 +201,10 @@ namespace dratatia.movil.Views.Forms
             };
             Grid.SetRow(buttonStack, 2);
 
-            var changePasswordButton = new Button();
+            var changePasswordButton = new Xamarin.Forms.Button();
             changePasswordButton.Style = (Style)GetResource("TranslucidButtonStyle");
             changePasswordButton.VerticalOptions = LayoutOptions.End;
-            changePasswordButton.SetBinding(Button.TextProperty, Translate("StringCambiarPassword"));
+            changePasswordButton.SetBinding(Xamarin.Forms.Button.TextProperty, Translate("StringCambiarPassword"));
             var buttonWidth = new OnOrientationDouble
             {
                 LandscapePhone = 200d,
@@ -219,7 +219,7 @@ namespace dratatia.movil.Views.Forms
                 LandscapeTablet = LayoutOptions.Center
             };
             changePasswordButton.SetBinding(View.HorizontalOptionsProperty, ((IMarkupExtension<Binding>)buttonHorizontalOptions).ProvideValue(null));
-            changePasswordButton.SetBinding(Button.CommandProperty, new Binding("ChangePasswordCommand"));
+            changePasswordButton.SetBinding(Xamarin.Forms.Button.CommandProperty, new Binding("ChangePasswordCommand"));
             changePasswordButton.SetBinding(VisualElement.IsEnabledProperty, new Binding("IsEnabled"));
             buttonStack.Children.Add(changePasswordButton);
 
