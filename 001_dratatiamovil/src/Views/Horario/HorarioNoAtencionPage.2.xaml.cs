@@ -8,23 +8,15 @@ using UXDivers.Grial;
 using dratatia.movil.Services;
 using System.Runtime.CompilerServices;
 using dratatia.movil.ViewModels;
-using dratatia.movil.Domain.Entities;
-using dratatia.movil.Domain.Extensions;
 
 namespace dratatia.movil.Views.Horario
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HorarioNoAtencionPage : ContentPage
     {
         /// <summary>
         /// Page of no-service days: a month calendar bound to the view model's Events, plus an add
         /// button; also registers the DataGrid and column styles used by opening-hours listings.
         /// </summary>
-        public HorarioNoAtencionPage()
-        {
-            InitializeComponent();
-        }
-
         private void InitializeComponent()
         {
             var resources = new ResourceDictionary();
@@ -35,9 +27,9 @@ namespace dratatia.movil.Views.Horario
                 typeof(HorarioNoAtencionPage).Assembly,
                 null);
 
-            resources.Add("HeaderHorarioLaborable", new ControlTemplate(CreateHeaderHorarioLaborable));
-            resources.Add("HeaderHorarioNoLaborable", new ControlTemplate(CreateHeaderHorarioNoLaborable));
-            resources.Add("HeaderDiasAtencion", new ControlTemplate(CreateHeaderDiasAtencion));
+            resources.Add("HeaderHorarioLaborable", new ControlTemplate(() => CreateHorarioHeaderTemplate().CreateContent()));
+            resources.Add("HeaderHorarioNoLaborable", new ControlTemplate(() => CreateHorarioHeaderTemplate().CreateContent()));
+            resources.Add("HeaderDiasAtencion", new ControlTemplate(() => CreateDiasAtencionTemplate().CreateContent()));
 
             var dataGridStyle = new Style(typeof(DataGrid));
             dataGridStyle.Setters.Add(new Setter { Property = DataGrid.SelectedBackgroundColorProperty, Value = Color.FromHex("#20BFE1FF") });
@@ -71,7 +63,7 @@ namespace dratatia.movil.Views.Horario
             teamMemberColumn.Setters.Add(new Setter { Property = DataGridColumn.HeaderTextAlignmentProperty, Value = TextAlignment.Start });
             teamMemberColumn.Setters.Add(new Setter { Property = DataGridColumn.HeaderPaddingProperty, Value = new Thickness(14d) });
             teamMemberColumn.Setters.Add(new Setter { Property = DataGridColumn.ColumnWidthProperty, Value = new GridLength(180d) });
-            teamMemberColumn.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = new DataTemplate(CreateTeamMemberCell) });
+            teamMemberColumn.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = CreateTeamMemberTemplate() });
             resources.Add("TeamMemberColumn", teamMemberColumn);
 
             var openColumn = new Style(typeof(DataGridColumn)) { BasedOn = baseColumn };
@@ -87,7 +79,7 @@ namespace dratatia.movil.Views.Horario
             var scoreColumn = new Style(typeof(DataGridColumn)) { BasedOn = baseColumn };
             scoreColumn.Setters.Add(new Setter { Property = DataGridColumn.BindingPathProperty, Value = "Score" });
             scoreColumn.Setters.Add(new Setter { Property = DataGridColumn.HeaderTextProperty, Value = Translate("StringScore") });
-            scoreColumn.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = new DataTemplate(CreateScoreCell) });
+            scoreColumn.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = CreateScoreTemplate() });
             resources.Add("ScoreColumn", scoreColumn);
 
             var tipoAtencion = new Style(typeof(DataGridColumn)) { BasedOn = baseColumn };
@@ -97,18 +89,18 @@ namespace dratatia.movil.Views.Horario
             resources.Add("TipoAtencion", tipoAtencion);
 
             var horarioLaborable = new Style(typeof(DataGridColumn)) { BasedOn = baseColumn };
-            horarioLaborable.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = new DataTemplate(CreateHorarioLaborableCell) });
+            horarioLaborable.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = HorarioAtencionTemplate });
             resources.Add("HorarioLaborable", horarioLaborable);
 
             var horarioDescanso = new Style(typeof(DataGridColumn)) { BasedOn = baseColumn };
             horarioDescanso.Setters.Add(new Setter { Property = DataGridColumn.HeaderTextProperty, Value = "Descanso" });
-            horarioDescanso.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = new DataTemplate(CreateHorarioDescansoCell) });
+            horarioDescanso.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = HorarioDescansoTemplate });
             resources.Add("HorarioDescanso", horarioDescanso);
 
             var diasAtencion = new Style(typeof(DataGridColumn)) { BasedOn = baseColumn };
             diasAtencion.Setters.Add(new Setter { Property = DataGridColumn.ColumnWidthProperty, Value = new GridLength(280d) });
             diasAtencion.Setters.Add(new Setter { Property = DataGridColumn.HeaderTextProperty, Value = "Días Atención" });
-            diasAtencion.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = new DataTemplate(CreateDiasAtencionCell) });
+            diasAtencion.Setters.Add(new Setter { Property = DataGridColumn.CellTemplateProperty, Value = _diasAtencionTemplate });
             resources.Add("DiasAtencion", diasAtencion);
 
             var fechaActivacion = new Style(typeof(DataGridColumn)) { BasedOn = baseColumn };
@@ -145,20 +137,20 @@ namespace dratatia.movil.Views.Horario
             tabItem.SetValue(TabItem.TextProperty, "No atención");
 
             var calendar = new Calendar();
-            calendar.SetValue(Calendar.MonthProperty, 8);
-            calendar.SetValue(Calendar.YearProperty, 2019);
+            calendar.SetValue(Calendar.MonthProperty, DateTime.Today.Month);
+            calendar.SetValue(Calendar.YearProperty, DateTime.Today.Year);
             calendar.SetValue(Calendar.ShowYearPickerProperty, false);
             calendar.VerticalOptions = LayoutOptions.FillAndExpand;
             calendar.HorizontalOptions = LayoutOptions.FillAndExpand;
             calendar.SetBinding(Calendar.CultureProperty, new Binding("CultureApp"));
             calendar.SetBinding(Calendar.EventsProperty, new Binding("Events"));
-            calendar.SetValue(Calendar.EventTemplateProperty, new DataTemplate(CreateEventTemplate));
+            calendar.SetValue(Calendar.EventTemplateProperty, _nombreDescripcionTemplate);
 
-            var addButton = new Button();
+            var addButton = new Xamarin.Forms.Button();
             addButton.SetBinding(VisualElement.IsEnabledProperty, new Binding("IsEnabled"));
-            addButton.SetBinding(Button.TextProperty, Translate("psAgregaNuevoHorarioNoAtencion"));
+            addButton.SetBinding(Xamarin.Forms.Button.TextProperty, Translate("psAgregaNuevoHorarioNoAtencion"));
             addButton.Style = (Style)FindResource("PrimaryActionButtonStyle");
-            addButton.SetBinding(Button.CommandProperty, new Binding("NavigateToHorarioNoAtencionCommand"));
+            addButton.SetBinding(Xamarin.Forms.Button.CommandProperty, new Binding("NavigateToHorarioNoAtencionCommand"));
 
             var buttonLayout = new StackLayout
             {

@@ -3,15 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil.Views.Horario
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\Horario\\HorarioNoAtencionPage.xaml")]
     public partial class HorarioNoAtencionPage : ContentPage
     {
-        public HorarioNoAtencionPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateDiasAtencionTemplate()
         {
             return new DataTemplate(() =>

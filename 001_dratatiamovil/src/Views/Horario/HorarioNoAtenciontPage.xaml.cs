@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil.Views.Horario
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HorarioNoAtencionPage : ContentPage
     {
         private DataTemplate CreateHorarioHeaderTemplate()
