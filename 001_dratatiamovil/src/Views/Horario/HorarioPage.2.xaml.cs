@@ -3,14 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil.Views.Horario
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HorarioPage : ContentPage
     {
-        public HorarioPage ()
-		{
-			InitializeComponent ();
-		}
-
 		private DataTemplate CreateScheduleHeaderTemplate ()
 		{
 			// The factory runs once per header, so each header gets its own grid and repeats the

@@ -1,4 +1,3 @@
-using Plugin.Calendar.Models;
 using dratatia.movil.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -9,7 +8,6 @@ using dratatia.movil.ViewModels.Base;
 using Syncfusion.SfSchedule.XForms;
 namespace dratatia.movil.Views.Horario
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class HorarioPage : ContentPage
 	{
 		private DataTemplate CreateDiasAtencionTemplate()

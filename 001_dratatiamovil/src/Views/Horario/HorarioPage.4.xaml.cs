@@ -9,7 +9,6 @@ using Xamarin.Plugin.Calendar.Models;
 
 namespace dratatia.movil.Views.Horario
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HorarioPage : ContentPage
     {
         private DataTemplate BuildMemberItemTemplate()
@@ -91,19 +90,6 @@ namespace dratatia.movil.Views.Horario
                 chart.SetDynamicResource(RingChart.RingChartTextColorProperty, "ComplementColor");
                 return chart;
             });
-        }
-
-        /// <summary>
-        /// Looks up the page's own resources first, then the application's, so a page entry
-        /// overrides an application-wide one with the same key.
-        /// </summary>
-        private object FindResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value;
-            return null;
         }
     }
 }
