@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil {
-    [XamlFilePathAttribute("Views\\Messages\\Templates\\NotificationsListItemTemplate.xaml")]
     public partial class NotificationsListItemTemplate : ContentView {
         public NotificationsListItemTemplate() {
             // Builds the XAML row, including the converter resource its bindings use.
