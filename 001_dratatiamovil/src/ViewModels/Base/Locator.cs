@@ -58,6 +58,7 @@ namespace dratatia.movil.ViewModels.Base
 			_containerBuilder.RegisterType<NavigationViewModel>();
 			_containerBuilder.RegisterType<TabHomeViewModel>();
 			_containerBuilder.RegisterType<TabHomeUserViewModel>();
+			_containerBuilder.RegisterType<MenuViewModel>();
 			// Logins
 			_containerBuilder.RegisterType<LoginViewModel>();
 			_containerBuilder.RegisterType<RegistroUsuarioViewModel>();
@@ -70,6 +71,7 @@ namespace dratatia.movil.ViewModels.Base
 			_containerBuilder.RegisterType<CovidTriageViewModel>();
 			_containerBuilder.RegisterType<ChatValnevanViewModel>();
 			_containerBuilder.RegisterType<LlamarViewModel>();
+			_containerBuilder.RegisterType<InfoViewModel>();
 			_containerBuilder.RegisterType<DialogMapViewModel>();
 			_containerBuilder.RegisterType<CovidMapaUsuarioViewModel>();
 			_containerBuilder.RegisterType<NotificationViewModel>();

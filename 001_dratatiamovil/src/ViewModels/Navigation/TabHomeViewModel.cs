@@ -1,0 +1,284 @@
+using dratatia.movil.Helpers;
+using dratatia.movil.Models;
+using dratatia.movil.Resx;
+using dratatia.movil.Services.Authentication;
+using dratatia.movil.ViewModels.Agenda;
+using dratatia.movil.ViewModels.Base;
+using dratatia.movil.ViewModels.Cita;
+using dratatia.movil.ViewModels.Horario;
+using dratatia.movil.ViewModels.Logins;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Xamarin.Forms;
+
+namespace dratatia.movil.ViewModels.Navigation
+{
+    /// <summary>
+    /// Clase TabHomeViewModel, pantalla principal del médico: menú de opciones, perfil e
+    /// indicadores de citas por tipo
+    /// </summary>
+    public class TabHomeViewModel : ViewModelBase
+    {
+        #region Private
+        /// <summary>
+        /// Url del indicador de citas por tipo de entrega
+        /// </summary>
+        protected readonly string urlCitasPorTipo = AppSettings.BaseURL + "dashboard/citasPorTipo";
+
+        /// <summary>
+        /// Colores de las barras, uno por tipo de entrega
+        /// </summary>
+        private static readonly string[] _coloresTipo = { "#69CBC8", "#518DD8", "#F5A623" };
+
+        private ObservableCollection<MenuItem> _items;
+        private Usuario _usuario;
+        private MedicoInfoModel _medico;
+        private EnumFechas _fechaSeleccionada;
+        private GraficoModel _performance;
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Opciones del menú principal del médico
+        /// </summary>
+        public ObservableCollection<MenuItem> Items
+        {
+            get => _items;
+            set
+            {
+                _items = value;
+                OnPropertyChanged(nameof(Items));
+            }
+        }
+
+        /// <summary>
+        /// Usuario almacenado al iniciar sesión
+        /// </summary>
+        public Usuario Usuario
+        {
+            get => _usuario;
+            set
+            {
+                _usuario = value;
+                OnPropertyChanged(nameof(Usuario));
+            }
+        }
+
+        /// <summary>
+        /// Datos del médico (establecimiento, servicio, consultorio)
+        /// </summary>
+        public MedicoInfoModel Medico
+        {
+            get => _medico;
+            set
+            {
+                _medico = value;
+                OnPropertyChanged(nameof(Medico));
+            }
+        }
+
+        /// <summary>
+        /// Periodos de consulta del indicador
+        /// </summary>
+        public List<string> FechasConsulta { get; } = EnumUtil.GetListaEnumeradosFromDescripcion(typeof(EnumFechas));
+
+        /// <summary>
+        /// Periodo seleccionado; al cambiar se vuelve a consultar el indicador
+        /// </summary>
+        public EnumFechas FechaSeleccionada
+        {
+            get => _fechaSeleccionada;
+            set
+            {
+                if (_fechaSeleccionada != value)
+                {
+                    _fechaSeleccionada = value;
+                    _ = CargarIndicadoresAsync();
+                }
+                OnPropertyChanged(nameof(FechaSeleccionada));
+            }
+        }
+
+        /// <summary>
+        /// Serie de citas por tipo de entrega
+        /// </summary>
+        public GraficoModel Performance
+        {
+            get => _performance;
+            set
+            {
+                _performance = value;
+                OnPropertyChanged(nameof(Performance));
+            }
+        }
+        #endregion
+
+        #region Commands
+        /// <summary>
+        /// Navega a la opción seleccionada del menú
+        /// </summary>
+        public ICommand MenuSelectedCommand => new AsyncCommand(SeleccionarMenuAsync);
+        #endregion
+
+        /// <summary>
+        /// Constructor de la clase
+        /// </summary>
+        public TabHomeViewModel()
+        {
+            IsEnabled = true;
+            Performance = new GraficoModel { Series = new List<ItemGraficoModel>(), MaxValue = 0 };
+            InitMenuItems();
+        }
+
+        /// <summary>
+        /// Método que carga el usuario y el médico almacenados y consulta el indicador
+        /// </summary>
+        /// <param name="navigationData">Objeto de navegación (no utilizado)</param>
+        /// <returns>Devuelve una operación de Task</returns>
+        public override async Task InitializeAsync(object navigationData)
+        {
+            Usuario = AppSettings.GetModelo<Usuario>();
+            Medico = AppSettings.GetModelo<MedicoInfoModel>();
+            await CargarIndicadoresAsync();
+        }
+
+        #region Methods
+        /// <summary>
+        /// Método que arma las opciones del menú principal del médico
+        /// </summary>
+        private void InitMenuItems()
+        {
+            Items = new ObservableCollection<MenuItem>
+            {
+                CrearItem(AppResources.psPageTitleAgenda, typeof(AgendaViewModel)),
+                CrearItem("Citas", typeof(CitaViewModel)),
+                CrearItem(AppResources.psPageTitleBusqueda, typeof(BusquedaPacienteViewModel)),
+                CrearItem(AppResources.psPageTitleHorario, typeof(HorarioViewModel)),
+                CrearItem(AppResources.psPageTitleHorarioNoAtencion, typeof(HorarioNoAtencionViewModel)),
+                // Con el rol 63 la propia pantalla de casos especiales lleva a AgendaUserViewModel
+                CrearItem(AppResources.psPageTitleEspecial, typeof(CitaEspecialViewModel)),
+                CrearItem("Indicadores", typeof(DashboardSaludViewModel)),
+                CrearItem(AppResources.StringConfiguracion, typeof(ConfiguracionViewModel)),
+                CrearItem(AppResources.PageTitleCambiarClave, typeof(ChangePasswordViewModel)),
+            };
+        }
+
+        /// <summary>
+        /// Método que crea una opción del menú
+        /// </summary>
+        /// <param name="titulo">Título de la opción</param>
+        /// <param name="viewModel">Tipo del ViewModel al que navega</param>
+        /// <returns>Devuelve la opción del menú</returns>
+        private static MenuItem CrearItem(string titulo, Type viewModel)
+        {
+            return new MenuItem
+            {
+                Title = titulo,
+                MenuItemType = MenuItemType.General,
+                ViewModelType = viewModel,
+                IsEnabled = true,
+                IsNew = false
+            };
+        }
+
+        /// <summary>
+        /// Método que consulta las citas del consultorio por tipo de entrega en el periodo
+        /// seleccionado
+        /// </summary>
+        /// <returns>Devuelve una operación de Task</returns>
+        private async Task CargarIndicadoresAsync()
+        {
+            try
+            {
+                var medico = Medico ?? AppSettings.GetModelo<MedicoInfoModel>();
+                if (medico == null)
+                    return;
+
+                if (!UtilCrossPlataform.VerificarConexion())
+                {
+                    await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
+                    return;
+                }
+
+                IsBusy = true;
+
+                DateTime fechaInicio = DateTime.Today;
+                DateTime fechaFin = DateTime.Today;
+                switch (FechaSeleccionada)
+                {
+                    case EnumFechas.UltimaSemana:
+                        fechaInicio = DateTime.Today.AddDays(-7);
+                        break;
+                    case EnumFechas.UltimoMes:
+                        fechaInicio = DateTime.Today.AddMonths(-1);
+                        break;
+                    case EnumFechas.EsteMes:
+                        fechaInicio = ClsUtil.GetPrimerDiaMesActual(DateTime.Now);
+                        fechaFin = ClsUtil.GetUltimoDiaMesActual(DateTime.Now);
+                        break;
+                }
+
+                var request = new DashboardRequest
+                {
+                    FechaInicio = fechaInicio.Date,
+                    FechaFin = fechaFin.Date.AddDays(1).AddSeconds(-1),
+                    ConsultorioId = medico.ConsultorioId
+                };
+
+                var response = await bel.PostAsync<DashboardRequest, List<CitasPorTipoResponse>>(urlCitasPorTipo, request, AppSettings.Token);
+                response = response ?? new List<CitasPorTipoResponse>();
+
+                Performance = new GraficoModel
+                {
+                    Series = response.Select((x, i) => new ItemGraficoModel
+                    {
+                        Label = x.TipoEntregaCita,
+                        Value = x.Cantidad,
+                        ValueLabel = x.Cantidad.ToString(),
+                        Color = Color.FromHex(_coloresTipo[i % _coloresTipo.Length])
+                    }).ToList(),
+                    MaxValue = response.Count > 0 ? response.Max(x => x.Cantidad) : 0
+                };
+            }
+            catch (ServiceAuthenticationException)
+            {
+                await LogOut();
+            }
+            catch (Exception)
+            {
+                await dialogService.ShowAlertAsync("Ha ocurrido un error, intente nuevamente", "Error", "Ok");
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+        }
+        #endregion
+
+        #region Events
+        /// <summary>
+        /// Método que navega al ViewModel de la opción seleccionada
+        /// </summary>
+        /// <param name="item">Opción seleccionada (MenuItem)</param>
+        /// <returns>Devuelve una operación de Task</returns>
+        private async Task SeleccionarMenuAsync(object item)
+        {
+            try
+            {
+                if (item is MenuItem menuItem && menuItem.IsEnabled && menuItem.ViewModelType != null)
+                {
+                    await navigationService.NavigateToAsync(menuItem.ViewModelType, menuItem);
+                }
+            }
+            catch (Exception)
+            {
+                await dialogService.ShowAlertAsync(AppSettings.MensajeErrorGenerico, "Error", "Aceptar");
+            }
+        }
+        #endregion
+    }
+}
