@@ -1,0 +1,51 @@
+// Stand-in for Plugin.Permissions (not served here): this device answers every permission with
+// CrossPermissions.AnsweredStatus, which is Granted unless a run sets it otherwise (for example Denied,
+// to play a user who refused the location permission).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Plugin.Permissions.Abstractions;
+
+namespace Plugin.Permissions.Abstractions
+{
+    public enum Permission
+    {
+        Location
+    }
+
+    public enum PermissionStatus
+    {
+        Denied,
+        Granted
+    }
+
+    public interface IPermissions
+    {
+        Task<PermissionStatus> CheckPermissionStatusAsync(Permission permission);
+
+        Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions);
+    }
+}
+
+namespace Plugin.Permissions
+{
+    public static class CrossPermissions
+    {
+        static readonly Lazy<IPermissions> actual = new Lazy<IPermissions>(() => new PermissionsImplementation());
+
+        /// <summary>Stand-in setting: the status this device answers for every permission.</summary>
+        public static PermissionStatus AnsweredStatus { get; set; } = PermissionStatus.Granted;
+
+        public static IPermissions Current => actual.Value;
+
+        sealed class PermissionsImplementation : IPermissions
+        {
+            public Task<PermissionStatus> CheckPermissionStatusAsync(Permission permission) =>
+                Task.FromResult(AnsweredStatus);
+
+            public Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions) =>
+                Task.FromResult(permissions.Distinct().ToDictionary(p => p, p => AnsweredStatus));
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Syncfusion (not served here): the app's files import the namespace
+// Syncfusion.SfPicker.XForms but use none of its types, so the namespace only has to exist.
+namespace Syncfusion.SfPicker.XForms
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
