@@ -1,4 +1,3 @@
-using dratatia.movil.Model;
 using Xamarin.Forms;
 using Com.OneSignal;
 

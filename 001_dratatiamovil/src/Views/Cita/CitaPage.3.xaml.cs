@@ -1,6 +1,5 @@
 using dratatia.movil.ViewModels;
 using dratatia.movil.ViewModels.Cita;
-using dratatia.movil.Views.HistoriaClinica.Popups;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.DataSource.Extensions;
 using UXDivers.Grial;
