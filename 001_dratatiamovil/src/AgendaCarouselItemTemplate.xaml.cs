@@ -64,7 +64,7 @@ namespace dratatia.movil
             if (consultorioCitas != null)
             {
                 // Only a button that ends up checked records attendance.
-                if ((sender as RadioButton).IsChecked)
+                if ((sender as Plugin.InputKit.Shared.Controls.RadioButton).IsChecked)
                 {
                     // Must be copied before Estado is overwritten, or the prior state is lost.
                     consultorioCitas.EstadoAnterior = consultorioCitas.Estado;
@@ -79,7 +79,7 @@ namespace dratatia.movil
             ConsultorioCitasDiariaModel consultorioCitas = listViewCitas.SelectedItem as ConsultorioCitasDiariaModel;
             if(consultorioCitas != null)
             {
-                if ((sender as RadioButton).IsChecked)
+                if ((sender as Plugin.InputKit.Shared.Controls.RadioButton).IsChecked)
                 {
                     consultorioCitas.EstadoAnterior = consultorioCitas.Estado;
                     consultorioCitas.Estado = EnumEstadosMarcacion.NoAsistida.ToString();

@@ -134,8 +134,8 @@ namespace dratatia.movil
             double longitud = -78.689607;
             try
             {
-                PermissionStatus locationPermissionStatus = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
-                if (locationPermissionStatus == PermissionStatus.Granted)
+                Plugin.Permissions.Abstractions.PermissionStatus locationPermissionStatus = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
+                if (locationPermissionStatus == Plugin.Permissions.Abstractions.PermissionStatus.Granted)
                 {
                     UbicarPin();
                     return;

@@ -37,7 +37,7 @@ namespace dratatia.movil.Controls.Popups
             try
             {
                 var status = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
-                if (status != PermissionStatus.Granted)
+                if (status != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
                 {
                     // A 200 km radius gives a regional overview when no precise position can be
                     // used.
