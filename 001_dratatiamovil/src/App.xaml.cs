@@ -1,15 +1,33 @@
 using System.Diagnostics.CodeAnalysis;
+using dratatia.movil.ViewModels;
+using dratatia.movil.ViewModels.Base;
+using dratatia.movil.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
-[assembly: global::Xamarin.Forms.Xaml.XamlResourceIdAttribute("dratatia.movil.App.xaml", "App.xaml", typeof(global::dratatia.movil.App))]
-
 namespace dratatia.movil {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class App : global::Xamarin.Forms.Application {
-        
-        private void __InitComponentRuntime() {
-            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(App));
+
+        /// <summary>
+        /// Carga los recursos de la aplicación y muestra el splash, cuyo view model pide al
+        /// servicio de navegación la primera página (login sin token guardado, si no el inicio).
+        /// </summary>
+        public App() {
+            InitializeComponent();
+            // DialogsResources builds its dialog styles from keys of App.xaml (AppBoldFontFamily,
+            // the button styles) that it reads from the application's resources, so it is merged
+            // only after App.xaml has been loaded.
+            Resources.MergedDictionaries.Add(new DialogsResources());
+
+            // The view models resolve their services in their constructors, so the container is
+            // built before any of them exists.
+            Locator.Instance.Build();
+
+            var splashViewModel = Locator.Instance.Resolve<SplashViewModel>();
+            MainPage = new SplashView { BindingContext = splashViewModel };
+            _ = splashViewModel.InitializeAsync(null);
         }
 
         private sealed class CheckBoxTemplate {
