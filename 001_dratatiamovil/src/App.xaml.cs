@@ -27,7 +27,8 @@ namespace dratatia.movil {
 
             var splashViewModel = Locator.Instance.Resolve<SplashViewModel>();
             MainPage = new SplashView { BindingContext = splashViewModel };
-            _ = splashViewModel.InitializeAsync(null);
+            // Queued, so the splash is on screen before the first page replaces it.
+            Device.BeginInvokeOnMainThread(async () => await splashViewModel.InitializeAsync(null));
         }
 
         private sealed class CheckBoxTemplate {
