@@ -1,13 +1,14 @@
 using dratatia.movil.Controls;
 using Syncfusion.XForms.Buttons;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Xaml;
 
-namespace dratatia.movil
+namespace dratatia.movil.Views.Logins
 {   
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RegistroUsuarioPage : ContentPage
@@ -55,6 +56,7 @@ namespace dratatia.movil
         {
             base.OnDisappearing();
             MessagingCenter.Unsubscribe<string, bool>("RegistroUsuarioPageSender", "Mapa");
+            MessagingCenter.Unsubscribe<string, List<Pin>>("RegistroUsuarioPageSender", "Pines");
         }
 
         protected override void OnAppearing()
@@ -66,6 +68,15 @@ namespace dratatia.movil
             MessagingCenter.Subscribe<string, bool>("RegistroUsuarioPageSender", "Mapa", (sender, arg) =>
             {
                 this.PosicionInicial();
+            });
+
+            // The address picked from the search results arrives as pins; the map centres on it,
+            // so its camera target is the position that Continuar sends.
+            MessagingCenter.Subscribe<string, List<Pin>>("RegistroUsuarioPageSender", "Pines", (sender, pines) =>
+            {
+                MapaGoogle.Pins.Clear();
+                pines.ForEach(MapaGoogle.Pins.Add);
+                MapaGoogle.MoveToRegion(MapSpan.FromCenterAndRadius(pines[0].Position, Distance.FromMeters(80)));
             });
         }
 
