@@ -1,10 +1,8 @@
 using Syncfusion.ListView.XForms;
-using Syncfusion.Schedule.XForms;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Xaml;
-using dratatia.movil.Clases;
 using Acr.UserDialogs;
 using dratatia.movil.ViewModels.Cita;
 using FFImageLoading.Svg.Forms;

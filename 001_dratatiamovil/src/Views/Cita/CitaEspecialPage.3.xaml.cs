@@ -1,5 +1,3 @@
-using dratatia.movil.Controles_Personalizados;
-using dratatia.movil.Localization;
 using dratatia.movil.Models;
 using dratatia.movil.ViewModels;
 using dratatia.movil.Views.Cita.Templates;

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace dratatia.movil.Views.Cita
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CitaEspecialPage : ContentPage
     {
         /// <summary>

@@ -13,6 +13,15 @@ namespace dratatia.movil.Views.Cita
         public CitaEspecialPage()
         {
             InitializeComponent();
+
+            // Day and slot templates (normal and selected) are built by the other parts of the
+            // class.
+            LstDias.ItemTemplate = MenuDias;
+            LstDias.SelectedItemTemplate = new DataTemplate(CrearPlantillaDia);
+            LstHorarioM.ItemTemplate = MenuHorariosMat;
+            LstHorarioM.SelectedItemTemplate = MenuHorariosMatSeleccionado;
+            LstHorarioV.ItemTemplate = MenuHorariosVer;
+            LstHorarioV.SelectedItemTemplate = new DataTemplate(LoadHoraTemplate);
         }
 
         private async void PosicionInicial()
