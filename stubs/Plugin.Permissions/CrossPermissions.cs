@@ -25,6 +25,8 @@ namespace Plugin.Permissions.Abstractions
         Task<PermissionStatus> CheckPermissionStatusAsync(Permission permission);
 
         Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions);
+
+        bool OpenAppSettings();
     }
 }
 
@@ -46,6 +48,13 @@ namespace Plugin.Permissions
 
             public Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions) =>
                 Task.FromResult(permissions.Distinct().ToDictionary(p => p, p => AnsweredStatus));
+
+            // The phone would open the app's settings; here the request is only printed.
+            public bool OpenAppSettings()
+            {
+                Console.WriteLine("[ajustes] configuración de la aplicación");
+                return true;
+            }
         }
     }
 }

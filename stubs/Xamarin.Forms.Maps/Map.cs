@@ -89,6 +89,14 @@ namespace Xamarin.Forms.Maps
             get => (Position)GetValue(PositionProperty);
             set => SetValue(PositionProperty, value);
         }
+
+        public PinType Type { get; set; }
+    }
+
+    public enum PinType
+    {
+        Generic,
+        Place
     }
 
     public class Map : ContentView

@@ -462,8 +462,8 @@ namespace dratatia.movil.ViewModels.Triage
                                     // Nothing ticked means every question shown gets its "NO"
                                     // option. FirstOrDefault here assumes the list is not empty,
                                     // and an empty list would end in the catch below.
-                                    valorPreg = (from val in Valoraciones
-                                                 select val).ToList();
+                                    valorPreg = (from v in Valoraciones
+                                                 select v).ToList();
                                     int agrupacionId = (from a in EncuestaResponse.Preguntas
                                                         where a.PreguntaId == valorPreg.FirstOrDefault().PreguntaId
                                                         select a.AgrupacionPreguntaId).FirstOrDefault();
