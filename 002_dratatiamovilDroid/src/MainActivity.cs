@@ -27,6 +27,7 @@ namespace dratatia.movil.Droid
                 AppSettings.BaseURL = url + "movilagenda2/api/";
                 AppSettings.AuthenticationEndPoint = url + "WebApiSeguridad/api/";
                 AppSettings.GeoSeguimiento = url + "WebApiGeo/api/";
+                AppSettings.GoogleMapsURL = url + "maps/api/";
             }
             Phone.Screen.Run(new MainActivity());
         }
