@@ -94,7 +94,7 @@ namespace dratatia.movil
                 PanelLoading.IsVisible = false;
             }
         }
-        private async void UbicarPin(bool reubicar = false)
+        private async System.Threading.Tasks.Task UbicarPin(bool reubicar = false)
         {
             try
             {
@@ -137,7 +137,7 @@ namespace dratatia.movil
                 Plugin.Permissions.Abstractions.PermissionStatus locationPermissionStatus = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
                 if (locationPermissionStatus == Plugin.Permissions.Abstractions.PermissionStatus.Granted)
                 {
-                    UbicarPin();
+                    await UbicarPin();
                     return;
                 }
                 // Without location permission the map shows fixed fallback coordinates at a 200 km
