@@ -12,6 +12,7 @@ namespace dratatia.movil.Droid
         {
             base.OnCreate(savedInstanceState);
             global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
+            LongRunningTaskService.Suscribir();
             LoadApplication(new App());
         }
 
