@@ -137,7 +137,8 @@ namespace dratatia.movil.ViewModels.Base
 		{
 			// Resolve throws a NullReferenceException until this has run, because _container stays
 			// null.
-			_container = _containerBuilder.Build();
+			// Once per process: an Android activity that is created again builds a new App.
+			_container = _container ?? _containerBuilder.Build();
 		}
 	}
 }
