@@ -298,6 +298,30 @@ namespace dratatia.movil
             MessagingCenter.Send(new StopLongRunningTaskMessage(), "StopLongRunningTaskMessage");
         }
 
+        /// <summary>
+        /// Abre el mapa de edición; la ubicación elegida llega con el mensaje "DireccionEditada"
+        /// </summary>
+        private async void EditarDireccion_Clicked(object sender, EventArgs e)
+        {
+            await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PushAsync(new Controls.Popups.DialogMapEdit());
+        }
+
+        /// <summary>
+        /// Al elegir la ubicación en el mapa, la dirección del perfil pasa a ser la calle de esas
+        /// coordenadas (CoordenadasUsuarioEdicion, con la cultura del dispositivo)
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            MessagingCenter.Subscribe<String, bool>("DireccionEditada", "DireccionEditada", async (sender, editada) =>
+            {
+                var coordenadas = AppSettings.CoordenadasUsuarioEdicion.Split(';');
+                var detalle = await Helpers.UtilCrossPlataform.ReverseGeoCoding(double.Parse(coordenadas[0]), double.Parse(coordenadas[1]));
+                if (BindingContext is ViewModels.Navigation.TabHomeUserViewModel vm && !string.IsNullOrEmpty(detalle.Direccion))
+                    vm.Direccion = detalle.Direccion;
+            });
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();

@@ -198,7 +198,7 @@ public class Store
             var est = E(p.EstablecimientoId);
             var nucleos = new[] { new MiembroNucleo { PersonaId = p.PersonaId, RelacionFamiliar = "TITULAR" } }.Concat(u.Nucleo)
                 .Select(m => (m, q: P(m.PersonaId))).Where(x => x.q != null)
-                .Select(x => new { PersonaId = x.q.PersonaId, PacienteId = x.q.PersonaId, EstablecimientoId = x.q.EstablecimientoId, NombreEstablecimiento = E(x.q.EstablecimientoId)?.Nombre, NombreCompleto = x.q.NombreCompleto, RelacionFamiliar = x.m.RelacionFamiliar, ImagenRelacionFamiliar = "" }).ToList();
+                .Select(x => new { PersonaId = p.PersonaId, PacienteId = x.q.PersonaId, EstablecimientoId = x.q.EstablecimientoId, NombreEstablecimiento = E(x.q.EstablecimientoId)?.Nombre, NombreCompleto = x.q.NombreCompleto, RelacionFamiliar = x.m.RelacionFamiliar, ImagenRelacionFamiliar = "" }).ToList();
             return new
             {
                 UsuarioId = u.UsuarioId, PersonaId = p.PersonaId, Identificacion = p.Identificacion,

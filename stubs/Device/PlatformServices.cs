@@ -78,8 +78,8 @@ namespace Phone
             return response.IsSuccessStatusCode ? await response.Content.ReadAsStreamAsync().ConfigureAwait(false) : null;
         }
 
-        // Only image renderers cache images in the app's store; the text screen shows no images.
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("La pantalla de texto no guarda imágenes.");
+        // The app's own store (UriImageSource keeps its image cache there): a folder of the phone's.
+        public IIsolatedStorageFile GetUserStoreForApplication() => new AppStore(Path.Combine(Path.GetTempPath(), "phone-store"));
 
         public void OpenUriAction(Uri uri) => screen.Print("[navegador] " + uri.AbsoluteUri);
 
@@ -186,6 +186,32 @@ namespace Phone
         public override Size ScaledScreenSize => new Size(Screen.Width, Screen.Height);
 
         public override double ScalingFactor => 2.625;
+    }
+
+    /// <summary>The app's isolated store, as files under one folder.</summary>
+    sealed class AppStore : IIsolatedStorageFile
+    {
+        readonly string root;
+
+        public AppStore(string root)
+        {
+            this.root = root;
+            Directory.CreateDirectory(root);
+        }
+
+        string Full(string path) => Path.Combine(root, path.TrimStart('/', '\\'));
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
     }
 
     /// <summary>The system styles that Device.Styles names, as Android gives them.</summary>
