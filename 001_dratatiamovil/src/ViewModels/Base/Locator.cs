@@ -136,8 +136,9 @@ namespace dratatia.movil.ViewModels.Base
 		public void Build()
 		{
 			// Resolve throws a NullReferenceException until this has run, because _container stays
-			// null.
-			_container = _containerBuilder.Build();
+			// null. A builder builds only once, so an App created again (the activity recreated in
+			// the same process) keeps the container already built.
+			_container = _container ?? _containerBuilder.Build();
 		}
 	}
 }
