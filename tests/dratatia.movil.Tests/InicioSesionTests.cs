@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace dratatia.movil.Tests
@@ -12,6 +13,83 @@ namespace dratatia.movil.Tests
             p.Ingresar("1712345675", "Paciente1*");
             var pantalla = p.Esperar("Agenda tu cita");
             Assert.Contains("Reagendar o cancelar", pantalla);
+            Assert.Equal(p.Datos.PorCedula("1712345675").PersonaId, AppSettings.PersonaId);
+        }
+
+        [Theory]
+        [InlineData("1709876542", "Medico23*", "Nombres: JORGE", "CENTRO DE SALUD LA MAGDALENA")]
+        [InlineData("1711223345", "Agenda63*", "Nombres: ANA", "CENTRO DE SALUD CHIMBACALLE")]
+        public void J1_MedicoRol23y63IngresaAlInicioDelMedico(string usuario, string clave, string nombre, string establecimiento)
+        {
+            using var p = new Programa();
+            var inicio = p.Ingresar(usuario, clave);
+            Assert.DoesNotContain("Agenda tu cita", inicio);
+
+            // The doctor home's tabs are the last three lines: Home, Perfil, Indicadores.
+            var perfil = p.Pantalla.Elements.Last(e => e.Number > 0).Number - 1;
+            var pantalla = p.Hacer("tap " + perfil);
+            Assert.Contains("Datos Personales", pantalla);
+            Assert.Contains(nombre, pantalla);
+            Assert.Contains(establecimiento, pantalla);
+        }
+
+        [Fact]
+        public void J1_SinRolEsAvisadoYSaleDeLaSesion()
+        {
+            using var p = new Programa();
+            p.Ingresar("0912345675", "SinRol1*");
+            p.Esperar("No tiene asignado ningun rol");
+            var pantalla = p.Hacer("answer Aceptar");
+            Assert.Contains("Iniciar sesión", pantalla);
+            Assert.Equal(string.Empty, AppSettings.Token);
+        }
+
+        [Fact]
+        public void J1_CamposVaciosYClaveIncorrecta()
+        {
+            using var p = new Programa();
+            p.Esperar("Iniciar sesión");
+            var pantalla = p.Hacer("tap Iniciar sesión");
+            Assert.Contains("Usuario no debe ser vacío", pantalla);
+            Assert.Contains("Contraseña no debe ser vacío", pantalla);
+
+            p.Hacer("type Usuario 1712345675");
+            p.Hacer("type Contraseña Otra1234");
+            p.Hacer("tap Iniciar sesión");
+            p.Esperar("Usuario y/o contraseña incorrecta intente nuevamente");
+            Assert.Equal(string.Empty, AppSettings.Token);
+        }
+
+        [Fact]
+        public void J1_SalirDelMenuConfirmaYBorraLosDatos()
+        {
+            using var p = new Programa();
+            p.Ingresar("1712345675", "Paciente1*");
+            p.Esperar("Agenda tu cita");
+            var pantalla = p.Hacer("tap Salir");
+            Assert.Contains("Salir, desea continuar?", pantalla);
+            Assert.Contains("Iniciar sesión", p.Hacer("answer SI"));
+            Assert.Equal(string.Empty, AppSettings.Token);
+
+            p.Iniciar();
+            p.Esperar("Iniciar sesión");
+        }
+
+        [Fact]
+        public void J1_TokenGuardadoAbreElInicio_Un401CierraLaSesion()
+        {
+            using var p = new Programa();
+            p.Ingresar("1712345675", "Paciente1*");
+            p.Esperar("Agenda tu cita");
+
+            p.Iniciar();
+            p.Esperar("Agenda tu cita");
+
+            // A stored token that the server no longer accepts: its next call answers 401.
+            AppSettings.Token = "caducado";
+            p.Hacer("tap Reagendar o cancelar");
+            p.Esperar("Iniciar sesión");
+            Assert.Equal(string.Empty, AppSettings.Token);
         }
     }
 }
