@@ -11,11 +11,6 @@ namespace dratatia.movil {
     public partial class App : global::Xamarin.Forms.Application {
 
         /// <summary>
-        /// Indica si ya se construyó el contenedor del Locator
-        /// </summary>
-        private static bool contenedorConstruido;
-
-        /// <summary>
         /// Carga los recursos de la aplicación y muestra el splash, cuyo view model pide al
         /// servicio de navegación la primera página (login sin token guardado, si no el inicio).
         /// </summary>
@@ -27,13 +22,8 @@ namespace dratatia.movil {
             Resources.MergedDictionaries.Add(new DialogsResources());
 
             // The view models resolve their services in their constructors, so the container is
-            // built before any of them exists; once per process, because Android creates the App
-            // again when it re-creates the activity and the Locator is static.
-            if (!contenedorConstruido)
-            {
-                Locator.Instance.Build();
-                contenedorConstruido = true;
-            }
+            // built before any of them exists.
+            Locator.Instance.Build();
 
             var splashViewModel = Locator.Instance.Resolve<SplashViewModel>();
             MainPage = new SplashView { BindingContext = splashViewModel };
