@@ -25,7 +25,7 @@ namespace dratatia.movil.Helpers
                 FechaBloqueo = h.FechaBloqueo,
                 HorarioAtencion = h.HorarioAtencion,
                 HorarioDescanso = h.HorarioDescanso,
-                DiasAtencion = new DiasAtencionModel(h.DiasAtencion ?? new List<string>())
+                DiasAtencion = new DiasAtencionModel(h.Dias ?? new List<string>())
             }));
         }
     }

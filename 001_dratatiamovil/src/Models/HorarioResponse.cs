@@ -13,7 +13,7 @@ namespace dratatia.movil.Models
         public string FechaBloqueo { get; set; }
         public HorarioModel HorarioAtencion { get; set; }
         public HorarioModel HorarioDescanso { get; set; }
-        public List<string> DiasAtencion { get; set; }
+        public List<string> Dias { get; set; }
 
         public HorarioResponse()
         {

@@ -21,10 +21,16 @@ namespace dratatia.movil.ViewModels.Horario
         public CultureInfo CultureApp { get; private set; }
 
 
+        private EventCollection _events;
+
         public EventCollection Events
         {
-            get;
-            set;
+            get { return _events; }
+            set
+            {
+                _events = value;
+                OnPropertyChanged("Events");
+            }
         }
 
         public HorarioNoAtencionViewModel()
@@ -68,8 +74,7 @@ namespace dratatia.movil.ViewModels.Horario
                     });
                 }
 
-                // Events raises no property-changed notification here, so the calendar only shows
-                // this collection if it reads Events again.
+                // A new collection is assigned, so the setter notifies the calendar once.
                 Events = Evento;
 
             }

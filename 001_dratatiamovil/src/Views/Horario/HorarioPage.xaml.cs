@@ -60,7 +60,8 @@ namespace dratatia.movil.Views.Horario
             var calendario = new Calendar
             {
                 VerticalOptions = LayoutOptions.FillAndExpand,
-                HorizontalOptions = LayoutOptions.FillAndExpand
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                EventTemplate = new DataTemplate(new hi().LoadDataTemplate)
             };
             calendario.SetBinding(Calendar.CultureProperty, new Binding("CultureApp"));
             calendario.SetBinding(Calendar.EventsProperty, new Binding("Events"));
