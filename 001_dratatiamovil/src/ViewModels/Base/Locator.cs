@@ -136,8 +136,9 @@ namespace dratatia.movil.ViewModels.Base
 		public void Build()
 		{
 			// Resolve throws a NullReferenceException until this has run, because _container stays
-			// null.
-			_container = _containerBuilder.Build();
+			// null. A builder builds once, so an App made again (the activity started again in the
+			// same process) keeps the container it has.
+			_container = _container ?? _containerBuilder.Build();
 		}
 	}
 }
