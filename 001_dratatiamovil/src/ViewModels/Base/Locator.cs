@@ -136,8 +136,9 @@ namespace dratatia.movil.ViewModels.Base
 		public void Build()
 		{
 			// Resolve throws a NullReferenceException until this has run, because _container stays
-			// null.
-			_container = _containerBuilder.Build();
+			// null. Built once: the app is created again in the same process when its activity
+			// restarts, and a ContainerBuilder builds only once.
+			_container = _container ?? _containerBuilder.Build();
 		}
 	}
 }
