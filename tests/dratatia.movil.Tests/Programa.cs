@@ -31,6 +31,10 @@ namespace dratatia.movil.Tests
             Servidor.StartAsync().GetAwaiter().GetResult();
             Url = Servidor.Urls.First().TrimEnd('/') + "/";
             Datos = Servidor.Services.GetRequiredService<Store>();
+            // A fresh phone: its place, location and network as they come.
+            Xamarin.Essentials.Geolocation.Place = null;
+            Xamarin.Essentials.Geolocation.IsEnabled = true;
+            Xamarin.Essentials.Connectivity.NetworkAccess = Xamarin.Essentials.NetworkAccess.Internet;
             Xamarin.Essentials.Preferences.FilePath = Path.Combine(Path.GetTempPath(), "dratatia-" + Guid.NewGuid().ToString("N") + ".json");
             Iniciar();
         }
