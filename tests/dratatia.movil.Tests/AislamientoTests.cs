@@ -30,22 +30,15 @@ namespace dratatia.movil.Tests
         [Fact]
         public void J13_ConElGpsApagadoPideHabilitarloYNoRegistra()
         {
+            using var p = new Programa();
             Geolocation.IsEnabled = false;
-            try
-            {
-                using var p = new Programa();
-                p.Ingresar("1712345675", "Paciente1*");
-                p.Esperar("Aislamiento");
-                p.Hacer("tap Aislamiento");
-                Assert.Contains("Debe habilitar el GPS para obtener su ubicación", p.Esperar("Debe habilitar el GPS"));
-                p.Hacer("answer Aceptar");
-                p.Hacer("tap Continuar");
-                Assert.Empty(p.Datos.Aislamientos);
-            }
-            finally
-            {
-                Geolocation.IsEnabled = true;
-            }
+            p.Ingresar("1712345675", "Paciente1*");
+            p.Esperar("Aislamiento");
+            p.Hacer("tap Aislamiento");
+            Assert.Contains("Debe habilitar el GPS para obtener su ubicación", p.Esperar("Debe habilitar el GPS"));
+            p.Hacer("answer Aceptar");
+            p.Hacer("tap Continuar");
+            Assert.Empty(p.Datos.Aislamientos);
         }
 
         [Fact]

@@ -83,21 +83,14 @@ namespace dratatia.movil.Tests
         {
             using var p = new Programa();
             Xamarin.Essentials.Geolocation.Place = new Xamarin.Essentials.Location(-2.1894, -79.8791);
-            try
-            {
-                p.Esperar("Registrarse");
-                p.Hacer("tap Registrarse");
-                p.Hacer("type Cédula " + Cedula);
-                p.Hacer("tap Buscar");
-                p.Hacer("tap \"Mi ubicación\"");
-                Assert.Contains("Mapa: centro -2.1894, -79.8791", p.Pantalla.Render());
-                p.Hacer("tap Continuar");
-                p.Esperar("Fecha de nacimiento");
-            }
-            finally
-            {
-                Xamarin.Essentials.Geolocation.Place = null;
-            }
+            p.Esperar("Registrarse");
+            p.Hacer("tap Registrarse");
+            p.Hacer("type Cédula " + Cedula);
+            p.Hacer("tap Buscar");
+            p.Hacer("tap \"Mi ubicación\"");
+            Assert.Contains("Mapa: centro -2.1894, -79.8791", p.Pantalla.Render());
+            p.Hacer("tap Continuar");
+            p.Esperar("Fecha de nacimiento");
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using dratatia.movil.Helpers;
 using dratatia.movil.Models;
 using dratatia.movil.Services.Authentication;
+using dratatia.movil.Services.Request;
 using dratatia.movil.ViewModels.Base;
 using System;
 using System.Collections.Generic;
@@ -160,40 +161,10 @@ namespace dratatia.movil.ViewModels
 
                 IsBusy = true;
 
-                DateTime fechaInicio = DateTime.Today;
-                DateTime fechaFin = DateTime.Today;
-                switch (FechaSeleccionada)
-                {
-                    case EnumFechas.UltimaSemana:
-                        fechaInicio = DateTime.Today.AddDays(-7);
-                        break;
-                    case EnumFechas.UltimoMes:
-                        fechaInicio = DateTime.Today.AddMonths(-1);
-                        break;
-                    case EnumFechas.EsteMes:
-                        fechaInicio = ClsUtil.GetPrimerDiaMesActual(DateTime.Now);
-                        fechaFin = ClsUtil.GetUltimoDiaMesActual(DateTime.Now);
-                        break;
-                }
-
-                var request = new DashboardRequest
-                {
-                    FechaInicio = fechaInicio.Date,
-                    FechaFin = fechaFin.Date.AddDays(1).AddSeconds(-1),
-                    ConsultorioId = medico.ConsultorioId
-                };
-
-                var response = await bel.PostAsync<DashboardRequest, List<CitasPorTipoResponse>>(urlCitasPorTipo, request, AppSettings.Token);
-                response = response ?? new List<CitasPorTipoResponse>();
+                var response = await ConsultarCitasPorTipoAsync(bel, urlCitasPorTipo, FechaSeleccionada, medico.ConsultorioId);
 
                 var total = response.Sum(x => x.Cantidad);
-                var cantidades = response.Select((x, i) => new ItemGraficoModel
-                {
-                    Label = x.TipoEntregaCita,
-                    Value = x.Cantidad,
-                    ValueLabel = x.Cantidad.ToString(),
-                    Color = Color.FromHex(_coloresTipo[i % _coloresTipo.Length])
-                }).ToList();
+                var cantidades = SerieCantidades(response);
                 var porcentajes = response.Select((x, i) =>
                 {
                     var porcentaje = total == 0 ? 0 : Math.Round(x.Cantidad * 100d / total, 1);
@@ -226,6 +197,60 @@ namespace dratatia.movil.ViewModels
             {
                 IsBusy = false;
             }
+        }
+
+        /// <summary>
+        /// Método que consulta las citas del consultorio por tipo de entrega en el periodo (lo usa
+        /// también el inicio del médico)
+        /// </summary>
+        /// <param name="bel">Servicio de peticiones</param>
+        /// <param name="url">Dirección de la consulta</param>
+        /// <param name="periodo">Periodo seleccionado</param>
+        /// <param name="consultorioId">Consultorio del médico</param>
+        /// <returns>Devuelve las cantidades por tipo de entrega</returns>
+        internal static async Task<List<CitasPorTipoResponse>> ConsultarCitasPorTipoAsync(IRequestService bel, string url, EnumFechas periodo, int consultorioId)
+        {
+            DateTime fechaInicio = DateTime.Today;
+            DateTime fechaFin = DateTime.Today;
+            switch (periodo)
+            {
+                case EnumFechas.UltimaSemana:
+                    fechaInicio = DateTime.Today.AddDays(-7);
+                    break;
+                case EnumFechas.UltimoMes:
+                    fechaInicio = DateTime.Today.AddMonths(-1);
+                    break;
+                case EnumFechas.EsteMes:
+                    fechaInicio = ClsUtil.GetPrimerDiaMesActual(DateTime.Now);
+                    fechaFin = ClsUtil.GetUltimoDiaMesActual(DateTime.Now);
+                    break;
+            }
+
+            var request = new DashboardRequest
+            {
+                FechaInicio = fechaInicio.Date,
+                FechaFin = fechaFin.Date.AddDays(1).AddSeconds(-1),
+                ConsultorioId = consultorioId
+            };
+
+            var response = await bel.PostAsync<DashboardRequest, List<CitasPorTipoResponse>>(url, request, AppSettings.Token);
+            return response ?? new List<CitasPorTipoResponse>();
+        }
+
+        /// <summary>
+        /// Método que arma la serie de cantidades por tipo de entrega
+        /// </summary>
+        /// <param name="response">Cantidades por tipo de entrega</param>
+        /// <returns>Devuelve la serie del gráfico</returns>
+        internal static List<ItemGraficoModel> SerieCantidades(List<CitasPorTipoResponse> response)
+        {
+            return response.Select((x, i) => new ItemGraficoModel
+            {
+                Label = x.TipoEntregaCita,
+                Value = x.Cantidad,
+                ValueLabel = x.Cantidad.ToString(),
+                Color = Color.FromHex(_coloresTipo[i % _coloresTipo.Length])
+            }).ToList();
         }
         #endregion
     }

@@ -29,11 +29,6 @@ namespace dratatia.movil.ViewModels.Navigation
         /// </summary>
         protected readonly string urlCitasPorTipo = AppSettings.BaseURL + "dashboard/citasPorTipo";
 
-        /// <summary>
-        /// Colores de las barras, uno por tipo de entrega
-        /// </summary>
-        private static readonly string[] _coloresTipo = { "#69CBC8", "#518DD8", "#F5A623" };
-
         private ObservableCollection<MenuItem> _items;
         private Usuario _usuario;
         private MedicoInfoModel _medico;
@@ -206,41 +201,11 @@ namespace dratatia.movil.ViewModels.Navigation
 
                 IsBusy = true;
 
-                DateTime fechaInicio = DateTime.Today;
-                DateTime fechaFin = DateTime.Today;
-                switch (FechaSeleccionada)
-                {
-                    case EnumFechas.UltimaSemana:
-                        fechaInicio = DateTime.Today.AddDays(-7);
-                        break;
-                    case EnumFechas.UltimoMes:
-                        fechaInicio = DateTime.Today.AddMonths(-1);
-                        break;
-                    case EnumFechas.EsteMes:
-                        fechaInicio = ClsUtil.GetPrimerDiaMesActual(DateTime.Now);
-                        fechaFin = ClsUtil.GetUltimoDiaMesActual(DateTime.Now);
-                        break;
-                }
-
-                var request = new DashboardRequest
-                {
-                    FechaInicio = fechaInicio.Date,
-                    FechaFin = fechaFin.Date.AddDays(1).AddSeconds(-1),
-                    ConsultorioId = medico.ConsultorioId
-                };
-
-                var response = await bel.PostAsync<DashboardRequest, List<CitasPorTipoResponse>>(urlCitasPorTipo, request, AppSettings.Token);
-                response = response ?? new List<CitasPorTipoResponse>();
+                var response = await DashboardSaludViewModel.ConsultarCitasPorTipoAsync(bel, urlCitasPorTipo, FechaSeleccionada, medico.ConsultorioId);
 
                 Performance = new GraficoModel
                 {
-                    Series = response.Select((x, i) => new ItemGraficoModel
-                    {
-                        Label = x.TipoEntregaCita,
-                        Value = x.Cantidad,
-                        ValueLabel = x.Cantidad.ToString(),
-                        Color = Color.FromHex(_coloresTipo[i % _coloresTipo.Length])
-                    }).ToList(),
+                    Series = DashboardSaludViewModel.SerieCantidades(response),
                     MaxValue = response.Count > 0 ? response.Max(x => x.Cantidad) : 0
                 };
             }
