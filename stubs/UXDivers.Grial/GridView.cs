@@ -64,10 +64,7 @@ namespace UXDivers.Grial
 
         void OnItemsSourceChanged(IEnumerable oldItems, IEnumerable newItems)
         {
-            if (oldItems is INotifyCollectionChanged oldObservable)
-                oldObservable.CollectionChanged -= OnCollectionChanged;
-            if (newItems is INotifyCollectionChanged newObservable)
-                newObservable.CollectionChanged += OnCollectionChanged;
+            ItemViews.Follow(oldItems, newItems, OnCollectionChanged);
             Build();
         }
 
@@ -87,19 +84,14 @@ namespace UXDivers.Grial
             int index = 0;
             foreach (var item in ItemsSource)
             {
-                var template = ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, this) : ItemTemplate;
-                var view = (View)template.CreateContent();
-                view.BindingContext = item;
-
-                var tap = new TapGestureRecognizer();
-                tap.Tapped += (s, e) =>
+                var tile = ItemViews.Tile(ItemTemplate, item, this, () =>
                 {
                     var command = ItemClickCommand;
                     if (command != null && command.CanExecute(item))
                         command.Execute(item);
-                };
-                var tile = new ContentView { Content = view };
-                tile.GestureRecognizers.Add(tap);
+                });
+                if (tile == null)
+                    continue;
                 Children.Add(tile, index % columns, index / columns);
                 index++;
             }

@@ -115,10 +115,7 @@ namespace UXDivers.Grial
 
         void OnItemsSourceChanged(IEnumerable oldItems, IEnumerable newItems)
         {
-            if (oldItems is INotifyCollectionChanged oldObservable)
-                oldObservable.CollectionChanged -= OnCollectionChanged;
-            if (newItems is INotifyCollectionChanged newObservable)
-                newObservable.CollectionChanged += OnCollectionChanged;
+            ItemViews.Follow(oldItems, newItems, OnCollectionChanged);
             Build();
         }
 
@@ -145,16 +142,10 @@ namespace UXDivers.Grial
             {
                 bool selected = SelectedItem != null && Equals(item, SelectedItem);
                 var template = selected && SelectedItemTemplate != null ? SelectedItemTemplate : ItemTemplate;
-                if (template is DataTemplateSelector selector)
-                    template = selector.SelectTemplate(item, this);
-
-                if (template == null)
+                var container = ItemViews.Tile(template, item, this, () => OnItemTapped(item));
+                if (container == null)
                     continue;
 
-                var view = (View)template.CreateContent();
-                view.BindingContext = item;
-
-                var container = new ContentView { Content = view };
                 if (ItemSize >= 0)
                 {
                     if (Orientation == StackOrientation.Horizontal)
@@ -162,9 +153,6 @@ namespace UXDivers.Grial
                     else
                         container.HeightRequest = ItemSize;
                 }
-                var tap = new TapGestureRecognizer();
-                tap.Tapped += (s, e) => OnItemTapped(item);
-                container.GestureRecognizers.Add(tap);
                 Children.Add(container);
             }
         }
