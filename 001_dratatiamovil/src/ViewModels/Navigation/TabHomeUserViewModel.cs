@@ -23,7 +23,7 @@ namespace dratatia.movil.ViewModels.Navigation
     /// Clase TabHomeUserViewModel, pantalla principal del paciente: menú de opciones, datos
     /// personales y núcleo familiar
     /// </summary>
-    public class TabHomeUserViewModel : ViewModelBase
+    public class TabHomeUserViewModel : InicioViewModelBase
     {
         #region Private
         /// <summary>
@@ -36,7 +36,6 @@ namespace dratatia.movil.ViewModels.Navigation
         /// </summary>
         protected readonly string urlUsuario = AppSettings.AuthenticationEndPoint + "usuario";
 
-        private ObservableCollection<MenuItem> _items;
         private bool _btnHomeIsVisible;
         private bool _btnPerfilIsVisible;
         private bool _btnNucleoIsVisible;
@@ -57,19 +56,6 @@ namespace dratatia.movil.ViewModels.Navigation
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Opciones del menú principal del paciente
-        /// </summary>
-        public ObservableCollection<MenuItem> Items
-        {
-            get => _items;
-            set
-            {
-                _items = value;
-                OnPropertyChanged(nameof(Items));
-            }
-        }
-
         /// <summary>
         /// Indica si se muestra el panel del menú principal
         /// </summary>
@@ -294,11 +280,6 @@ namespace dratatia.movil.ViewModels.Navigation
 
         #region Commands
         /// <summary>
-        /// Navega a la opción seleccionada del menú
-        /// </summary>
-        public ICommand MenuSelectedCommand => new AsyncCommand(SeleccionarMenuAsync);
-
-        /// <summary>
         /// Selecciona un miembro del núcleo familiar con el comando del propio miembro
         /// </summary>
         public ICommand SeleccionarNucleoCommand => new AsyncCommand(SeleccionarNucleoAsync);
@@ -383,24 +364,6 @@ namespace dratatia.movil.ViewModels.Navigation
         }
 
         /// <summary>
-        /// Método que crea una opción del menú
-        /// </summary>
-        /// <param name="titulo">Título de la opción</param>
-        /// <param name="viewModel">Tipo del ViewModel al que navega</param>
-        /// <returns>Devuelve la opción del menú</returns>
-        private static MenuItem CrearItem(string titulo, Type viewModel)
-        {
-            return new MenuItem
-            {
-                Title = titulo,
-                MenuItemType = MenuItemType.General,
-                ViewModelType = viewModel,
-                IsEnabled = true,
-                IsNew = false
-            };
-        }
-
-        /// <summary>
         /// Método que muestra los datos personales y reparte el núcleo familiar en las filas
         /// de la pantalla: la fila cero es el titular (primer miembro), los demás llenan en orden
         /// la primera (1), segunda (2), tercera (2) y cuarta fila (el resto)
@@ -467,26 +430,6 @@ namespace dratatia.movil.ViewModels.Navigation
         #endregion
 
         #region Events
-        /// <summary>
-        /// Método que navega al ViewModel de la opción seleccionada
-        /// </summary>
-        /// <param name="item">Opción seleccionada (MenuItem)</param>
-        /// <returns>Devuelve una operación de Task</returns>
-        private async Task SeleccionarMenuAsync(object item)
-        {
-            try
-            {
-                if (item is MenuItem menuItem && menuItem.IsEnabled && menuItem.ViewModelType != null)
-                {
-                    await navigationService.NavigateToAsync(menuItem.ViewModelType, menuItem);
-                }
-            }
-            catch (Exception)
-            {
-                await dialogService.ShowAlertAsync(AppSettings.MensajeErrorGenerico, "Error", "Aceptar");
-            }
-        }
-
         /// <summary>
         /// Método que ejecuta el comando de selección del miembro del núcleo tocado
         /// </summary>

@@ -21,7 +21,7 @@ namespace dratatia.movil.ViewModels.Navigation
     /// Clase TabHomeViewModel, pantalla principal del médico: menú de opciones, perfil e
     /// indicadores de citas por tipo
     /// </summary>
-    public class TabHomeViewModel : ViewModelBase
+    public class TabHomeViewModel : InicioViewModelBase
     {
         #region Private
         /// <summary>
@@ -29,7 +29,6 @@ namespace dratatia.movil.ViewModels.Navigation
         /// </summary>
         protected readonly string urlCitasPorTipo = AppSettings.BaseURL + "dashboard/citasPorTipo";
 
-        private ObservableCollection<MenuItem> _items;
         private Usuario _usuario;
         private MedicoInfoModel _medico;
         private EnumFechas _fechaSeleccionada;
@@ -37,19 +36,6 @@ namespace dratatia.movil.ViewModels.Navigation
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Opciones del menú principal del médico
-        /// </summary>
-        public ObservableCollection<MenuItem> Items
-        {
-            get => _items;
-            set
-            {
-                _items = value;
-                OnPropertyChanged(nameof(Items));
-            }
-        }
-
         /// <summary>
         /// Usuario almacenado al iniciar sesión
         /// </summary>
@@ -112,13 +98,6 @@ namespace dratatia.movil.ViewModels.Navigation
         }
         #endregion
 
-        #region Commands
-        /// <summary>
-        /// Navega a la opción seleccionada del menú
-        /// </summary>
-        public ICommand MenuSelectedCommand => new AsyncCommand(SeleccionarMenuAsync);
-        #endregion
-
         /// <summary>
         /// Constructor de la clase
         /// </summary>
@@ -163,24 +142,6 @@ namespace dratatia.movil.ViewModels.Navigation
         }
 
         /// <summary>
-        /// Método que crea una opción del menú
-        /// </summary>
-        /// <param name="titulo">Título de la opción</param>
-        /// <param name="viewModel">Tipo del ViewModel al que navega</param>
-        /// <returns>Devuelve la opción del menú</returns>
-        private static MenuItem CrearItem(string titulo, Type viewModel)
-        {
-            return new MenuItem
-            {
-                Title = titulo,
-                MenuItemType = MenuItemType.General,
-                ViewModelType = viewModel,
-                IsEnabled = true,
-                IsNew = false
-            };
-        }
-
-        /// <summary>
         /// Método que consulta las citas del consultorio por tipo de entrega en el periodo
         /// seleccionado
         /// </summary>
@@ -220,28 +181,6 @@ namespace dratatia.movil.ViewModels.Navigation
             finally
             {
                 IsBusy = false;
-            }
-        }
-        #endregion
-
-        #region Events
-        /// <summary>
-        /// Método que navega al ViewModel de la opción seleccionada
-        /// </summary>
-        /// <param name="item">Opción seleccionada (MenuItem)</param>
-        /// <returns>Devuelve una operación de Task</returns>
-        private async Task SeleccionarMenuAsync(object item)
-        {
-            try
-            {
-                if (item is MenuItem menuItem && menuItem.IsEnabled && menuItem.ViewModelType != null)
-                {
-                    await navigationService.NavigateToAsync(menuItem.ViewModelType, menuItem);
-                }
-            }
-            catch (Exception)
-            {
-                await dialogService.ShowAlertAsync(AppSettings.MensajeErrorGenerico, "Error", "Aceptar");
             }
         }
         #endregion
