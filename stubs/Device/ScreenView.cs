@@ -92,6 +92,7 @@ namespace Phone
         readonly ConditionalWeakTable<Cell, object> appearedCells = new ConditionalWeakTable<Cell, object>();
         Snapshot snapshot;
         StringBuilder text;
+        string lastText;
         bool numbered;
 
         public ScreenView(Screen screen)
@@ -144,6 +145,10 @@ namespace Phone
                 RenderDialog(dialog);
             }
             snapshot.Text = Write(snapshot, text.ToString());
+            // A change is what the user would see change (or a page, layout or item view made
+            // anew), not a new object behind the same text, such as a recycled list cell.
+            snapshot.Changed |= snapshot.Text != lastText;
+            lastText = snapshot.Text;
             return snapshot;
         }
 
@@ -274,10 +279,8 @@ namespace Phone
 
         void Enable(VisualElement element)
         {
-            if (element.IsPlatformEnabled)
-                return;
-            element.IsPlatformEnabled = true;
-            snapshot.Changed = true;
+            if (!element.IsPlatformEnabled)
+                element.IsPlatformEnabled = true;
         }
 
         void Visit(Element element, int depth, TextCollector row)
@@ -433,7 +436,6 @@ namespace Phone
             if (!appearedCells.TryGetValue(cell, out _))
             {
                 appearedCells.Add(cell, null);
-                snapshot.Changed = true;
                 cell.SendAppearing();
             }
             var row = new Row { Owner = list, Cell = cell, Item = cell.BindingContext, Group = group, Index = index };
