@@ -74,13 +74,6 @@ public static class Servidor
         #region Agenda API
         // E5 (no token)
         ag.MapPost("/persona", async (HttpRequest req) => Results.Json(st.RegistroCivilBuscar((await Leer<RegistroCivilRequest>(req)).Cedula)));
-        // E6
-        agAut.MapGet("/AgendaIess/validarIess", (HttpRequest req) =>
-        {
-            var ced = Param(req, "cedula");
-            var p = st.PorCedula(ced);
-            return Results.Json(new { Cedula = ced, EsAfiliado = false, Nombre = p?.NombreCompleto, Mensaje = "La persona no registra afiliación activa al IESS" });
-        });
         // E7, E8
         agAut.MapPost("/encuesta", async (HttpRequest req) => Results.Json(st.Encuesta((await Leer<EncuestaRequest>(req)).EncuestaId)));
         agAut.MapPost("/encuesta/GuardarEncuesta", async (HttpRequest req) => Results.Json(st.GuardarEncuesta(await Leer<EncuestaRequest>(req))));
@@ -104,7 +97,6 @@ public static class Servidor
         agAut.MapPost("/servicio", async (HttpRequest req) => Results.Json(st.ServiciosReferencia(await Leer<ServicioRequest>(req))));
         // E15, E16
         agAut.MapPost("/motivo/ObtenerMotivos", async (HttpRequest req) => Results.Json(st.Motivos((await Leer<ServicioMotivoRequest>(req)).ServicioId)));
-        agAut.MapPost("/motivo/obtenerMotivosCalificacion", async (HttpRequest req) => Results.Json(st.Motivos((await Leer<ServicioMotivoRequest>(req)).ServicioId)));
         agAut.MapGet("/motivo", (HttpRequest req) => Results.Json(st.MotivosReferencia(short.TryParse(Param(req, "servicioId"), out var s) ? s : (short)0)));
         // E17
         agAut.MapPost("/disponibilidad/disponibilidadEstablecimiento", async (HttpRequest req) => Results.Json(st.Establecimientos(await Leer<EstablecimientoSaludRequest>(req))));

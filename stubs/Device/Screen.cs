@@ -25,7 +25,6 @@
 //                                                             without standard input: its Screen.Run call starts
 //                                                             the screen and returns; Launch returns the screen
 //   static Screen Screen.Start(FormsAppCompatActivity activity)  starts an activity (OnCreate on the main thread)
-//   static Screen Screen.Start(Func<Application> createApplication)  starts a bare Xamarin.Forms Application
 //   static int Screen.Run(FormsAppCompatActivity activity)    the interactive program: standard input and output
 //   string Execute(string command)                            runs one command, waits until idle, returns Render();
 //                                                             throws CommandException when it cannot be done
@@ -139,13 +138,6 @@ namespace Phone
             {
                 activity.Create(new Bundle());
                 return activity.Application ?? throw new InvalidOperationException("OnCreate no llamó a LoadApplication.");
-            });
-
-        public static Screen Start(Func<Application> createApplication) =>
-            StartWith(screen =>
-            {
-                screen.InitPlatform();
-                return createApplication();
             });
 
         static Screen StartWith(Func<Screen, Application> create)

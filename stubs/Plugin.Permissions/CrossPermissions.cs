@@ -1,6 +1,4 @@
-// Stand-in for Plugin.Permissions (not served here): this device answers every permission with
-// CrossPermissions.AnsweredStatus, which is Granted unless a run sets it otherwise (for example Denied,
-// to play a user who refused the location permission).
+// Stand-in for Plugin.Permissions (not served here): this device grants every permission.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,18 +34,15 @@ namespace Plugin.Permissions
     {
         static readonly Lazy<IPermissions> actual = new Lazy<IPermissions>(() => new PermissionsImplementation());
 
-        /// <summary>Stand-in setting: the status this device answers for every permission.</summary>
-        public static PermissionStatus AnsweredStatus { get; set; } = PermissionStatus.Granted;
-
         public static IPermissions Current => actual.Value;
 
         sealed class PermissionsImplementation : IPermissions
         {
             public Task<PermissionStatus> CheckPermissionStatusAsync(Permission permission) =>
-                Task.FromResult(AnsweredStatus);
+                Task.FromResult(PermissionStatus.Granted);
 
             public Task<Dictionary<Permission, PermissionStatus>> RequestPermissionsAsync(params Permission[] permissions) =>
-                Task.FromResult(permissions.Distinct().ToDictionary(p => p, p => AnsweredStatus));
+                Task.FromResult(permissions.Distinct().ToDictionary(p => p, p => PermissionStatus.Granted));
 
             // The phone would open the app's settings; here the request is only printed.
             public bool OpenAppSettings()

@@ -15,8 +15,6 @@ namespace Rg.Plugins.Popup.Contracts
         Task PushAsync(PopupPage page, bool animate = true);
 
         Task PopAsync(bool animate = true);
-
-        Task PopAllAsync(bool animate = true);
     }
 }
 
@@ -62,27 +60,14 @@ namespace Rg.Plugins.Popup.Services
                     throw new InvalidOperationException("No Page in PopupStack");
                 await Navegacion.PopModalAsync(false);
             }
-
-            public async Task PopAllAsync(bool animate = true)
-            {
-                if (PopupStack.Count == 0)
-                    throw new InvalidOperationException("No Page in PopupStack");
-                while (PopupStack.Count > 0)
-                    await Navegacion.PopModalAsync(false);
-            }
         }
     }
 }
 
 namespace Rg.Plugins.Popup.Extensions
 {
-    using Rg.Plugins.Popup.Services;
-
-    public static class NavigationExtension
+    // The app's files import this namespace but call none of its extensions, so it only has to exist.
+    internal static class NamespaceMarker
     {
-        public static Task PushPopupAsync(this INavigation sender, PopupPage page, bool animate = true)
-        {
-            return PopupNavigation.Instance.PushAsync(page, animate);
-        }
     }
 }

@@ -2,6 +2,7 @@
 // with only the members that dratatia.movil uses.
 using System.Collections;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -128,7 +129,9 @@ namespace UXDivers.Grial
             if (ItemsSource == null)
                 return;
 
-            if (SelectedItem == null && InitialSelection == RepeaterInitialSelection.First)
+            // With First, a selection that is none of the items (null, or a bound view model's
+            // empty value) gives way to the first item.
+            if (InitialSelection == RepeaterInitialSelection.First && !ItemsSource.Cast<object>().Contains(SelectedItem))
             {
                 foreach (var first in ItemsSource)
                 {

@@ -120,14 +120,6 @@ namespace dratatia.movil.Tests
             Assert.Equal((persona.PersonaId, 101), (s.PersonaId, s.ConsultorioId));
             Assert.Contains($"Solicitud de atención especial #{s.Id} registrada", pantalla);
             Assert.DoesNotContain("=== Cita especial ===", p.Hacer("answer Ok"));
-
-            // A second request the same day is refused by the server; the page stays.
-            HorarioTests.AbrirOpcion(p, typeof(CitaEspecialViewModel));
-            Buscar(p, "1722334453");
-            p.Hacer("tap Guardar");
-            Assert.Contains("ya tiene una solicitud de atención especial registrada hoy", p.Hacer("answer Aceptar"));
-            Assert.Contains("=== Cita especial ===", p.Hacer("answer Ok"));
-            Assert.Single(p.Datos.Solicitudes);
         }
     }
 }

@@ -23,7 +23,6 @@ namespace dratatia.movil.Tests
             using var p = Citas("Último mes");
             Assert.Contains("CARLOS ANDRÉS MENA TORRES", p.Pantalla.Render());
 
-            p.Hacer("tap Cedula");
             var busqueda = Medico.Numero(p, (e, c) => e.Kind == "búsqueda");
             p.Hacer("type " + busqueda + " 1712345675");
             var pantalla = p.Hacer("tap " + busqueda);
@@ -33,13 +32,12 @@ namespace dratatia.movil.Tests
         }
 
         [Fact]
-        public void J22_SinCriterioLaBusquedaNoFiltra()
+        public void J22_SinTextoLaBusquedaNoFiltra()
         {
             using var p = Citas("Último mes");
-            var busqueda = Medico.Numero(p, (e, c) => e.Kind == "búsqueda");
-            p.Hacer("type " + busqueda + " 1712345675");
-            var pantalla = p.Hacer("tap " + busqueda);
+            var pantalla = p.Hacer("tap " + Medico.Numero(p, (e, c) => e.Kind == "búsqueda"));
             Assert.Contains("CARLOS ANDRÉS MENA TORRES", pantalla);
+            Assert.Contains("MARÍA FERNANDA LÓPEZ ANDRADE", pantalla);
         }
 
         [Fact]
@@ -56,18 +54,18 @@ namespace dratatia.movil.Tests
         }
 
         [Fact]
-        public void J23_MarcaDeUnDiaFuturoSeRechazaYLaFilaVuelve()
+        public void J23_MarcaRechazadaPorElServidorLaFilaVuelve()
         {
-            using var p = Citas("Este mes");
-            var futura = p.Datos.Citas.First(c => c.ConsultorioId == 101 && c.Estado == "ASIGNADA"
-                && c.FechaHora.Date > DateTime.Today && c.FechaHora.Month == DateTime.Today.Month);
-            Medico.TocarCita(p, futura.CitaId);
-            p.Hacer("tap " + Medico.Numero(p, (e, c) => e.Text == "( ) No Asistida"));
-            p.Esperar("Solo se pueden marcar citas del día");
+            using var p = Citas("Último mes");
+            Medico.TocarCita(p, 1006);
+            // Cancelled on the server after the list was loaded, so the server refuses the mark.
+            p.Datos.Citas.First(c => c.CitaId == 1006).Estado = "CANCELADA";
+            p.Hacer("tap " + Medico.Numero(p, (e, c) => e.Text == "( ) Asistida"));
+            p.Esperar("La cita #1006 está CANCELADA y no se puede marcar");
             var pantalla = p.Hacer("answer Ok");
 
-            Assert.Contains("( ) No Asistida", pantalla);
-            Assert.Equal("ASIGNADA", p.Datos.Citas.First(c => c.CitaId == futura.CitaId).Estado);
+            Assert.Contains("( ) Asistida", pantalla);
+            Assert.Equal("CANCELADA", p.Datos.Citas.First(c => c.CitaId == 1006).Estado);
         }
 
         [Fact]

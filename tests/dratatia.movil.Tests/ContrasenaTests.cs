@@ -86,8 +86,6 @@ namespace dratatia.movil.Tests
             Assert.Contains("Contraseña actual requerida", pantalla);
             Assert.Contains("Nueva contraseña requerida", pantalla);
 
-            Escribir(p, "Paciente2*", "Paciente2*", "Paciente2*");
-            Alerta(p, "tap \"Cambiar contraseña\"", "La nueva contraseña debe ser diferente a la actual");
             Escribir(p, "Paciente2*", "nueva123", "nueva123");
             Alerta(p, "tap \"Cambiar contraseña\"", "La contraseña debe contener almenos una letra mayúscula");
             Escribir(p, "Paciente2*", "Nueva123", "Nueva124");

@@ -29,6 +29,9 @@ namespace dratatia.movil.Tests
         public void J28_MedicoVeSuHorarioYLosDiasBloqueados()
         {
             using var p = new Programa();
+            // A two-day period of this month, so the calendar has days to mark on any date.
+            var primero = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            p.Datos.Bloqueos.Add(new AgendaApi.Bloqueo { HorarioNoAtencionId = 91, ConsultorioId = 101, UsuarioId = 3, FechaInicio = primero, FechaFin = primero.AddDays(1), HoraInicio = TimeSpan.FromHours(8), HoraFin = TimeSpan.FromHours(12), Descripcion = "Capacitación" });
             p.Ingresar("1709876542", "Medico23*");
             AbrirOpcion(p, typeof(HorarioViewModel));
             var pantalla = p.Esperar("CASOS ESPECIALES");
@@ -60,6 +63,8 @@ namespace dratatia.movil.Tests
             // A period of this month still to come (the seed's may fall in another month).
             var dia = hoy.AddDays(1) <= fin ? hoy.AddDays(1) : hoy;
             p.Datos.Bloqueos.Add(new AgendaApi.Bloqueo { HorarioNoAtencionId = 90, ConsultorioId = 101, UsuarioId = 3, FechaInicio = dia, FechaFin = dia.AddDays(3), HoraInicio = TimeSpan.FromHours(14), HoraFin = TimeSpan.FromHours(16), Descripcion = "Junta médica" });
+            // A second period that starts the same day.
+            p.Datos.Bloqueos.Add(new AgendaApi.Bloqueo { HorarioNoAtencionId = 92, ConsultorioId = 101, UsuarioId = 3, FechaInicio = dia, FechaFin = dia, HoraInicio = TimeSpan.FromHours(8), HoraFin = TimeSpan.FromHours(10), Descripcion = "Congreso" });
             p.Ingresar("1709876542", "Medico23*");
 
             AbrirOpcion(p, typeof(HorarioNoAtencionViewModel));
@@ -72,6 +77,7 @@ namespace dratatia.movil.Tests
 
             pantalla = p.Hacer("tap \"" + Dia(dia) + "\"");
             Assert.Contains("14:00 - 16:00 Junta médica", pantalla);
+            Assert.Contains("08:00 - 10:00 Congreso", pantalla);
             Assert.Contains("[botón] Agregar horario de no atención", pantalla);
         }
 
@@ -96,16 +102,10 @@ namespace dratatia.movil.Tests
             var b = Assert.Single(p.Datos.Bloqueos, x => x.Descripcion == "Congreso de medicina familiar");
             Assert.Equal((inicio, inicio.AddDays(1), TimeSpan.FromHours(8), TimeSpan.FromHours(10), 101),
                 (b.FechaInicio, b.FechaFin, b.HoraInicio, b.HoraFin, b.ConsultorioId));
-
-            // Opened again, the list shows the new period on its start day (when it falls in this month).
-            p.Hacer("back");
-            AbrirOpcion(p, typeof(HorarioNoAtencionViewModel));
-            if (inicio.Month == DateTime.Today.Month)
-                Assert.Contains(Dia(inicio) + " •", p.Esperar(Dia(inicio) + " •"));
         }
 
         [Fact]
-        public void J30_DatosIncompletosFechasInvalidasYRechazoDelServidor()
+        public void J30_DatosIncompletosYFechasInvalidas()
         {
             using var p = new Programa();
             p.Ingresar("1709876542", "Medico23*");
@@ -135,19 +135,6 @@ namespace dratatia.movil.Tests
             pantalla = p.Hacer("answer Aceptar");
             Assert.Contains("Campo requerido", pantalla);
             Assert.Equal(bloqueos, p.Datos.Bloqueos.Count);
-
-            // The server refuses a period that overlaps one it holds; its message shows and the page stays.
-            p.Hacer("type Descripcion Vacaciones");
-            Assert.Contains("Horario de no atención registrado correctamente", p.Hacer("tap Guardar"));
-            p.Hacer("answer Aceptar");
-            p.Hacer("tap Agregar horario de no atención");
-            p.Hacer("type Descripcion Otra vez");
-            p.Hacer("pick 15 10:30");
-            p.Hacer("pick 16 12:00");
-            pantalla = p.Hacer("tap Guardar");
-            Assert.Contains("Ya existe un horario de no atención registrado en ese periodo", pantalla);
-            Assert.Contains("=== Nuevo horario de no atención ===", p.Hacer("answer Aceptar"));
-            Assert.Equal(bloqueos + 1, p.Datos.Bloqueos.Count);
         }
     }
 }

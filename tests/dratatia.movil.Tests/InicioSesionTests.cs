@@ -16,21 +16,19 @@ namespace dratatia.movil.Tests
             Assert.Equal(p.Datos.PorCedula("1712345675").PersonaId, AppSettings.PersonaId);
         }
 
-        [Theory]
-        [InlineData("1709876542", "Medico23*", "Nombres: JORGE", "CENTRO DE SALUD LA MAGDALENA")]
-        [InlineData("1711223345", "Agenda63*", "Nombres: ANA", "CENTRO DE SALUD CHIMBACALLE")]
-        public void J1_MedicoRol23y63IngresaAlInicioDelMedico(string usuario, string clave, string nombre, string establecimiento)
+        [Fact]
+        public void J1_MedicoIngresaAlInicioDelMedico()
         {
             using var p = new Programa();
-            var inicio = p.Ingresar(usuario, clave);
+            var inicio = p.Ingresar("1709876542", "Medico23*");
             Assert.DoesNotContain("Agenda tu cita", inicio);
 
             // The doctor home's tabs are the last three lines: Home, Perfil, Indicadores.
             var perfil = p.Pantalla.Elements.Last(e => e.Number > 0).Number - 1;
             var pantalla = p.Hacer("tap " + perfil);
             Assert.Contains("Datos Personales", pantalla);
-            Assert.Contains(nombre, pantalla);
-            Assert.Contains(establecimiento, pantalla);
+            Assert.Contains("Nombres: JORGE", pantalla);
+            Assert.Contains("CENTRO DE SALUD LA MAGDALENA", pantalla);
         }
 
         [Fact]

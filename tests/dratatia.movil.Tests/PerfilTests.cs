@@ -3,7 +3,7 @@ using Xunit;
 
 namespace dratatia.movil.Tests
 {
-    /// <summary>J6: the profile of the patient home (view, edit, save) and of the doctor home.</summary>
+    /// <summary>J6: the profile of the patient home (view, edit, save); the doctor home's is seen in J1.</summary>
     public class PerfilTests
     {
         static void IrAPerfil(Programa p)
@@ -51,28 +51,6 @@ namespace dratatia.movil.Tests
             var maria = p.Datos.Personas.Single(x => x.PersonaId == 1);
             Assert.Equal("0991234567", maria.Telefono);
             Assert.Equal("maria.lopez@correo.ec", maria.Email);
-        }
-
-        [Fact]
-        public void J6_MedicoVeSuPerfil()
-        {
-            using var p = new Programa();
-            p.Ingresar("1709876542", "Medico23*");
-            p.Pantalla.WaitIdle(System.TimeSpan.FromSeconds(20));
-            var pestaña = p.Pantalla.Elements.First(e => p.Pantalla.Invoke(() => EsPestañaPerfil(e.Target as Xamarin.Forms.Element)));
-            var pantalla = p.Hacer("tap " + pestaña.Number);
-            Assert.Contains("Nombres: JORGE", pantalla);
-            Assert.Contains("CENTRO DE SALUD LA MAGDALENA", pantalla);
-            Assert.Contains("MEDICINA GENERAL", pantalla);
-        }
-
-        /// <summary>The doctor home's tabs show only icons: the Perfil tab is the one with perfil.png.</summary>
-        static bool EsPestañaPerfil(Xamarin.Forms.Element e)
-        {
-            for (; e != null; e = e.Parent)
-                if (e is UXDivers.Grial.TabItem t)
-                    return (t.IconImage as Xamarin.Forms.FileImageSource)?.File == "perfil.png";
-            return false;
         }
     }
 }

@@ -61,16 +61,15 @@ namespace dratatia.movil.ViewModels.Horario
                 var Evento = new EventCollection();
 
                 // Each blocked period is added only under its start date, so a period spanning
-                // several days marks only its first day.
+                // several days marks only its first day; two periods on one day share its list.
                 foreach (var item in horarioNoAtencionResponse)
                 {
-                    Evento.Add(item.FechaInicio, new List<HorarioNoAtencionModel>
+                    if (!Evento.ContainsKey(item.FechaInicio))
+                        Evento.Add(item.FechaInicio, new List<HorarioNoAtencionModel>());
+                    (Evento[item.FechaInicio] as List<HorarioNoAtencionModel>).Add(new HorarioNoAtencionModel
                     {
-                        new HorarioNoAtencionModel
-                        {
-                            Name = "Horario no Atención",
-                            Description = item.GetDescripcion
-                        }
+                        Name = "Horario no Atención",
+                        Description = item.GetDescripcion
                     });
                 }
 

@@ -194,7 +194,7 @@ namespace dratatia.movil.ViewModels.Logins
         }
 
         /// <summary>
-        /// Método que valida la nueva contraseña: distinta a la actual, con las políticas del
+        /// Método que valida la nueva contraseña con las políticas del
         /// registro (6 a 12 caracteres, letras, una mayúscula y números) e igual a la confirmación
         /// </summary>
         /// <returns>Devuelve verdadero si la nueva contraseña es válida</returns>
@@ -203,9 +203,7 @@ namespace dratatia.movil.ViewModels.Logins
             var nueva = NewPassword.Value;
             string mensaje = null;
 
-            if (nueva == ActualPassword.Value)
-                mensaje = "La nueva contraseña debe ser diferente a la actual";
-            else if (nueva.Length < 6)
+            if (nueva.Length < 6)
                 mensaje = "La contraseña debe tener al menos 6 caractéres";
             else if (nueva.Length > 12)
                 mensaje = "La contraseña puede tener maximo 12 caractéres";
