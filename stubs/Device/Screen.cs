@@ -133,14 +133,7 @@ namespace Phone
             return Current ?? throw new InvalidOperationException("El programa no entregó ninguna actividad a la pantalla.");
         }
 
-        public static Screen Start(FormsAppCompatActivity activity) =>
-            StartWith(screen =>
-            {
-                activity.Create(new Bundle());
-                return activity.Application ?? throw new InvalidOperationException("OnCreate no llamó a LoadApplication.");
-            });
-
-        static Screen StartWith(Func<Screen, Application> create)
+        public static Screen Start(FormsAppCompatActivity activity)
         {
             Current?.Dispose();
             HttpWatch.Start();
@@ -151,7 +144,8 @@ namespace Phone
             {
                 screen.Application = screen.loop.Invoke(() =>
                 {
-                    var application = create(screen);
+                    activity.Create(new Bundle());
+                    var application = activity.Application ?? throw new InvalidOperationException("OnCreate no llamó a LoadApplication.");
                     screen.Application = application;
                     application.SendStart();
                     return application;

@@ -279,8 +279,9 @@ namespace Phone
 
         void Enable(VisualElement element)
         {
-            if (!element.IsPlatformEnabled)
-                element.IsPlatformEnabled = true;
+            if (element.IsPlatformEnabled)
+                return;
+            element.IsPlatformEnabled = true;
         }
 
         void Visit(Element element, int depth, TextCollector row)
