@@ -7,9 +7,9 @@ namespace dratatia.movil
     public static class AppSettings
     {
         #region Valores por Defecto
-        const string DefaultBaseURL = "https://www.agenda.example/movilagenda2/api/";
-        const string DefaultAuthenticationEndPoint = "https://seguridad.agenda.example/WebApiSeguridad/api/";
-        const string DefaultGeoSeguimiento = "https://geotracking.agenda.example:8091/WebApiGeo/api/";
+        public static string DefaultBaseURL = "https://www.agenda.example/movilagenda2/api/";
+        public static string DefaultAuthenticationEndPoint = "https://seguridad.agenda.example/WebApiSeguridad/api/";
+        public static string DefaultGeoSeguimiento = "https://geotracking.agenda.example:8091/WebApiGeo/api/";
         /// <summary>
         /// Two comma-separated numbers in one string. Code that reads it must parse with an
         /// invariant culture, because a culture that uses a decimal comma would split it wrongly.
@@ -60,7 +60,7 @@ namespace dratatia.movil
         const int DefaultUltimaEncuestaId = 6;
         const string DefaultMSPNumero = "171";
         const string DefaultBRILALINNumero = "171";
-        const string DefaultGoogleMapsURL = "https://maps.googleapis.com/maps/api/";
+        public static string DefaultGoogleMapsURL = "https://maps.googleapis.com/maps/api/";
         const string DefaultNumeroEmergencia = "911";
         const int DefaultMinutosIntervaloTracking = 10;
         const int DefaultTipoDireccionId = 13;

@@ -17,7 +17,8 @@ namespace dratatia.movil.Droid
         }
 
         /// <summary>
-        /// Option: --api URL, the server's root; the three web API settings point under it.
+        /// Option: --api URL, the server's root; the web API settings fall back to addresses under it,
+        /// so signing out (AppSettings.RemoveData) leaves the app pointing at it.
         /// </summary>
         public static void Main(string[] args)
         {
@@ -25,10 +26,10 @@ namespace dratatia.movil.Droid
             if (api >= 0 && api + 1 < args.Length)
             {
                 var url = args[api + 1];
-                AppSettings.BaseURL = url + "movilagenda2/api/";
-                AppSettings.AuthenticationEndPoint = url + "WebApiSeguridad/api/";
-                AppSettings.GeoSeguimiento = url + "WebApiGeo/api/";
-                AppSettings.GoogleMapsURL = url + "maps/api/";
+                AppSettings.DefaultBaseURL = url + "movilagenda2/api/";
+                AppSettings.DefaultAuthenticationEndPoint = url + "WebApiSeguridad/api/";
+                AppSettings.DefaultGeoSeguimiento = url + "WebApiGeo/api/";
+                AppSettings.DefaultGoogleMapsURL = url + "maps/api/";
             }
             Phone.Screen.Run(new MainActivity());
         }

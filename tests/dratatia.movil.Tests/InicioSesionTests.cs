@@ -69,8 +69,10 @@ namespace dratatia.movil.Tests
             Assert.Contains("Iniciar sesión", p.Hacer("answer SI"));
             Assert.Equal(string.Empty, AppSettings.Token);
 
-            p.Iniciar();
-            p.Esperar("Iniciar sesión");
+            // The server given at start survives signing out: the next user signs in.
+            p.Ingresar("1709876542", "Medico23*");
+            var perfil = p.Pantalla.Elements.Last(e => e.Number > 0).Number - 1;
+            Assert.Contains("Nombres: JORGE", p.Hacer("tap " + perfil));
         }
 
         [Fact]
