@@ -179,9 +179,20 @@ namespace dratatia.movil
             }
         }
 
-        private void btnPosicionActual_Clicked(object sender, EventArgs e)
+        private async void btnPosicionActual_Clicked(object sender, EventArgs e)
         {
-            this.UbicarPin(true);
+            try
+            {
+                await this.UbicarPin(true);
+            }
+            catch (FeatureNotEnabledException)
+            {
+                await DisplayAlert("Alerta", "Debe habilitar el GPS para obtener su ubicación", "Aceptar");
+            }
+            catch (Exception)
+            {
+                await UtilCrossPlataform.ValidarPermisoConfiguracion(Permission.Location);
+            }
         }
     }
 }

@@ -37,6 +37,8 @@ namespace dratatia.movil.Tests
             p.Hacer("tap Aislamiento");
             Assert.Contains("Debe habilitar el GPS para obtener su ubicación", p.Esperar("Debe habilitar el GPS"));
             p.Hacer("answer Aceptar");
+            Assert.Contains("Debe habilitar el GPS para obtener su ubicación", p.Hacer("tap Obtener posición actual"));
+            p.Hacer("answer Aceptar");
             p.Hacer("tap Continuar");
             Assert.Empty(p.Datos.Aislamientos);
         }

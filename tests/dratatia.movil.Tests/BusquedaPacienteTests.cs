@@ -32,10 +32,16 @@ namespace dratatia.movil.Tests
             using var p = new Programa();
             Medico.Abrir(p, "Búsqueda de paciente");
             Assert.DoesNotContain("alerta", p.Hacer("tap Identificación"));
+            p.Hacer("type Identificación 1712345675");
+            p.Hacer("tap Identificación");
 
+            // The patient not found clears the one found before: data, pins and citas.
             p.Hacer("type Identificación 1700000000");
             p.Hacer("tap Identificación");
             Assert.Contains("Paciente no encontrado", p.Esperar("alerta"));
+            Assert.DoesNotContain("MARÍA FERNANDA", p.Hacer("answer Ok"));
+            Assert.DoesNotContain("Mariscal Sucre", p.Hacer("tap Direcciones"));
+            Assert.DoesNotContain("ASISTIDA", p.Hacer("tap Citas"));
         }
     }
 }

@@ -65,6 +65,29 @@ namespace dratatia.movil.Tests
         }
 
         [Fact]
+        public void J31_RegistroSinDireccionOSinSesionNoRegistra()
+        {
+            using var p = new Programa();
+            p.Ingresar("1709876542", "Medico23*");
+            HorarioTests.AbrirOpcion(p, typeof(CitaEspecialViewModel));
+            Buscar(p, "0102030400");
+
+            // No address for the map point: the alert, and nobody registered.
+            AppSettings.GoogleMapsURL = p.Url + "sin-mapas/";
+            p.Hacer("tap Registrar paciente");
+            p.Esperar(AppSettings.MensajeErrorGenerico);
+            Assert.DoesNotContain("Paciente registrado", p.Hacer("answer Aceptar"));
+            Assert.Null(p.Datos.PorCedula("0102030400"));
+
+            // A session the server no longer accepts ends on the login page.
+            AppSettings.GoogleMapsURL = p.Url + "maps/api/";
+            AppSettings.Token = "caducado";
+            p.Hacer("tap Registrar paciente");
+            p.Esperar("Iniciar sesión");
+            Assert.Empty(p.Pantalla.Errors);
+        }
+
+        [Fact]
         public void J31_CedulaInvalidaNoVulnerableYRechazado()
         {
             using var p = new Programa();

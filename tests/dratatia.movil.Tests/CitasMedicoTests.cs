@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using dratatia.movil.ViewModels.Cita;
+using Xamarin.Forms;
 using Xunit;
 
 namespace dratatia.movil.Tests
@@ -20,8 +23,19 @@ namespace dratatia.movil.Tests
         [Fact]
         public void J22_PeriodoYCedulaFiltranLasCitas()
         {
-            using var p = Citas("Último mes");
-            Assert.Contains("CARLOS ANDRÉS MENA TORRES", p.Pantalla.Render());
+            using var p = new Programa();
+            Medico.Abrir(p, "Citas");
+            // The period's citas load on the phone's main thread, as the list they fill.
+            var selector = p.Pantalla.Elements.First(e => e.Kind == "selector");
+            var fueraDelHiloPrincipal = new List<bool>();
+            ((CitaViewModel)((BindableObject)selector.Target).BindingContext).PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "Citas")
+                    fueraDelHiloPrincipal.Add(Device.IsInvokeRequired);
+            };
+            p.Hacer("pick " + selector.Number + " Último mes");
+            p.Esperar("CARLOS ANDRÉS MENA TORRES");
+            Assert.Equal(new[] { false }, fueraDelHiloPrincipal);
 
             var busqueda = Medico.Numero(p, (e, c) => e.Kind == "búsqueda");
             p.Hacer("type " + busqueda + " 1712345675");

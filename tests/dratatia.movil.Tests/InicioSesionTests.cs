@@ -66,6 +66,9 @@ namespace dratatia.movil.Tests
             p.Esperar("Agenda tu cita");
             var pantalla = p.Hacer("tap Salir");
             Assert.Contains("Salir, desea continuar?", pantalla);
+            Assert.DoesNotContain("Iniciar sesión", p.Hacer("answer NO"));
+            Assert.NotEqual(string.Empty, AppSettings.Token);
+            p.Hacer("tap Salir");
             Assert.Contains("Iniciar sesión", p.Hacer("answer SI"));
             Assert.Equal(string.Empty, AppSettings.Token);
 

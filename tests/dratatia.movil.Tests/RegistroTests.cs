@@ -76,6 +76,14 @@ namespace dratatia.movil.Tests
             p.Hacer("type Cédula 1718181818");
             var pantalla = Alerta(p, "tap Buscar", "Cedula Incorrecta");
             Assert.DoesNotContain("DANIELA", pantalla);
+
+            // A cédula the registry does not hold, after one it found, clears the person found.
+            p.Hacer("type Cédula " + Cedula);
+            p.Hacer("tap Buscar");
+            p.Esperar("DANIELA ALEJANDRA SUÁREZ MORA");
+            p.Hacer("type Cédula 1700000001");
+            Alerta(p, "tap Buscar", "No se pudo consultar datos del Registro Civil");
+            Assert.DoesNotContain("DANIELA", p.Pantalla.Render());
         }
 
         [Fact]

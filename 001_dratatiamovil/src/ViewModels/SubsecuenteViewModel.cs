@@ -337,7 +337,7 @@ namespace dratatia.movil.ViewModels
             }
             catch (Exception ex)
             {
-               
+                await dialogService.ShowAlertAsync("Ha ocurrido un error, intente nuevamente", "Error", "Aceptar");
             }
             finally
             {

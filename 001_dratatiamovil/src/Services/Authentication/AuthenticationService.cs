@@ -42,7 +42,7 @@ namespace dratatia.movil.Services.Authentication
             {
                 //Login a la API
                 TokenModel responseToken = await AcquireTokenAsync(userName, password, playerId);
-                // With an empty token, nothing is stored and the profile is not loaded.
+                // With an empty token, nothing is stored, the profile is not loaded and the result is false.
                 if (!string.IsNullOrEmpty(responseToken.Token))
                 {
                     //Consumir API para cargar el objeto Usuario
@@ -78,10 +78,9 @@ namespace dratatia.movil.Services.Authentication
                         AppSettings.PacientePrimerNombre = userLogin.PrimerNombre;
                         if (userLogin.Medico != null) AppSettings.SetModelo(userLogin.Medico);
                     };
-                    
-                }
 
-                autenticado = true;
+                    autenticado = true;
+                }
             }
             catch (Exception)
             {

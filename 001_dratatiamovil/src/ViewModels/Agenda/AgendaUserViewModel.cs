@@ -655,6 +655,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 if (!UtilCrossPlataform.VerificarConexion())
                 {
                     await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
+                    return Servicios;
                 }
 
                 List<ServicioResponse> servicios = await bel.PostAsync<ServicioRequest, List<ServicioResponse>>(urlServicios, servicioRequest, AppSettings.Token);

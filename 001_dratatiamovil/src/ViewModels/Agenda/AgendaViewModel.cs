@@ -304,7 +304,7 @@ namespace dratatia.movil.ViewModels.Agenda
 
             catch (Exception)
             {
-
+                await dialogService.ShowAlertAsync("Ha ocurrido un error, intente nuevamente", "Error", "Ok");
             }
         }
         /// <summary>

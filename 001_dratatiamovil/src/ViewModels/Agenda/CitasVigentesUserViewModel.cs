@@ -124,7 +124,7 @@ namespace dratatia.movil.ViewModels.Agenda
             {
                 // Rejects a real appointment whose reason cannot be rescheduled and hides the
                 // buttons. A null argument skips this check and then throws on CitaId, which the
-                // catch turns into the generic alert.
+                // catch turns into the generic alert with the buttons hidden.
                 if (citaHistorialResponse?.CitaId > 0 && !citaHistorialResponse.EsMotivoValido)
                 {
                     PanelBotones = false;
@@ -140,6 +140,7 @@ namespace dratatia.movil.ViewModels.Agenda
             catch (Exception ex)
             {
                 _ = ex.Message;
+                PanelBotones = false;
                 await dialogService.ShowAlertAsync(AppSettings.MensajeErrorGenerico, "Error", "Aceptar");
             }
         }

@@ -164,9 +164,9 @@ namespace dratatia.movil.ViewModels.Base
                     return JsonConvert.DeserializeObject<MessageError>(mensaje);
                 });
 
-                // DeserializeObject returns null for an empty or "null" body, so the raw text is
-                // returned instead.
-                if (messageError != null)
+                // DeserializeObject returns null for an empty or "null" body, and JSON without a
+                // Message gives a null Message; the raw text is returned instead.
+                if (messageError?.Message != null)
                 {
                     return (messageError.Message);
                 }

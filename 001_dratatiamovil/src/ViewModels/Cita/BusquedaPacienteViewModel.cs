@@ -175,10 +175,13 @@ namespace dratatia.movil.ViewModels.Cita
 
                 var busquedaResponse = await bel.PostAsync<BusquedaRequest, BusquedaResponse>(urlBusqueda, peticionRequest, AppSettings.Token);
 
-                // A missing patient or PersonaId 0 counts as not found, yet the addresses and
-                // appointments in the response are still processed below.
+                // A missing patient or PersonaId 0 counts as not found and clears the previous
+                // patient; the addresses and appointments in the response are still processed below.
                 if (busquedaResponse.Paciente == null || busquedaResponse.Paciente.PersonaId == 0)
+                {
                     await dialogService.ShowAlertAsync("Paciente no encontrado", "Info", "Ok");
+                    this.Paciente = null;
+                }
                 else
                 {
                     var _tempPaciente = busquedaResponse.Paciente;
@@ -191,8 +194,7 @@ namespace dratatia.movil.ViewModels.Cita
                     
                 
 
-                // When the response has no addresses, the previous patient's pins remain on the
-                // map.
+                // When the response has no addresses, the map is left with no pins.
                 if (busquedaResponse.Direcciones != null && busquedaResponse.Direcciones.Count > 0)
                 {
                     try
@@ -222,8 +224,10 @@ namespace dratatia.movil.ViewModels.Cita
                     {
                     }
                 }
+                else
+                    Locations = new ObservableCollection<Location>();
 
-                // With no appointments, the previous patient's list stays on screen.
+                // With no appointments, the list is emptied.
                 if(busquedaResponse.Citas!=null && busquedaResponse.Citas.Count > 0)
                 {
                     // Shows the date on each appointment, since results can span several days.
@@ -231,6 +235,8 @@ namespace dratatia.movil.ViewModels.Cita
                     Citas = new ObservableCollection<ConsultorioCitasDiariaModel>(busquedaResponse.Citas);
 
                 }
+                else
+                    Citas = new ObservableCollection<ConsultorioCitasDiariaModel>();
 
             }
             catch (ServiceAuthenticationException ex)

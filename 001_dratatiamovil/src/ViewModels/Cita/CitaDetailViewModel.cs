@@ -155,9 +155,10 @@ namespace dratatia.movil.ViewModels.Cita
                         SetEstadoMarcacion();
                     }
 
-                    // The follow-up action is only enabled once the server confirms attendance.
-                    if (respuesta.esMarcada && estadoMarcacion == EnumEstadosMarcacion.Asistida)
-                        HabilitaSubsecuente = true;
+                    // The follow-up action is enabled once the server confirms attendance, and
+                    // disabled again once it confirms non-attendance.
+                    if (respuesta.esMarcada)
+                        HabilitaSubsecuente = estadoMarcacion == EnumEstadosMarcacion.Asistida;
                 }
             }
             catch (Exception ex)

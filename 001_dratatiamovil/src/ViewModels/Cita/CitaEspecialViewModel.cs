@@ -413,59 +413,74 @@ namespace dratatia.movil.ViewModels.Cita
         }
 
         /// <summary>
-        /// async void: exceptions thrown here are not caught and go to the synchronization context.
+        /// async void: errors are reported here through alerts, and an expired session logs out.
         /// Paciente must already be set by a search with Codigo 1.
         /// </summary>
         private async void RegistrarPacienteAsync(Position position)
         {
-            IsBusy = true;
-            // The result of ObtenerDetalleDireccion is ignored, so registration still goes ahead
-            // after an address alert, using whatever Ciudad and Calle were set.
-            await ObtenerDetalleDireccion(position);
+            try
+            {
+                IsBusy = true;
+                // An address that fails validation was already reported by an alert; nothing is
+                // registered then.
+                if (!await ObtenerDetalleDireccion(position))
+                    return;
 
-            RegistroUsuarioRequest p = new RegistroUsuarioRequest
+                RegistroUsuarioRequest p = new RegistroUsuarioRequest
+                {
+                    PrimerNombre = Paciente.PrimerNombre,
+                    PrimerApellido = Paciente.PrimerApellido,
+                    SegundoNombre = Paciente.SegundoNombre,
+                    SegundoApellido = Paciente.SegundoApellido,
+                    FechaNacimientoDate = Paciente.FechaNacimientoDate,
+                    EstadoCivil = Paciente.EstadoCivil,
+                    Identificacion = Paciente.Documento,
+                    Latitud = position.Latitude.ToString(),
+                    Longitud = position.Longitude.ToString(),
+                    Ciudad = Ciudad,
+                    Calle = Calle,
+                    Nacionalidad = Paciente.Nacionalidad,
+                    Sexo = Paciente.SexoNombre,
+                    SexoId = Paciente.SexoId,
+                    EmpresaAplicacionId = AppSettings.EmpAppId,
+                    Referencia = "",
+                    sistemaOperativo = DeviceInfo.Platform.ToString(),
+                    version = DeviceInfo.VersionString
+                };
+                // The connection is checked after reverse geocoding, and ObtenerDetalleDireccion
+                // checks it again itself.
+                if (!UtilCrossPlataform.VerificarConexion())
+                {
+                    await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
+                    IsBusy = false;
+                    return;
+                }
+                Response response = await bel.PostAsync<RegistroUsuarioRequest, Response>(urlRegistrarPersona, p, AppSettings.Token);
+                if (response != null && response.IsSuccess)
+                {
+                    await dialogService.ShowAlertAsync("Paciente registrado exitosamente", "Información", "Aceptar");
+                    // The server returns the new person's id in Result. It has to be stored before
+                    // MostrarAgendaAsync, because the availability calls send Paciente.PersonaId.
+                    Paciente.PersonaId = Convert.ToInt64(response.Result);                
+                    MostrarAgendaAsync();
+                }
+                else
+                {
+                    await dialogService.ShowAlertAsync("Paciente no se registró", "Error", "Aceptar"); 
+                }
+            }
+            catch (ServiceAuthenticationException)
             {
-                PrimerNombre = Paciente.PrimerNombre,
-                PrimerApellido = Paciente.PrimerApellido,
-                SegundoNombre = Paciente.SegundoNombre,
-                SegundoApellido = Paciente.SegundoApellido,
-                FechaNacimientoDate = Paciente.FechaNacimientoDate,
-                EstadoCivil = Paciente.EstadoCivil,
-                Identificacion = Paciente.Documento,
-                Latitud = position.Latitude.ToString(),
-                Longitud = position.Longitude.ToString(),
-                Ciudad = Ciudad,
-                Calle = Calle,
-                Nacionalidad = Paciente.Nacionalidad,
-                Sexo = Paciente.SexoNombre,
-                SexoId = Paciente.SexoId,
-                EmpresaAplicacionId = AppSettings.EmpAppId,
-                Referencia = "",
-                sistemaOperativo = DeviceInfo.Platform.ToString(),
-                version = DeviceInfo.VersionString
-            };
-            // The connection is checked after reverse geocoding, and ObtenerDetalleDireccion
-            // checks it again itself.
-            if (!UtilCrossPlataform.VerificarConexion())
+                await LogOut();
+            }
+            catch (Exception)
             {
-                await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
+                await dialogService.ShowAlertAsync(AppSettings.MensajeErrorGenerico, "Error", "Aceptar");
+            }
+            finally
+            {
                 IsBusy = false;
-                return;
             }
-            Response response = await bel.PostAsync<RegistroUsuarioRequest, Response>(urlRegistrarPersona, p, AppSettings.Token);
-            if (response != null && response.IsSuccess)
-            {
-                await dialogService.ShowAlertAsync("Paciente registrado exitosamente", "Información", "Aceptar");
-                // The server returns the new person's id in Result. It has to be stored before
-                // MostrarAgendaAsync, because the availability calls send Paciente.PersonaId.
-                Paciente.PersonaId = Convert.ToInt64(response.Result);                
-                MostrarAgendaAsync();
-            }
-            else
-            {
-                await dialogService.ShowAlertAsync("Paciente no se registró", "Error", "Aceptar"); 
-            }
-            IsBusy = false;
         }
 
         private async void SeleccionarDia(DiaDisponibilidadAgenda diaDisponibilidadAgenda)
@@ -934,9 +949,7 @@ namespace dratatia.movil.ViewModels.Cita
             }
         }
         /// <summary>
-        /// Resets the panels before each search. Flags not listed here, such as
-        /// SeleccionarPacienteIsVisible, IrUbicacionIsVisible, MapaIsVisible and
-        /// DatosPacienteRegIsVisible, keep their earlier values.
+        /// Resets the panels before each search, so none of the previous patient's stays visible.
         /// </summary>
         private void LimpiarBusqueda()
         {
@@ -944,6 +957,10 @@ namespace dratatia.movil.ViewModels.Cita
             DatosIsVisible = false;
             RegistroIsVisible = false;
             AgendaIsVisible = false;
+            SeleccionarPacienteIsVisible = false;
+            IrUbicacionIsVisible = false;
+            MapaIsVisible = false;
+            DatosPacienteRegIsVisible = false;
         }
         #endregion
     }

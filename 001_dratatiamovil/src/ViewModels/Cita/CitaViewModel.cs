@@ -46,7 +46,8 @@ namespace dratatia.movil.ViewModels.Cita
                 DateTime fechaInicio = DateTime.Now;
                 DateTime fechaFin = DateTime.Now;
                 var modelo = AppSettings.GetModelo<MedicoInfoModel>();
-                switch (FechaSeleccionada) {
+                var periodo = FechaSeleccionada;
+                switch (periodo) {
                     case EnumFechas.Hoy:
                         fechaInicio = DateTime.Now;
                         fechaFin = DateTime.Now;
@@ -82,9 +83,11 @@ namespace dratatia.movil.ViewModels.Cita
                 };
                 
                 // Citas is replaced only after the request succeeds, so on any exception the
-                // previous list stays on screen.
+                // previous list stays on screen. An answer for a period that was changed while it
+                // loaded is dropped; the newer period's load fills the list.
                 var _agendaResponse = await bel.PostAsync<AgendaRequestModel, AgendaResponseModel>(urlDisponibilidad, _agendaRequest, AppSettings.Token);
-                Citas = AgendaUtils.GetCitas(_agendaResponse, true);
+                if (periodo == FechaSeleccionada)
+                    Citas = AgendaUtils.GetCitas(_agendaResponse, true);
             }
             catch (Services.Authentication.ServiceAuthenticationException)
             {
@@ -171,9 +174,9 @@ namespace dratatia.movil.ViewModels.Cita
                 if (_fechaSeleccionada != value)
                 {
                     _fechaSeleccionada = value;
-                    // Started on a thread-pool thread and not awaited, so the setter returns at
-                    // once and any exception stays inside the task.
-                    Task.Run(() => ConsultaCitas()); //Threading: problema de deadlocks por llamar a un metodo sincrono
+                    // Started on the calling (UI) thread and not awaited, so the setter returns at
+                    // its first await; ConsultaCitas handles its own errors.
+                    _ = ConsultaCitas();
                 }
                 OnPropertyChanged("FechaSeleccionada");
             }
@@ -218,6 +221,7 @@ namespace dratatia.movil.ViewModels.Cita
             }
             catch (Exception ex)
             {
+                await dialogService.ShowAlertAsync("Ha ocurrido un error, intente nuevamente", "Error", "Ok");
             }
         }
 

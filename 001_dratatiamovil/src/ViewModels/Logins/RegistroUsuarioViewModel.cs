@@ -150,6 +150,7 @@ namespace dratatia.movil.ViewModels.Logins
             set
             {
                 _direccion = value;
+                OnPropertyChanged(nameof(Direccion));
 
                 // Under 3 characters the suggestion list is hidden and the map shown again. Over 3
                 // starts a place search on every keystroke. A length of exactly 3 changes neither.
@@ -499,7 +500,8 @@ namespace dratatia.movil.ViewModels.Logins
             try
             {
                 
-                await GetPosicionActual();
+                if (!await GetPosicionActual())
+                    await dialogService.ShowAlertAsync("Error al obtener ubicacación actual", "Error", "Aceptar");
             }
             catch (Exception ex)
             {
@@ -608,7 +610,7 @@ namespace dratatia.movil.ViewModels.Logins
                 var resp1 = await this.bel.PostAsync<RegistroCivilRequest, RegistroCivilResponse>(urlBuscarPorRegistroCivil, parametroReq, "");             
 
                 // A CodError of "1" marks a found person. Any other code, or a null response,
-                // leaves the person fields as they were and raises no alert.
+                // clears the previous person as the other rejections do and raises an alert.
                 if (resp1 != null && resp1.CodError == "1")
                 {
                     Identificacion = resp1.Identificacion;
@@ -625,6 +627,15 @@ namespace dratatia.movil.ViewModels.Logins
                     NombreCompleto = PrimerNombre + " " + SegundoNombre + " " + PrimerApellido + " " + SegundoApellido;
                     NombreCorto = PrimerNombre + " " + PrimerApellido;
                     PersonaEncontrada = (true);
+                }
+                else
+                {
+                    await dialogService.ShowAlertAsync("No se pudo consultar datos del Registro Civil", "Alerta", "Aceptar");
+                    Identificacion = string.Empty;
+                    PersonaEncontrada = false;
+                    NombreCompleto = string.Empty;
+                    Direccion = string.Empty;
+                    MapaIsEnabled = false;
                 }
 
                 // The page is told to show the map through MessagingCenter. The subscriber must
@@ -1190,7 +1201,7 @@ namespace dratatia.movil.ViewModels.Logins
 
         /// <summary>
         /// Centers on the device location at medium accuracy. Every exception is swallowed and
-        /// gives false. A null location gives true without moving the pin.
+        /// gives false, which the caller reports. A null location gives true without moving the pin.
         /// </summary>
         private async Task<bool> GetPosicionActual()
         {

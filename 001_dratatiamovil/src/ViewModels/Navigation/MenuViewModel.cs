@@ -193,11 +193,13 @@ namespace dratatia.movil.ViewModels.Navigation
         {
             if (item.MenuItemType == MenuItemType.Logout)
             {
-                // The action returns a Task that is not awaited, so navigation starts while the
-                // confirmation dialog is still open.
-                item.AfterNavigationAction?.Invoke();
+                // The confirmation is awaited; the login opens only once the answer SI has
+                // cleared the stored token.
+                if (item.AfterNavigationAction != null)
+                    await item.AfterNavigationAction();
 
-                await navigationService.NavigateToAsync(item.ViewModelType, item);
+                if (string.IsNullOrEmpty(AppSettings.Token))
+                    await navigationService.NavigateToAsync(item.ViewModelType, item);
             }
             else if (item.IsEnabled && item.ViewModelType != null)
                 await navigationService.NavigateToAsync(item.ViewModelType, item);

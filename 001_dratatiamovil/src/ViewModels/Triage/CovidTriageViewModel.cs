@@ -251,18 +251,22 @@ namespace dratatia.movil.ViewModels.Triage
             PreguntasValoracionSeleccionadas = new ObservableCollection<PreguntaValoracion>();
         }
 
-        private void Llamar()
+        private async void Llamar()
         {
             try
             {
-                // Errors from the dialer are rethrown. Devices without phone support throw from
-                // here.
+                // Errors from the dialer are shown in an alert. Devices without phone support
+                // throw from here.
                 PhoneDialer.Open("171");
+            }
+            catch (FeatureNotSupportedException)
+            {
+                await dialogService.ShowAlertAsync("La App de marcación no es compatible con este dispositivo", "Error", "Aceptar");
             }
             catch (Exception ex)
             {
 
-                throw;
+                await dialogService.ShowAlertAsync(ex.Message, "Error", "Aceptar");
             }
 
         }
@@ -359,7 +363,9 @@ namespace dratatia.movil.ViewModels.Triage
                     if (EncuestaResponse.Valoraciones != null)
                     {
                         IndicePregunta = 0;
-                        Titulo = "";
+                        // Questions opened before this answer keep their title.
+                        if (PanelInicialIsVisible)
+                            Titulo = "";
                         // This line expects at least one question whenever Valoraciones is
                         // present. With an empty list, the catch below shows an alert.
                         Pregunta preg = EncuestaResponse.Preguntas[IndicePregunta];

@@ -232,7 +232,7 @@ namespace dratatia.movil.ViewModels.Triage
             PreguntasValoracionSeleccionadas = new ObservableCollection<PreguntaValoracion>();
         }
 
-        private void Llamar()
+        private async void Llamar()
         {
             try
             {
@@ -240,10 +240,14 @@ namespace dratatia.movil.ViewModels.Triage
                 PhoneDialer.Open("171");
 
             }
+            catch (FeatureNotSupportedException)
+            {
+                await dialogService.ShowAlertAsync("La App de marcación no es compatible con este dispositivo", "Error", "Aceptar");
+            }
             catch (Exception e)
             {
 
-                throw;
+                await dialogService.ShowAlertAsync(e.Message, "Error", "Aceptar");
             }
         }
 
@@ -369,7 +373,9 @@ namespace dratatia.movil.ViewModels.Triage
                 if (EncuestaResponse != null && EncuestaResponse.Valoraciones != null)
                 {
                     IndicePregunta = 0;
-                    Titulo = "";
+                    // A symptoms panel opened before this answer keeps its title.
+                    if (!PanelSintomasIsVisible)
+                        Titulo = "";
                     // The survey is assumed to have at least one question, because index 0 is read
                     // without a check.
                     var pregunta = EncuestaResponse.Preguntas[IndicePregunta];

@@ -10,7 +10,7 @@ namespace dratatia.movil.Views.Custom
     {
         public string ImageSource
         {
-            get { return GetValue(ImageSourceProperty).ToString(); }
+            get { return (string)GetValue(ImageSourceProperty); }
             set { SetValue(ImageSourceProperty, value); }
         }
 
@@ -24,7 +24,7 @@ namespace dratatia.movil.Views.Custom
         private static void ImageSourcePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var NewControl = (CustomImageView)bindable;
-            var imageSource = newValue.ToString();
+            var imageSource = newValue?.ToString();
             var webView = NewControl.webImage;
 
             IniciarImagen(imageSource, webView);
