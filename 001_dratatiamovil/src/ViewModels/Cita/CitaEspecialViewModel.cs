@@ -452,7 +452,6 @@ namespace dratatia.movil.ViewModels.Cita
                 if (!UtilCrossPlataform.VerificarConexion())
                 {
                     await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
-                    IsBusy = false;
                     return;
                 }
                 Response response = await bel.PostAsync<RegistroUsuarioRequest, Response>(urlRegistrarPersona, p, AppSettings.Token);
