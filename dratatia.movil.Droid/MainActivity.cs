@@ -22,10 +22,10 @@ namespace dratatia.movil.Droid
         /// </summary>
         public static void Main(string[] args)
         {
-            var api = Array.IndexOf(args, "--api");
-            if (api >= 0 && api + 1 < args.Length)
+            var opcionApi = Array.IndexOf(args, "--api");
+            if (opcionApi >= 0 && opcionApi + 1 < args.Length)
             {
-                var url = args[api + 1];
+                var url = args[opcionApi + 1];
                 AppSettings.DefaultBaseURL = url + "movilagenda2/api/";
                 AppSettings.DefaultAuthenticationEndPoint = url + "WebApiSeguridad/api/";
                 AppSettings.DefaultGeoSeguimiento = url + "WebApiGeo/api/";
