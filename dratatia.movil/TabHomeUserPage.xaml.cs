@@ -13,20 +13,20 @@ namespace dratatia.movil
         {
             InitializeComponent();
 
-            // Notification tile template. LstFilaCero receives TemplateFilaCero2 further down, so
+            // Notification tile template. LstFilaCero receives TemplateFilaCero further down, so
             // this template is replaced before the page is shown.
-            Xamarin.Forms.DataTemplate TemplateFilaCero = new DataTemplate(() =>
+            Xamarin.Forms.DataTemplate TemplateNotificacion = new DataTemplate(() =>
             {
                 DashboardAppNotificationItemTemplate appNotification = new DashboardAppNotificationItemTemplate();
                 appNotification.HeightRequest = 145;
                 appNotification.WidthRequest = 145;
                 return appNotification;
             });
-            LstFilaCero.ItemTemplate = TemplateFilaCero;
+            LstFilaCero.ItemTemplate = TemplateNotificacion;
 
 
 
-            Xamarin.Forms.DataTemplate TemplateFilaUno = new DataTemplate(() =>
+            Xamarin.Forms.DataTemplate TemplateDashboard = new DataTemplate(() =>
             {
 
                 DashboardVariantItemTemplate dashboardItem = new DashboardVariantItemTemplate();
@@ -46,11 +46,11 @@ namespace dratatia.movil
 
             // The same template instance serves three lists. LstPrimeraFila is reassigned to
             // TemplateFilaPrimero below, so only the second and third lists keep this one.
-            LstPrimeraFila.ItemTemplate = TemplateFilaUno;
-            LstSegundaFila.ItemTemplate = TemplateFilaUno;
-            LstTerceraFila.ItemTemplate = TemplateFilaUno;
+            LstPrimeraFila.ItemTemplate = TemplateDashboard;
+            LstSegundaFila.ItemTemplate = TemplateDashboard;
+            LstTerceraFila.ItemTemplate = TemplateDashboard;
 
-            Xamarin.Forms.DataTemplate TemplateFilaCero2 = new DataTemplate(() =>
+            Xamarin.Forms.DataTemplate TemplateFilaCero = new DataTemplate(() =>
             {
                 // Avatar height is fixed at 90 while its width follows the 150-wide card, centred.
                 FFImageLoading.Svg.Forms.SvgCachedImage ImgAvatar = new FFImageLoading.Svg.Forms.SvgCachedImage()
@@ -84,7 +84,7 @@ namespace dratatia.movil
                 FilaCero.SizeChanged += FilaCero_SizeChanged;
                 return FilaCero;
             });
-            LstFilaCero.ItemTemplate = TemplateFilaCero2;
+            LstFilaCero.ItemTemplate = TemplateFilaCero;
 
 
             // Member card with relation above the name. This template is the one that stays on
@@ -169,23 +169,23 @@ namespace dratatia.movil
         private void FilaCero_SizeChanged(object sender, EventArgs e)
         {
             int cantidadMiembros = 1;
-            StackLayout localidadMiembroDesktop = (StackLayout)sender;
-            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            StackLayout tarjetaMiembro = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)tarjetaMiembro.FindByName("ImgAvatar");
             double alturaImagenAvatar = svgCachedImage.Height;
-            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
-            double alturaApellidosLabel = apellidosLabel.Height;
+            Label nombreLabel = (Label)tarjetaMiembro.FindByName("LbNombreCompleto");
+            double alturaNombreLabel = nombreLabel.Height;
 
             // Adds 10 to the vertical margins as spacing. With Margin.Top 5 and Margin.Bottom 5
             // the total is 20.
-            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+            double margenTotal = tarjetaMiembro.Margin.Top + tarjetaMiembro.Margin.Bottom + 10;
 
             // Example: an avatar 80 high and a name label 20 high with the margins above give 80 +
             // 20 + 20 = 120.
-            double alturaTotal = alturaImagenAvatar + alturaApellidosLabel + margenTotal;
+            double alturaTotal = alturaImagenAvatar + alturaNombreLabel + margenTotal;
             // The row is as wide as one member times the number of members, plus the horizontal
             // margins counted once. With Width 100, one member and left/right margins of 5, the
             // width is 110.
-            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+            double anchoTotal = tarjetaMiembro.Width * cantidadMiembros + tarjetaMiembro.Margin.Left + tarjetaMiembro.Margin.Right;
 
             ContenedorFilaCero.HeightRequest = alturaTotal;
             LstFilaCero.WidthRequest = anchoTotal;
@@ -198,20 +198,20 @@ namespace dratatia.movil
         private void PrimeraFila_SizeChanged(object sender, EventArgs e)
         {
             int cantidadMiembros = 1;
-            StackLayout localidadMiembroDesktop = (StackLayout)sender;
-            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            StackLayout tarjetaMiembro = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)tarjetaMiembro.FindByName("ImgAvatar");
             double alturaImagenAvatar = svgCachedImage.Height;
-            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            Label relacionLabel = (Label)tarjetaMiembro.FindByName("LbRelacionFamiliar");
             double alturaRelacionLabel = relacionLabel.Height;
 
-            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
-            double alturaApellidosLabel = apellidosLabel.Height;
+            Label nombreLabel = (Label)tarjetaMiembro.FindByName("LbNombreCompleto");
+            double alturaNombreLabel = nombreLabel.Height;
 
-            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+            double margenTotal = tarjetaMiembro.Margin.Top + tarjetaMiembro.Margin.Bottom + 10;
 
             // Example: 80 + 16 + 20 + 20 = 136.
-            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
-            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaNombreLabel + margenTotal;
+            double anchoTotal = tarjetaMiembro.Width * cantidadMiembros + tarjetaMiembro.Margin.Left + tarjetaMiembro.Margin.Right;
 
             ContenedorPrimeraFila.HeightRequest = alturaTotal;
             LstPrimeraFila.WidthRequest = anchoTotal;
@@ -222,20 +222,20 @@ namespace dratatia.movil
             // Fixed number of members in this row. Rows are sized for 1, 1, 2, 2 and 3 members in
             // turn.
             int cantidadMiembros = 2;
-            StackLayout localidadMiembroDesktop = (StackLayout)sender;
-            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            StackLayout tarjetaMiembro = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)tarjetaMiembro.FindByName("ImgAvatar");
             double alturaImagenAvatar = svgCachedImage.Height;
-            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            Label relacionLabel = (Label)tarjetaMiembro.FindByName("LbRelacionFamiliar");
             double alturaRelacionLabel = relacionLabel.Height;
 
-            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
-            double alturaApellidosLabel = apellidosLabel.Height;
+            Label nombreLabel = (Label)tarjetaMiembro.FindByName("LbNombreCompleto");
+            double alturaNombreLabel = nombreLabel.Height;
 
-            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+            double margenTotal = tarjetaMiembro.Margin.Top + tarjetaMiembro.Margin.Bottom + 10;
 
-            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaNombreLabel + margenTotal;
             // With Width 100 and margins of 5: 100 * 2 + 5 + 5 = 210.
-            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+            double anchoTotal = tarjetaMiembro.Width * cantidadMiembros + tarjetaMiembro.Margin.Left + tarjetaMiembro.Margin.Right;
 
             ContenedorSegundaFila.HeightRequest = alturaTotal;
             LstSegundaFila.WidthRequest = anchoTotal;
@@ -244,19 +244,19 @@ namespace dratatia.movil
         private void TerceraFila_SizeChanged(object sender, EventArgs e)
         {
             int cantidadMiembros = 2;
-            StackLayout localidadMiembroDesktop = (StackLayout)sender;
-            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            StackLayout tarjetaMiembro = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)tarjetaMiembro.FindByName("ImgAvatar");
             double alturaImagenAvatar = svgCachedImage.Height;
-            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            Label relacionLabel = (Label)tarjetaMiembro.FindByName("LbRelacionFamiliar");
             double alturaRelacionLabel = relacionLabel.Height;
 
-            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
-            double alturaApellidosLabel = apellidosLabel.Height;
+            Label nombreLabel = (Label)tarjetaMiembro.FindByName("LbNombreCompleto");
+            double alturaNombreLabel = nombreLabel.Height;
 
-            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+            double margenTotal = tarjetaMiembro.Margin.Top + tarjetaMiembro.Margin.Bottom + 10;
 
-            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
-            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaNombreLabel + margenTotal;
+            double anchoTotal = tarjetaMiembro.Width * cantidadMiembros + tarjetaMiembro.Margin.Left + tarjetaMiembro.Margin.Right;
 
             ContenedorTerceraFila.HeightRequest = alturaTotal;
             LstTerceraFila.WidthRequest = anchoTotal;
@@ -267,19 +267,19 @@ namespace dratatia.movil
             // The fourth row holds three members, so with Width 100 and margins of 5 its width is
             // 310.
             int cantidadMiembros = 3;
-            StackLayout localidadMiembroDesktop = (StackLayout)sender;
-            SvgCachedImage svgCachedImage = (SvgCachedImage)localidadMiembroDesktop.FindByName("ImgAvatar");
+            StackLayout tarjetaMiembro = (StackLayout)sender;
+            SvgCachedImage svgCachedImage = (SvgCachedImage)tarjetaMiembro.FindByName("ImgAvatar");
             double alturaImagenAvatar = svgCachedImage.Height;
-            Label relacionLabel = (Label)localidadMiembroDesktop.FindByName("LbRelacionFamiliar");
+            Label relacionLabel = (Label)tarjetaMiembro.FindByName("LbRelacionFamiliar");
             double alturaRelacionLabel = relacionLabel.Height;
 
-            Label apellidosLabel = (Label)localidadMiembroDesktop.FindByName("LbNombreCompleto");
-            double alturaApellidosLabel = apellidosLabel.Height;
+            Label nombreLabel = (Label)tarjetaMiembro.FindByName("LbNombreCompleto");
+            double alturaNombreLabel = nombreLabel.Height;
 
-            double margenTotal = localidadMiembroDesktop.Margin.Top + localidadMiembroDesktop.Margin.Bottom + 10;
+            double margenTotal = tarjetaMiembro.Margin.Top + tarjetaMiembro.Margin.Bottom + 10;
 
-            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaApellidosLabel + margenTotal;
-            double anchoTotal = localidadMiembroDesktop.Width * cantidadMiembros + localidadMiembroDesktop.Margin.Left + localidadMiembroDesktop.Margin.Right;
+            double alturaTotal = alturaImagenAvatar + alturaRelacionLabel + alturaNombreLabel + margenTotal;
+            double anchoTotal = tarjetaMiembro.Width * cantidadMiembros + tarjetaMiembro.Margin.Left + tarjetaMiembro.Margin.Right;
 
             ContenedorCuartaFila.HeightRequest = alturaTotal;
             LstCuartaFila.WidthRequest = anchoTotal;
