@@ -26,21 +26,21 @@ namespace dratatia.movil
 
             // The handler must only be attached to a StackLayout; any other sender throws
             // InvalidCastException.
-            StackLayout senderTamaniosVariables = (StackLayout)sender;
+            StackLayout tarjeta = (StackLayout)sender;
 
             // FindByName looks in the sender's name scope and returns null when the name is
             // absent, so a renamed element in the template throws here on .Height.
-            double ImageAvatarSizeHeight = senderTamaniosVariables.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
-            double NombreCompletoSizeHeight = senderTamaniosVariables.FindByName<Label>("LbNombreCompleto").Height;
+            double ImageAvatarSizeHeight = tarjeta.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
+            double NombreCompletoSizeHeight = tarjeta.FindByName<Label>("LbNombreCompleto").Height;
             // The extra 10 is added on top of the card's own vertical margins. Example: avatar 60,
             // name 20, margins 5 and 5 gives 60 + 20 + 10 + 10 = 100.
-            double marginHeightFF = senderTamaniosVariables.Margin.Top + senderTamaniosVariables.Margin.Bottom + 10;
+            double marginHeight = tarjeta.Margin.Top + tarjeta.Margin.Bottom + 10;
 
-            double frameSizeHeightRequest = ImageAvatarSizeHeight + NombreCompletoSizeHeight + marginHeightFF;
+            double frameSizeHeightRequest = ImageAvatarSizeHeight + NombreCompletoSizeHeight + marginHeight;
             // Width is one card's width times the column count, plus one left and one right
             // margin, not a margin per column. Example: a 100-wide card, 2 columns, margins 5 and
             // 5 gives 210.
-            double frameSizeWidthRequest = ((senderTamaniosVariables.Width * CantidadColumnasFilaCero) + senderTamaniosVariables.Margin.Left + senderTamaniosVariables.Margin.Right);
+            double frameSizeWidthRequest = ((tarjeta.Width * CantidadColumnasFilaCero) + tarjeta.Margin.Left + tarjeta.Margin.Right);
             
             ContenedorFilaCero.HeightRequest = frameSizeHeightRequest;
             LstFilaCero.WidthRequest = frameSizeWidthRequest;
@@ -50,18 +50,18 @@ namespace dratatia.movil
         {
             int CantidadColumnasPrimeraFila = 1;
 
-            StackLayout senderTamaniosVariables = (StackLayout)sender;
+            StackLayout tarjeta = (StackLayout)sender;
 
             // Unlike row zero, these cards also have a relationship label, which is counted in the
             // height.
-            double ImageAvatarSizeHeight = senderTamaniosVariables.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
-            double RelacionFamiliarSizeHeight = senderTamaniosVariables.FindByName<Label>("LbRelacionFamiliar").Height;
-            double NombreCompletoSizeHeight = senderTamaniosVariables.FindByName<Label>("LbNombreCompleto").Height;
+            double ImageAvatarSizeHeight = tarjeta.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
+            double RelacionFamiliarSizeHeight = tarjeta.FindByName<Label>("LbRelacionFamiliar").Height;
+            double NombreCompletoSizeHeight = tarjeta.FindByName<Label>("LbNombreCompleto").Height;
             
-            double marginHeightFF = senderTamaniosVariables.Margin.Top + senderTamaniosVariables.Margin.Bottom + 10;
-            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeightFF;
+            double marginHeight = tarjeta.Margin.Top + tarjeta.Margin.Bottom + 10;
+            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeight;
             
-            double frameSizeWidthRequest = ((senderTamaniosVariables.Width * CantidadColumnasPrimeraFila) + senderTamaniosVariables.Margin.Left + senderTamaniosVariables.Margin.Right);
+            double frameSizeWidthRequest = ((tarjeta.Width * CantidadColumnasPrimeraFila) + tarjeta.Margin.Left + tarjeta.Margin.Right);
 
             ContenedorPrimeraFila.HeightRequest= frameSizeHeightRequest;
             LstPrimeraFila.WidthRequest = frameSizeWidthRequest;
@@ -73,16 +73,16 @@ namespace dratatia.movil
             // with each list's layout.
             int CantidadColumnasSegundaFila = 2;
 
-            StackLayout senderTamaniosVariables = (StackLayout)sender;
+            StackLayout tarjeta = (StackLayout)sender;
 
-            double ImageAvatarSizeHeight = senderTamaniosVariables.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
-            double RelacionFamiliarSizeHeight = senderTamaniosVariables.FindByName<Label>("LbRelacionFamiliar").Height;
-            double NombreCompletoSizeHeight = senderTamaniosVariables.FindByName<Label>("LbNombreCompleto").Height;
+            double ImageAvatarSizeHeight = tarjeta.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
+            double RelacionFamiliarSizeHeight = tarjeta.FindByName<Label>("LbRelacionFamiliar").Height;
+            double NombreCompletoSizeHeight = tarjeta.FindByName<Label>("LbNombreCompleto").Height;
 
-            double marginHeightFF = senderTamaniosVariables.Margin.Top + senderTamaniosVariables.Margin.Bottom + 10;
-            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeightFF;
+            double marginHeight = tarjeta.Margin.Top + tarjeta.Margin.Bottom + 10;
+            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeight;
 
-            double frameSizeWidthRequest = ((senderTamaniosVariables.Width * CantidadColumnasSegundaFila) + senderTamaniosVariables.Margin.Left + senderTamaniosVariables.Margin.Right);
+            double frameSizeWidthRequest = ((tarjeta.Width * CantidadColumnasSegundaFila) + tarjeta.Margin.Left + tarjeta.Margin.Right);
             
             ContenedorSegundaFila.HeightRequest = frameSizeHeightRequest;
             LstSegundaFila.WidthRequest = frameSizeWidthRequest;
@@ -92,16 +92,16 @@ namespace dratatia.movil
         {
             int CantidadColumnasTerceraFila = 2;
 
-            StackLayout senderTamaniosVariables = (StackLayout)sender;
+            StackLayout tarjeta = (StackLayout)sender;
 
-            double ImageAvatarSizeHeight = senderTamaniosVariables.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
-            double RelacionFamiliarSizeHeight = senderTamaniosVariables.FindByName<Label>("LbRelacionFamiliar").Height;
-            double NombreCompletoSizeHeight = senderTamaniosVariables.FindByName<Label>("LbNombreCompleto").Height;
+            double ImageAvatarSizeHeight = tarjeta.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
+            double RelacionFamiliarSizeHeight = tarjeta.FindByName<Label>("LbRelacionFamiliar").Height;
+            double NombreCompletoSizeHeight = tarjeta.FindByName<Label>("LbNombreCompleto").Height;
 
-            double marginHeightFF = senderTamaniosVariables.Margin.Top + senderTamaniosVariables.Margin.Bottom + 10;
-            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeightFF;
+            double marginHeight = tarjeta.Margin.Top + tarjeta.Margin.Bottom + 10;
+            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeight;
 
-            double frameSizeWidthRequest = ((senderTamaniosVariables.Width * CantidadColumnasTerceraFila) + senderTamaniosVariables.Margin.Left + senderTamaniosVariables.Margin.Right);
+            double frameSizeWidthRequest = ((tarjeta.Width * CantidadColumnasTerceraFila) + tarjeta.Margin.Left + tarjeta.Margin.Right);
 
             ContenedorTerceraFila.HeightRequest = frameSizeHeightRequest;
             LstTerceraFila.WidthRequest = frameSizeWidthRequest;
@@ -111,16 +111,16 @@ namespace dratatia.movil
         {
             int CantidadColumnasCuartaFila = 3;
 
-            StackLayout senderTamaniosVariables = (StackLayout)sender;
+            StackLayout tarjeta = (StackLayout)sender;
 
-            double ImageAvatarSizeHeight = senderTamaniosVariables.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
-            double RelacionFamiliarSizeHeight = senderTamaniosVariables.FindByName<Label>("LbRelacionFamiliar").Height;
-            double NombreCompletoSizeHeight = senderTamaniosVariables.FindByName<Label>("LbNombreCompleto").Height;
+            double ImageAvatarSizeHeight = tarjeta.FindByName<FFImageLoading.Svg.Forms.SvgCachedImage>("ImgAvatar").Height;
+            double RelacionFamiliarSizeHeight = tarjeta.FindByName<Label>("LbRelacionFamiliar").Height;
+            double NombreCompletoSizeHeight = tarjeta.FindByName<Label>("LbNombreCompleto").Height;
 
-            double marginHeightFF = senderTamaniosVariables.Margin.Top + senderTamaniosVariables.Margin.Bottom + 10;
-            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeightFF;
+            double marginHeight = tarjeta.Margin.Top + tarjeta.Margin.Bottom + 10;
+            double frameSizeHeightRequest = ImageAvatarSizeHeight + RelacionFamiliarSizeHeight + NombreCompletoSizeHeight + marginHeight;
 
-            double frameSizeWidthRequest = ((senderTamaniosVariables.Width * CantidadColumnasCuartaFila) + senderTamaniosVariables.Margin.Left + senderTamaniosVariables.Margin.Right);
+            double frameSizeWidthRequest = ((tarjeta.Width * CantidadColumnasCuartaFila) + tarjeta.Margin.Left + tarjeta.Margin.Right);
 
             ContenedorCuartaFila.HeightRequest = frameSizeHeightRequest;
             LstCuartaFila.WidthRequest = frameSizeWidthRequest;
