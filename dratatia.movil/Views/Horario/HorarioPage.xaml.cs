@@ -61,7 +61,7 @@ namespace dratatia.movil.Views.Horario
             {
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                EventTemplate = new DataTemplate(new hi().LoadDataTemplate)
+                EventTemplate = new DataTemplate(new EventoTemplate().LoadDataTemplate)
             };
             calendario.SetBinding(Calendar.CultureProperty, new Binding("CultureApp"));
             calendario.SetBinding(Calendar.EventsProperty, new Binding("Events"));

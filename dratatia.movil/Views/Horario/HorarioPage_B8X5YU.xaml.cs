@@ -4,7 +4,7 @@ namespace dratatia.movil.Views.Horario
 {
 	public partial class HorarioPage : ContentPage
 	{
-		private sealed partial class hi
+		private sealed partial class EventoTemplate
 		{
 			/// <summary>
 			/// Builds one entry's view; bindings resolve against each item's BindingContext, so
