@@ -137,7 +137,7 @@ namespace dratatia.movil.Views.Cita
                     // unreadable.
                     HoraFormato = new Label
                     {
-                        TextColor = Color.FromRgba(255, 255, 255, 255),
+                        TextColor = Color.White,
                         VerticalOptions = LayoutOptions.Center,
                     };
                     HoraFormato.SetBinding(Label.TextProperty, "HoraFormato");
