@@ -405,7 +405,7 @@ namespace dratatia.movil.ViewModels.Agenda
 
             try
             {
-                ObservableCollection<ServicioResponse> cares = await CargarServiciosReagendamiento();
+                ObservableCollection<ServicioResponse> servicios = await CargarServiciosReagendamiento();
 
                 var dicServicioMotivo = new Dictionary<short, string>();
                 // The pairs are "id,label" separated by "|"; only the id before the first comma is
@@ -420,7 +420,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 // MensajeGuardadoCita as the message shown after booking.
                 if (dicServicioMotivo.Any(x => x.Key == citaHistorialResponse.ServicioId))
                 {
-                    foreach (ServicioResponse item in cares)
+                    foreach (ServicioResponse item in servicios)
                     {
                         if (item.ServicioId == 0)
                         {
