@@ -410,7 +410,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 var dicServicioMotivo = new Dictionary<short, string>();
                 // The pairs are "id,label" separated by "|"; only the id before the first comma is
                 // used as a key, so the label text after it never affects the lookup.
-                foreach (var item in "30, Valoración Médica|31,Valoración Psicológica".Split('|'))
+                foreach (var item in AppSettings.MensajeServicioCalificacion.Split('|'))
                 {
                     dicServicioMotivo.Add(Convert.ToInt16(item.Split(',')[0]), item.Split(',')[1]);
                 }
@@ -968,7 +968,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 }
 
                 //Valores del 30, 31, 32 cada valor separado por |
-                short[] serviciosCalificacion = Array.ConvertAll("30|31|32".Split('|'), short.Parse);
+                short[] serviciosCalificacion = Array.ConvertAll(AppSettings.ServicioCalificacion.Split('|'), short.Parse);
 
                 // The listed services take their days from the calificacion endpoint; all others
                 // use the service and motivo endpoint. Both receive the same query parameters.
@@ -1150,7 +1150,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     // Same "id,label" parsing as in CargarDatosReAgendamiento; only the ids decide
                     // whether the extra message is shown.
                     var dicServicioMotivo = new Dictionary<short, string>();
-                    foreach (var item in "30, Valoración Médica|31,Valoración Psicológica".Split('|'))
+                    foreach (var item in AppSettings.MensajeServicioCalificacion.Split('|'))
                     {
                         dicServicioMotivo.Add(Convert.ToInt16(item.Split(',')[0]), item.Split(',')[1]);
                     }
