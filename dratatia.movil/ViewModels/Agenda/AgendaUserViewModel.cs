@@ -422,7 +422,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 {
                     foreach (ServicioResponse item in servicios)
                     {
-                        if (item.ServicioId == 0)
+                        if (item.ServicioId == AppSettings.servicioDiscapacidad)
                         {
                             // If more than one secondary entry has the cita's ServicioId, the last
                             // match wins because each match overwrites ServicioSeleccionado.
@@ -1204,7 +1204,7 @@ namespace dratatia.movil.ViewModels.Agenda
 
                 // ServicioId 0 marks a parent entry: its Mensaje is shown and its secondary
                 // services are listed for a second choice instead of loading motivos.
-                if (ServicioId == 0)
+                if (ServicioId == AppSettings.servicioDiscapacidad)
                 {
                     mensajeObseracion = servicioResponse.Mensaje;
                     await dialogService.ShowAlertAsync(mensajeObseracion, "Información", "Aceptar");
