@@ -498,8 +498,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     // otherwise it keeps its previous value.
                     if (personaDireccionResponse.NombreProvincia != null && personaDireccionResponse.NombreCiudad != null)
                     {
-                        string ciudadProvincia = string.Format("{0}, {1}", personaDireccionResponse.NombreCiudad, personaDireccionResponse.NombreProvincia);
-                        NombreCiudadProvincia = ciudadProvincia;
+                        NombreCiudadProvincia = string.Format("{0}, {1}", personaDireccionResponse.NombreCiudad, personaDireccionResponse.NombreProvincia);
                     }
 
                     
@@ -1199,15 +1198,13 @@ namespace dratatia.movil.ViewModels.Agenda
                 MotivosServicio.Clear();
                 ServicioSeleccionado = servicioResponse;
                 ServicioId = servicioResponse.ServicioId;
-                String mensajeObseracion;
                 short[] dxAprobado = { 30, 31, 32 };
 
                 // ServicioId 0 marks a parent entry: its Mensaje is shown and its secondary
                 // services are listed for a second choice instead of loading motivos.
                 if (ServicioId == AppSettings.servicioDiscapacidad)
                 {
-                    mensajeObseracion = servicioResponse.Mensaje;
-                    await dialogService.ShowAlertAsync(mensajeObseracion, "Información", "Aceptar");
+                    await dialogService.ShowAlertAsync(servicioResponse.Mensaje, "Información", "Aceptar");
                     CargarServiciosCalificacion(servicioResponse);
                     PanelCombosServicioIsVisible = true;
                     PanelDiasIsVisible = false;
