@@ -234,8 +234,7 @@ namespace dratatia.movil.ViewModels.Cita
 
                 // If navigationObj is not a ConsultorioCitasDiariaModel, cita is null and reading
                 // cita.Estado throws, which the catch shows as an alert.
-                var citaObject = navigationObj as ConsultorioCitasDiariaModel;
-                cita = citaObject;
+                cita = navigationObj as ConsultorioCitasDiariaModel;
 
                 string urlMarcacion = AppSettings.BaseURL.ToString() + "medico/marcarcita";
 
