@@ -79,7 +79,7 @@ namespace dratatia.movil.ViewModels.Cita
             {
                 // Null and reassigning the same instance are ignored, so the selection can never
                 // be cleared through this setter.
-                if ((object)_selectedLocation != (object)value && value != null)
+                if (_selectedLocation != value && value != null)
                 {
                     _selectedLocation = value;
                     OnPropertyChanged("SelectedLocation");
