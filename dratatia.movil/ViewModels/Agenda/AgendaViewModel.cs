@@ -330,7 +330,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     {
                         establecimientoSaludId = cita.EstablecimientoSaludId,
                         citaId = cita.IdCitaPaciente,
-                        estadoMarcacionId = estadoMarcacion == EnumEstadosMarcacion.Asistida ? Convert.ToByte(4) : (byte)5,
+                        estadoMarcacionId = estadoMarcacion == EnumEstadosMarcacion.Asistida ? (int)EnumEstadosMarcacion.Asistida : (int)EnumEstadosMarcacion.NoAsistida,
                         aplicacionRolId = 41,
                         rolId =
                             49,

@@ -135,7 +135,7 @@ namespace dratatia.movil.ViewModels.Cita
                     {
                         establecimientoSaludId = AppSettings.GetModelo<MedicoInfoModel>().EstablecimientoSaludId,
                         citaId = this.Cita.IdCitaPaciente,
-                        estadoMarcacionId = (estadoMarcacion == EnumEstadosMarcacion.Asistida) ? 4 : 5,
+                        estadoMarcacionId = (estadoMarcacion == EnumEstadosMarcacion.Asistida) ? (int)EnumEstadosMarcacion.Asistida : (int)EnumEstadosMarcacion.NoAsistida,
                         aplicacionRolId = 41,
                         rolId = 49,
                         horarioAtencionTipoId = this.Cita.HorarioAtencionTipoId,

@@ -250,7 +250,7 @@ namespace dratatia.movil.ViewModels.Cita
                     {
                         establecimientoSaludId = cita.EstablecimientoSaludId,
                         citaId = cita.IdCitaPaciente,
-                        estadoMarcacionId = estadoMarcacion == EnumEstadosMarcacion.Asistida ? Convert.ToByte(4) : 5,
+                        estadoMarcacionId = estadoMarcacion == EnumEstadosMarcacion.Asistida ? (int)EnumEstadosMarcacion.Asistida : (int)EnumEstadosMarcacion.NoAsistida,
                         aplicacionRolId = 41,
                         rolId = 49,
                         horarioAtencionTipoId = cita.HorarioAtencionTipoId,
