@@ -139,8 +139,8 @@ namespace dratatia.movil.ViewModels
                         IsBusy = true;
                         // Service id 0 together with the referral delivery type asks for the
                         // reasons that apply to referrals in general, not to one service.
-                        Dictionary<string, string> headers = new Dictionary<string, string> { { "servicioId", 0.ToString() }, { "citaTipoEntregaId", ((short)EnumCitatipoEntrega.Interconsulta).ToString() } };
-                        Motivos = await bel.GetAsync<List<CitaMotivo>>(urlMotivos, headers, AppSettings.Token);
+                        Dictionary<string, string> parametros = new Dictionary<string, string> { { "servicioId", 0.ToString() }, { "citaTipoEntregaId", ((short)EnumCitatipoEntrega.Interconsulta).ToString() } };
+                        Motivos = await bel.GetAsync<List<CitaMotivo>>(urlMotivos, parametros, AppSettings.Token);
 
                         ServicioRequest Request = new ServicioRequest { CitaId = cita.IdCitaPaciente, PacienteId = cita.IdPaciente, CitaTipoEntregaId = (int)cita.enumCitaTipoEntrega, EstablecimientoSaludId = 0, ServicioId = cita.ServicioId };
                         List<Servicio> servicios = await bel.PostAsync<ServicioRequest, List<Servicio>>(urlServicios, Request, AppSettings.Token);

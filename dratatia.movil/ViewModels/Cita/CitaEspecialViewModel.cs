@@ -524,7 +524,7 @@ namespace dratatia.movil.ViewModels.Cita
             {
                 IsBusy = true;
                 DiasDisponibles.Clear();
-                var json = new Dictionary<string, string>()
+                var parametros = new Dictionary<string, string>()
                 {
                     {"establecimientoId",  establecimientoSaludId.ToString()},
                     {"servicioId", servicioId.ToString()},
@@ -538,7 +538,7 @@ namespace dratatia.movil.ViewModels.Cita
                 }
                 // A null list from GetAsync would throw here; the generic catch turns that into
                 // the generic error alert.
-                foreach (var item in await bel.GetAsync<List<string>>(urlDiasDisponibilidad, json, AppSettings.Token))
+                foreach (var item in await bel.GetAsync<List<string>>(urlDiasDisponibilidad, parametros, AppSettings.Token))
                 {
                     DiasDisponibles.Add(new DiaDisponibilidadAgenda
                     {
