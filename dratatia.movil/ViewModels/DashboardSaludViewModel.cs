@@ -203,12 +203,12 @@ namespace dratatia.movil.ViewModels
         /// Método que consulta las citas del consultorio por tipo de entrega en el periodo (lo usa
         /// también el inicio del médico)
         /// </summary>
-        /// <param name="bel">Servicio de peticiones</param>
+        /// <param name="requestService">Servicio de peticiones</param>
         /// <param name="url">Dirección de la consulta</param>
         /// <param name="periodo">Periodo seleccionado</param>
         /// <param name="consultorioId">Consultorio del médico</param>
         /// <returns>Devuelve las cantidades por tipo de entrega</returns>
-        internal static async Task<List<CitasPorTipoResponse>> ConsultarCitasPorTipoAsync(IRequestService bel, string url, EnumFechas periodo, int consultorioId)
+        internal static async Task<List<CitasPorTipoResponse>> ConsultarCitasPorTipoAsync(IRequestService requestService, string url, EnumFechas periodo, int consultorioId)
         {
             DateTime fechaInicio = DateTime.Today;
             DateTime fechaFin = DateTime.Today;
@@ -233,7 +233,7 @@ namespace dratatia.movil.ViewModels
                 ConsultorioId = consultorioId
             };
 
-            var response = await bel.PostAsync<DashboardRequest, List<CitasPorTipoResponse>>(url, request, AppSettings.Token);
+            var response = await requestService.PostAsync<DashboardRequest, List<CitasPorTipoResponse>>(url, request, AppSettings.Token);
             return response ?? new List<CitasPorTipoResponse>();
         }
 
