@@ -405,12 +405,12 @@ namespace dratatia.movil.ViewModels.Agenda
 
             try
             {
-                ObservableCollection<ServicioResponse> cares = await CargarServiciosReagendamiento();
+                ObservableCollection<ServicioResponse> servicios = await CargarServiciosReagendamiento();
 
                 var dicServicioMotivo = new Dictionary<short, string>();
                 // The pairs are "id,label" separated by "|"; only the id before the first comma is
                 // used as a key, so the label text after it never affects the lookup.
-                foreach (var item in "30, Valoración Médica|31,Valoración Psicológica".Split('|'))
+                foreach (var item in AppSettings.MensajeServicioCalificacion.Split('|'))
                 {
                     dicServicioMotivo.Add(Convert.ToInt16(item.Split(',')[0]), item.Split(',')[1]);
                 }
@@ -420,9 +420,9 @@ namespace dratatia.movil.ViewModels.Agenda
                 // MensajeGuardadoCita as the message shown after booking.
                 if (dicServicioMotivo.Any(x => x.Key == citaHistorialResponse.ServicioId))
                 {
-                    foreach (ServicioResponse item in cares)
+                    foreach (ServicioResponse item in servicios)
                     {
-                        if (item.ServicioId == 0)
+                        if (item.ServicioId == AppSettings.servicioDiscapacidad)
                         {
                             // If more than one secondary entry has the cita's ServicioId, the last
                             // match wins because each match overwrites ServicioSeleccionado.
@@ -498,8 +498,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     // otherwise it keeps its previous value.
                     if (personaDireccionResponse.NombreProvincia != null && personaDireccionResponse.NombreCiudad != null)
                     {
-                        string ciudadProvincia = string.Format("{0}, {1}", personaDireccionResponse.NombreCiudad, personaDireccionResponse.NombreProvincia);
-                        NombreCiudadProvincia = ciudadProvincia;
+                        NombreCiudadProvincia = string.Format("{0}, {1}", personaDireccionResponse.NombreCiudad, personaDireccionResponse.NombreProvincia);
                     }
 
                     
@@ -968,7 +967,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 }
 
                 //Valores del 30, 31, 32 cada valor separado por |
-                short[] serviciosCalificacion = Array.ConvertAll("30|31|32".Split('|'), short.Parse);
+                short[] serviciosCalificacion = Array.ConvertAll(AppSettings.ServicioCalificacion.Split('|'), short.Parse);
 
                 // The listed services take their days from the calificacion endpoint; all others
                 // use the service and motivo endpoint. Both receive the same query parameters.
@@ -1150,7 +1149,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     // Same "id,label" parsing as in CargarDatosReAgendamiento; only the ids decide
                     // whether the extra message is shown.
                     var dicServicioMotivo = new Dictionary<short, string>();
-                    foreach (var item in "30, Valoración Médica|31,Valoración Psicológica".Split('|'))
+                    foreach (var item in AppSettings.MensajeServicioCalificacion.Split('|'))
                     {
                         dicServicioMotivo.Add(Convert.ToInt16(item.Split(',')[0]), item.Split(',')[1]);
                     }
@@ -1199,15 +1198,13 @@ namespace dratatia.movil.ViewModels.Agenda
                 MotivosServicio.Clear();
                 ServicioSeleccionado = servicioResponse;
                 ServicioId = servicioResponse.ServicioId;
-                String mensajeObseracion;
                 short[] dxAprobado = { 30, 31, 32 };
 
                 // ServicioId 0 marks a parent entry: its Mensaje is shown and its secondary
                 // services are listed for a second choice instead of loading motivos.
-                if (ServicioId == 0)
+                if (ServicioId == AppSettings.servicioDiscapacidad)
                 {
-                    mensajeObseracion = servicioResponse.Mensaje;
-                    await dialogService.ShowAlertAsync(mensajeObseracion, "Información", "Aceptar");
+                    await dialogService.ShowAlertAsync(servicioResponse.Mensaje, "Información", "Aceptar");
                     CargarServiciosCalificacion(servicioResponse);
                     PanelCombosServicioIsVisible = true;
                     PanelDiasIsVisible = false;

@@ -234,8 +234,7 @@ namespace dratatia.movil.ViewModels.Cita
 
                 // If navigationObj is not a ConsultorioCitasDiariaModel, cita is null and reading
                 // cita.Estado throws, which the catch shows as an alert.
-                var citaObject = navigationObj as ConsultorioCitasDiariaModel;
-                cita = citaObject;
+                cita = navigationObj as ConsultorioCitasDiariaModel;
 
                 string urlMarcacion = AppSettings.BaseURL.ToString() + "medico/marcarcita";
 
@@ -251,7 +250,7 @@ namespace dratatia.movil.ViewModels.Cita
                     {
                         establecimientoSaludId = cita.EstablecimientoSaludId,
                         citaId = cita.IdCitaPaciente,
-                        estadoMarcacionId = estadoMarcacion == EnumEstadosMarcacion.Asistida ? Convert.ToByte(4) : 5,
+                        estadoMarcacionId = estadoMarcacion == EnumEstadosMarcacion.Asistida ? (int)EnumEstadosMarcacion.Asistida : (int)EnumEstadosMarcacion.NoAsistida,
                         aplicacionRolId = 41,
                         rolId = 49,
                         horarioAtencionTipoId = cita.HorarioAtencionTipoId,
