@@ -405,7 +405,7 @@ namespace dratatia.movil.ViewModels.Triage
                 // moves.
                 if (IndicePregunta < MaxPreguntas)
                 {
-                    int pregunta = EncuestaResponse.Preguntas[IndicePregunta].PreguntaId;
+                    int preguntaId = EncuestaResponse.Preguntas[IndicePregunta].PreguntaId;
                     List<Valoracion> valoraciones = new List<Valoracion>();
                     switch (resultadoSiNO)
                     {
@@ -414,10 +414,10 @@ namespace dratatia.movil.ViewModels.Triage
                         // instead, so the question is never left without an answer when that
                         // option exists.
                         case "1":
-                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Selected).ToList();
-                            if (!(valoraciones.Count > 0) && EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Nombre.ToUpper() == "NINGUNO").FirstOrDefault() != null)
+                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Selected).ToList();
+                            if (!(valoraciones.Count > 0) && EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Nombre.ToUpper() == "NINGUNO").FirstOrDefault() != null)
                             {
-                                valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Nombre.ToUpper() == "NINGUNO").ToList();
+                                valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Nombre.ToUpper() == "NINGUNO").ToList();
                             }
                             break;
                         // The button sends "SI" or "NO", which is compared with the option name in
@@ -425,7 +425,7 @@ namespace dratatia.movil.ViewModels.Triage
                         // recorded, but the index still advances.
                         case "SI":
                         case "NO":
-                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Nombre.ToUpper() == resultadoSiNO).ToList();
+                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Nombre.ToUpper() == resultadoSiNO).ToList();
                             break;
                         // Symptom checklist. Every ticked question is recorded with its real "SI"
                         // option. Every other question in the same group is recorded with its "NO"
@@ -514,7 +514,7 @@ namespace dratatia.movil.ViewModels.Triage
             try
             {
                 int numPreg = IndicePregunta + 1;
-                int numSi = 0;
+                int numValoraciones = 0;
                 // IndicePregunta still points at the question being answered, so numPreg is the
                 // next one. Its answer options decide which panel the next screen uses.
                 if (numPreg < MaxPreguntas)
@@ -524,13 +524,13 @@ namespace dratatia.movil.ViewModels.Triage
                     // A question in the symptoms group is not asked alone. The whole group is
                     // shown as one checklist, and this exact group name turns that path on.
                     bool bandIncluirNo = EncuestaResponse.Preguntas[numPreg].NombreAgrupacionPregunta == "PREGUNTAS DE SINTOMAS";
-                    numSi = regis.Count();
+                    numValoraciones = regis.Count();
                     // More than two options means a multi-option list (panel 1). One or two
                     // options means a yes/no pair (panel 2). A question with no options and
                     // outside the symptoms group changes nothing on screen.
-                    if (numSi > 0 && !bandIncluirNo)
+                    if (numValoraciones > 0 && !bandIncluirNo)
                     {
-                        if (numSi > 2)
+                        if (numValoraciones > 2)
                         {
                             PanelPregunta1IsVisible = true;
                             PanelPregunta2IsVisible = false;
