@@ -480,9 +480,9 @@ namespace dratatia.movil.ViewModels.Logins
 
                     return;
 
-                bool ubicacionObtenidads= await ObtenerDetalleDireccion(position);
+                bool ubicacionObtenida= await ObtenerDetalleDireccion(position);
 
-                if (ubicacionObtenidads == false)
+                if (ubicacionObtenida == false)
 
                     return;
                                 
@@ -886,7 +886,7 @@ namespace dratatia.movil.ViewModels.Logins
         /// from reverse geocoding. The result is sent to the page as a single-pin list under the
         /// key "Pines".
         /// </summary>
-        private async void ObtenerDetalleDireccion(GooglePlaceAutoCompletePrediction placeA)
+        private async void ObtenerDetalleDireccion(GooglePlaceAutoCompletePrediction prediccion)
         {
             try
             {
@@ -898,7 +898,7 @@ namespace dratatia.movil.ViewModels.Logins
                     return;
                 }
 
-                var place = await googleMapsApi.GetPlaceDetails(placeA.PlaceId);
+                var place = await googleMapsApi.GetPlaceDetails(prediccion.PlaceId);
 
 
                 if (place != null)
@@ -1099,7 +1099,7 @@ namespace dratatia.movil.ViewModels.Logins
         /// </summary>
         public static bool VerificaCedula(char[] validarCedula)
         {
-            int suma = 0, total = 0, residuo = 0, resultado;
+            int suma = 0, total = 0, digito = 0, resultado;
 
             for (int i = 0; i < 9; i += 2)
             {
@@ -1114,8 +1114,8 @@ namespace dratatia.movil.ViewModels.Logins
             }
             for (int i = 1; i < 9; i += 2)
             {
-                residuo = int.Parse(validarCedula[i].ToString());
-                total = total + residuo;
+                digito = int.Parse(validarCedula[i].ToString());
+                total = total + digito;
             }
 
             suma = total;
