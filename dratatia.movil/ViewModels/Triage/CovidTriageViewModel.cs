@@ -327,9 +327,7 @@ namespace dratatia.movil.ViewModels.Triage
         {
             try
             {
-                string nombre = AppSettings.PacientePrimerNombre;
-                string saludo = string.Format("Hola {0}, soy SARA, el Sistema de Asistencia Rápido y Ágil del Ministerio de Salud Pública del Ecuador.", nombre);
-                MensajeBienvenida = saludo;
+                MensajeBienvenida = string.Format("Hola {0}, soy SARA, el Sistema de Asistencia Rápido y Ágil del Ministerio de Salud Pública del Ecuador.", AppSettings.PacientePrimerNombre);
                 EncuestaId = AppSettings.PrimeraEncuestaId;
                 // The load is async void, so it runs in the background. The panel flags below are
                 // set before the questionnaire arrives, and a later failure only shows an alert.
@@ -505,7 +503,6 @@ namespace dratatia.movil.ViewModels.Triage
             }
             catch (Exception ex)
             {
-                string mensaje = ex.Message;
                 await dialogService.ShowAlertAsync("Ocurrió un error por favor intente nuevamente", "Error", "Aceptar");
             }
         }

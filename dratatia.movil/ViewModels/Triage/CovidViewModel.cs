@@ -325,10 +325,8 @@ namespace dratatia.movil.ViewModels.Triage
 
             try
             {
-                string primernombre = AppSettings.PacientePrimerNombre;
-                string mensaje = $"Hola {primernombre}, soy SARA, " +
+                MensajeBienvenida = $"Hola {AppSettings.PacientePrimerNombre}, soy SARA, " +
                     $"el Sistema de Asistencia Rápido y Ágil de la Autoridad Sanitaria Nacional.";
-                MensajeBienvenida = mensaje;
                 EncuestaId =AppSettings.PrimeraEncuestaId;
                 CargarEncuestaPorId(EncuestaId);
 
@@ -559,7 +557,7 @@ namespace dratatia.movil.ViewModels.Triage
                         return;
                     }
 
-                    var response = await bel.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuestaGuardar, encuestaRequest, AppSettings.Token);
+                    await bel.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuestaGuardar, encuestaRequest, AppSettings.Token);
 
                 }
             }
