@@ -100,15 +100,13 @@ namespace dratatia.movil.ViewModels.Logins
                 };
                 var res = await bel.PostAsync<NotificacionRequest, NotificacionResponse>(urlNotificacionCorreo, notReq, "");
 
-                var mensaje = res.Mensaje;
-                await dialogService.ShowAlertAsync(mensaje, "Recuperación de contraseña", "Aceptar");
+                await dialogService.ShowAlertAsync(res.Mensaje, "Recuperación de contraseña", "Aceptar");
                 await LogOut();
             }catch (Exception e)
             {
                 
                 // The exception message is mapped to a user-facing text before it is shown.
-                var er = await ObtenerMensaje(e.Message);
-                await dialogService.ShowAlertAsync(er, "Error", "Aceptar");
+                await dialogService.ShowAlertAsync(await ObtenerMensaje(e.Message), "Error", "Aceptar");
                 await LogOut();
 
             }finally

@@ -825,9 +825,7 @@ namespace dratatia.movil.ViewModels.Logins
             {
                 // Errors thrown during registration are mapped to a user message, and the session
                 // is logged out.
-                string mensaje = await ObtenerMensaje(ex.Message);
-
-                await dialogService.ShowAlertAsync(mensaje, "Alerta", "Aceptar");
+                await dialogService.ShowAlertAsync(await ObtenerMensaje(ex.Message), "Alerta", "Aceptar");
                 await LogOut();
             }
             finally
@@ -1220,15 +1218,13 @@ namespace dratatia.movil.ViewModels.Logins
 
                 if (location != null)
                 {
-                    var ubicacion = new Pin
+                    SelectedLocation = new Pin
                     {
                         Type = PinType.Place,
                         Position = new Position(location.Latitude, location.Longitude),
                         Label = "Ubicación",
                         Address = ""
                     };
-
-                    SelectedLocation = ubicacion;
                 }
 
                 return true;

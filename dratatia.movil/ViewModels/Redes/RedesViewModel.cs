@@ -85,9 +85,9 @@ namespace dratatia.movil.ViewModels.Redes
             try
             {
                 Dictionary<string, string> queryParameters = new Dictionary<string, string>();
-                queryParameters.Add("cedula", cedula.ToString());
+                queryParameters.Add("cedula", cedula);
 
-                var lista = await bel.GetAsync<ValidacionIESSResponse>(urlValidacionIESS, queryParameters, AppSettings.Token, false);
+                await bel.GetAsync<ValidacionIESSResponse>(urlValidacionIESS, queryParameters, AppSettings.Token, false);
             }
             catch (Exception ex)
             {
