@@ -480,9 +480,9 @@ namespace dratatia.movil.ViewModels.Logins
 
                     return;
 
-                bool ubicacionObtenidads= await ObtenerDetalleDireccion(position);
+                bool ubicacionObtenida= await ObtenerDetalleDireccion(position);
 
-                if (ubicacionObtenidads == false)
+                if (ubicacionObtenida == false)
 
                     return;
                                 
@@ -825,9 +825,7 @@ namespace dratatia.movil.ViewModels.Logins
             {
                 // Errors thrown during registration are mapped to a user message, and the session
                 // is logged out.
-                string mensaje = await ObtenerMensaje(ex.Message);
-
-                await dialogService.ShowAlertAsync(mensaje, "Alerta", "Aceptar");
+                await dialogService.ShowAlertAsync(await ObtenerMensaje(ex.Message), "Alerta", "Aceptar");
                 await LogOut();
             }
             finally
@@ -886,7 +884,7 @@ namespace dratatia.movil.ViewModels.Logins
         /// from reverse geocoding. The result is sent to the page as a single-pin list under the
         /// key "Pines".
         /// </summary>
-        private async void ObtenerDetalleDireccion(GooglePlaceAutoCompletePrediction placeA)
+        private async void ObtenerDetalleDireccion(GooglePlaceAutoCompletePrediction prediccion)
         {
             try
             {
@@ -898,7 +896,7 @@ namespace dratatia.movil.ViewModels.Logins
                     return;
                 }
 
-                var place = await googleMapsApi.GetPlaceDetails(placeA.PlaceId);
+                var place = await googleMapsApi.GetPlaceDetails(prediccion.PlaceId);
 
 
                 if (place != null)
@@ -1099,7 +1097,7 @@ namespace dratatia.movil.ViewModels.Logins
         /// </summary>
         public static bool VerificaCedula(char[] validarCedula)
         {
-            int suma = 0, total = 0, residuo = 0, resultado;
+            int suma = 0, total = 0, digito = 0, resultado;
 
             for (int i = 0; i < 9; i += 2)
             {
@@ -1114,8 +1112,8 @@ namespace dratatia.movil.ViewModels.Logins
             }
             for (int i = 1; i < 9; i += 2)
             {
-                residuo = int.Parse(validarCedula[i].ToString());
-                total = total + residuo;
+                digito = int.Parse(validarCedula[i].ToString());
+                total = total + digito;
             }
 
             suma = total;
@@ -1220,15 +1218,13 @@ namespace dratatia.movil.ViewModels.Logins
 
                 if (location != null)
                 {
-                    var ubicacion = new Pin
+                    SelectedLocation = new Pin
                     {
                         Type = PinType.Place,
                         Position = new Position(location.Latitude, location.Longitude),
                         Label = "Ubicación",
                         Address = ""
                     };
-
-                    SelectedLocation = ubicacion;
                 }
 
                 return true;

@@ -327,9 +327,7 @@ namespace dratatia.movil.ViewModels.Triage
         {
             try
             {
-                string nombre = AppSettings.PacientePrimerNombre;
-                string saludo = string.Format("Hola {0}, soy SARA, el Sistema de Asistencia Rápido y Ágil del Ministerio de Salud Pública del Ecuador.", nombre);
-                MensajeBienvenida = saludo;
+                MensajeBienvenida = string.Format("Hola {0}, soy SARA, el Sistema de Asistencia Rápido y Ágil del Ministerio de Salud Pública del Ecuador.", AppSettings.PacientePrimerNombre);
                 EncuestaId = AppSettings.PrimeraEncuestaId;
                 // The load is async void, so it runs in the background. The panel flags below are
                 // set before the questionnaire arrives, and a later failure only shows an alert.
@@ -405,7 +403,7 @@ namespace dratatia.movil.ViewModels.Triage
                 // moves.
                 if (IndicePregunta < MaxPreguntas)
                 {
-                    int pregunta = EncuestaResponse.Preguntas[IndicePregunta].PreguntaId;
+                    int preguntaId = EncuestaResponse.Preguntas[IndicePregunta].PreguntaId;
                     List<Valoracion> valoraciones = new List<Valoracion>();
                     switch (resultadoSiNO)
                     {
@@ -414,10 +412,10 @@ namespace dratatia.movil.ViewModels.Triage
                         // instead, so the question is never left without an answer when that
                         // option exists.
                         case "1":
-                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Selected).ToList();
-                            if (!(valoraciones.Count > 0) && EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Nombre.ToUpper() == "NINGUNO").FirstOrDefault() != null)
+                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Selected).ToList();
+                            if (!(valoraciones.Count > 0) && EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Nombre.ToUpper() == "NINGUNO").FirstOrDefault() != null)
                             {
-                                valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Nombre.ToUpper() == "NINGUNO").ToList();
+                                valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Nombre.ToUpper() == "NINGUNO").ToList();
                             }
                             break;
                         // The button sends "SI" or "NO", which is compared with the option name in
@@ -425,7 +423,7 @@ namespace dratatia.movil.ViewModels.Triage
                         // recorded, but the index still advances.
                         case "SI":
                         case "NO":
-                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == pregunta && a.Nombre.ToUpper() == resultadoSiNO).ToList();
+                            valoraciones = EncuestaResponse.Valoraciones.Where(a => a.PreguntaId == preguntaId && a.Nombre.ToUpper() == resultadoSiNO).ToList();
                             break;
                         // Symptom checklist. Every ticked question is recorded with its real "SI"
                         // option. Every other question in the same group is recorded with its "NO"
@@ -505,7 +503,6 @@ namespace dratatia.movil.ViewModels.Triage
             }
             catch (Exception ex)
             {
-                string mensaje = ex.Message;
                 await dialogService.ShowAlertAsync("Ocurrió un error por favor intente nuevamente", "Error", "Aceptar");
             }
         }
@@ -514,7 +511,7 @@ namespace dratatia.movil.ViewModels.Triage
             try
             {
                 int numPreg = IndicePregunta + 1;
-                int numSi = 0;
+                int numValoraciones = 0;
                 // IndicePregunta still points at the question being answered, so numPreg is the
                 // next one. Its answer options decide which panel the next screen uses.
                 if (numPreg < MaxPreguntas)
@@ -524,13 +521,13 @@ namespace dratatia.movil.ViewModels.Triage
                     // A question in the symptoms group is not asked alone. The whole group is
                     // shown as one checklist, and this exact group name turns that path on.
                     bool bandIncluirNo = EncuestaResponse.Preguntas[numPreg].NombreAgrupacionPregunta == "PREGUNTAS DE SINTOMAS";
-                    numSi = regis.Count();
+                    numValoraciones = regis.Count();
                     // More than two options means a multi-option list (panel 1). One or two
                     // options means a yes/no pair (panel 2). A question with no options and
                     // outside the symptoms group changes nothing on screen.
-                    if (numSi > 0 && !bandIncluirNo)
+                    if (numValoraciones > 0 && !bandIncluirNo)
                     {
-                        if (numSi > 2)
+                        if (numValoraciones > 2)
                         {
                             PanelPregunta1IsVisible = true;
                             PanelPregunta2IsVisible = false;
