@@ -18,20 +18,20 @@ namespace dratatia.movil.Behaviors
         /// </summary>
         private static void PropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            CheckBox entry = bindable as CheckBox;
-            if (entry != null)
+            CheckBox checkBox = bindable as CheckBox;
+            if (checkBox != null)
             {
-                entry.CheckedChanged -= ChechBoxCheckedChanged;
-                entry.CheckedChanged += ChechBoxCheckedChanged;
+                checkBox.CheckedChanged -= CheckBoxCheckedChanged;
+                checkBox.CheckedChanged += CheckBoxCheckedChanged;
             }
         }
-        static void ChechBoxCheckedChanged(object sender, CheckedChangedEventArgs e)
+        static void CheckBoxCheckedChanged(object sender, CheckedChangedEventArgs e)
         {
-            var entry = sender as CheckBox;
+            var checkBox = sender as CheckBox;
             // Disabled checkboxes never run the command, even if their state is changed in code.
-            if (entry != null && entry.IsEnabled)
+            if (checkBox != null && checkBox.IsEnabled)
             {
-                ICommand command = GetCheckedChangedCommand(entry);
+                ICommand command = GetCheckedChangedCommand(checkBox);
                 // The new checked state is passed as the parameter to both CanExecute and Execute.
                 if (command != null && command.CanExecute(e.Value))
                 {
