@@ -89,7 +89,7 @@ namespace dratatia.movil.Services.Authentication
                 throw new ServiceAuthenticationException();
             }
             
-            return await Task.FromResult(autenticado);
+            return autenticado;
         }
 
         public Task<bool> UserIsAuthenticatedAndValidAsync()
@@ -119,9 +119,7 @@ namespace dratatia.movil.Services.Authentication
             };
 
             // The login call sends an empty token because no session exists yet.
-            TokenModel response = await requestService.PostAsync<TokenRequest, TokenModel>(uriMethod, body, "");
-
-            return response;
+            return await requestService.PostAsync<TokenRequest, TokenModel>(uriMethod, body, "");
         }
 
         private async Task HandleResponse(HttpResponseMessage response)
