@@ -33,7 +33,7 @@ namespace dratatia.movil.Models
         {
             get
             {
-                var time = FechaHoraProgramada.Split('/')[2].Split(' ')[1].ToString().Split(':');
+                var time = FechaHoraProgramada.Split('/')[2].Split(' ')[1].Split(':');
                 return time[0] + ":" + time[1];
             }
         }
@@ -46,11 +46,11 @@ namespace dratatia.movil.Models
         {
             get
             {
-                var modelo = FechaHoraProgramada.Split('/').ToList();
+                var partes = FechaHoraProgramada.Split('/').ToList();
 
-                var d = Convert.ToInt32(modelo[0]);
-                var m = Convert.ToInt32(modelo[1]);
-                var y = Convert.ToInt32(modelo[2].Split(' ')[0]);
+                var d = Convert.ToInt32(partes[0]);
+                var m = Convert.ToInt32(partes[1]);
+                var y = Convert.ToInt32(partes[2].Split(' ')[0]);
                 return y.ToString() + "/" + m.ToString() + "/" + d.ToString();
             }
         }
