@@ -161,7 +161,7 @@ namespace dratatia.movil.ViewModels
 
                 IsBusy = true;
 
-                var response = await ConsultarCitasPorTipoAsync(bel, urlCitasPorTipo, FechaSeleccionada, medico.ConsultorioId);
+                var response = await ConsultarCitasPorTipoAsync(requestService, urlCitasPorTipo, FechaSeleccionada, medico.ConsultorioId);
 
                 var total = response.Sum(x => x.Cantidad);
                 var cantidades = SerieCantidades(response);

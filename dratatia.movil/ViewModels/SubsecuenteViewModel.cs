@@ -140,10 +140,10 @@ namespace dratatia.movil.ViewModels
                         // Service id 0 together with the referral delivery type asks for the
                         // reasons that apply to referrals in general, not to one service.
                         Dictionary<string, string> parametros = new Dictionary<string, string> { { "servicioId", 0.ToString() }, { "citaTipoEntregaId", ((short)EnumCitatipoEntrega.Interconsulta).ToString() } };
-                        Motivos = await bel.GetAsync<List<CitaMotivo>>(urlMotivos, parametros, AppSettings.Token);
+                        Motivos = await requestService.GetAsync<List<CitaMotivo>>(urlMotivos, parametros, AppSettings.Token);
 
                         ServicioRequest Request = new ServicioRequest { CitaId = cita.IdCitaPaciente, PacienteId = cita.IdPaciente, CitaTipoEntregaId = (int)cita.enumCitaTipoEntrega, EstablecimientoSaludId = 0, ServicioId = cita.ServicioId };
-                        List<Servicio> servicios = await bel.PostAsync<ServicioRequest, List<Servicio>>(urlServicios, Request, AppSettings.Token);
+                        List<Servicio> servicios = await requestService.PostAsync<ServicioRequest, List<Servicio>>(urlServicios, Request, AppSettings.Token);
                         // A null reply keeps the previous, initially empty, service list.
                         if (servicios != null)
                         {
@@ -247,7 +247,7 @@ namespace dratatia.movil.ViewModels
                 {
                     IsBusy = true;
                     IsEnabled = false;
-                    CitaResponse respuestaCita = await bel.PostAsync<CitaRequest, CitaResponse>(urlCita, citaRequest, AppSettings.Token);
+                    CitaResponse respuestaCita = await requestService.PostAsync<CitaRequest, CitaResponse>(urlCita, citaRequest, AppSettings.Token);
                     IsBusy = false;
                     IsEnabled = true;
 
@@ -322,7 +322,7 @@ namespace dratatia.movil.ViewModels
                         };
                     }
 
-                    List<DisponibilidadResponse> respuesta = await bel.PostAsync<DisponibilidadRequest, List<DisponibilidadResponse>>(urlDisponibilidad, Request, AppSettings.Token);
+                    List<DisponibilidadResponse> respuesta = await requestService.PostAsync<DisponibilidadRequest, List<DisponibilidadResponse>>(urlDisponibilidad, Request, AppSettings.Token);
                     // A null reply keeps the slots shown from the previous search.
                     if (respuesta != null)
                     {

@@ -488,7 +488,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                PersonaDireccionResponse personaDireccionResponse = await bel.GetAsync<PersonaDireccionResponse>(urlBusquedaDireccion, paramBusqueda, AppSettings.Token, false);
+                PersonaDireccionResponse personaDireccionResponse = await requestService.GetAsync<PersonaDireccionResponse>(urlBusquedaDireccion, paramBusqueda, AppSettings.Token, false);
                 if (personaDireccionResponse != null)
                 {
                     NombreZona = personaDireccionResponse.NombreZona;
@@ -598,7 +598,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                List<ServicioResponse> servicios = await bel.PostAsync<ServicioRequest, List<ServicioResponse>>(urlServicios, servicioRequest, AppSettings.Token);
+                List<ServicioResponse> servicios = await requestService.PostAsync<ServicioRequest, List<ServicioResponse>>(urlServicios, servicioRequest, AppSettings.Token);
                 // A null response throws at this point and is reported through the generic error
                 // alert.
                 if (servicios.Count > 0)
@@ -657,7 +657,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return Servicios;
                 }
 
-                List<ServicioResponse> servicios = await bel.PostAsync<ServicioRequest, List<ServicioResponse>>(urlServicios, servicioRequest, AppSettings.Token);
+                List<ServicioResponse> servicios = await requestService.PostAsync<ServicioRequest, List<ServicioResponse>>(urlServicios, servicioRequest, AppSettings.Token);
                 if (servicios.Count > 0)
                 {
                     foreach (ServicioResponse servicio in servicios)
@@ -743,7 +743,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                List<ServicioResponse> servicios = await bel.PostAsync<ServicioRequest, List<ServicioResponse>>(urlServicios, servicioRequest, AppSettings.Token);
+                List<ServicioResponse> servicios = await requestService.PostAsync<ServicioRequest, List<ServicioResponse>>(urlServicios, servicioRequest, AppSettings.Token);
                 if (servicios.Count > 0)
                 {
                     foreach (ServicioResponse servicio in servicios)
@@ -791,7 +791,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                List<MotivosResponse> motivos = await bel.PostAsync<ServicioMotivoRequest, List<MotivosResponse>>(urlMotivosServicio, servicioMotivoRequest, AppSettings.Token);
+                List<MotivosResponse> motivos = await requestService.PostAsync<ServicioMotivoRequest, List<MotivosResponse>>(urlMotivosServicio, servicioMotivoRequest, AppSettings.Token);
                 if (motivos.Count > 0)
                 {
                     foreach (MotivosResponse motivo in motivos)
@@ -841,7 +841,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                List<MotivosResponse> motivos = await bel.PostAsync<ServicioMotivoRequest, List<MotivosResponse>>(urlMotivosServicio, servicioMotivoRequest, AppSettings.Token);
+                List<MotivosResponse> motivos = await requestService.PostAsync<ServicioMotivoRequest, List<MotivosResponse>>(urlMotivosServicio, servicioMotivoRequest, AppSettings.Token);
                 if (motivos.Count > 0)
                 {
                     foreach (MotivosResponse motivo in motivos)
@@ -910,7 +910,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                List<EstablecimientoSaludResponse> establecimientos = await bel.PostAsync<EstablecimientoSaludRequest, List<EstablecimientoSaludResponse>>(urlEstablecimientosSalud, establecimientoSaludRequest, AppSettings.Token);
+                List<EstablecimientoSaludResponse> establecimientos = await requestService.PostAsync<EstablecimientoSaludRequest, List<EstablecimientoSaludResponse>>(urlEstablecimientosSalud, establecimientoSaludRequest, AppSettings.Token);
                 // An empty list gets an alert; any exception here, including a null list, shows
                 // "No hay establecimientos disponibles".
                 if (establecimientos.Count > 0)
@@ -973,7 +973,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 // use the service and motivo endpoint. Both receive the same query parameters.
                 if (serviciosCalificacion.Any(x => x == ServicioSeleccionado.ServicioId))
                 {
-                    var lstDiasDisponibles = await bel.GetAsync<List<string>>(urlDiasDisponibilidadCalificacion, serviceSearch, AppSettings.Token, false);
+                    var lstDiasDisponibles = await requestService.GetAsync<List<string>>(urlDiasDisponibilidadCalificacion, serviceSearch, AppSettings.Token, false);
                     foreach (string fecha in lstDiasDisponibles)
                     {
                         DiasDisponibles.Add(new DiaDisponibilidadAgenda { FechaString = fecha });
@@ -981,7 +981,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 }
                 else
                 {
-                    var diasDisponibles = await bel.GetAsync<List<string>>(urlDiasDisponibilidad, serviceSearch, AppSettings.Token, false);
+                    var diasDisponibles = await requestService.GetAsync<List<string>>(urlDiasDisponibilidad, serviceSearch, AppSettings.Token, false);
                     foreach (string fecha in diasDisponibles)
                     {
                         DiasDisponibles.Add(new DiaDisponibilidadAgenda { FechaString = fecha });
@@ -1044,7 +1044,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                List<HorarioDisponibleResponse> horarioDisponible = await bel.PostAsync<HorarioDisponibleRequest, List<HorarioDisponibleResponse>>(urlHorarioDisponible, horarioDisponibleRequest, AppSettings.Token);
+                List<HorarioDisponibleResponse> horarioDisponible = await requestService.PostAsync<HorarioDisponibleRequest, List<HorarioDisponibleResponse>>(urlHorarioDisponible, horarioDisponibleRequest, AppSettings.Token);
                 foreach (HorarioDisponibleResponse horario in horarioDisponible)
                 {
                     // Only a TipoHorario of exactly "Mañana" counts as morning; every other value,
@@ -1132,7 +1132,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                CitaResponse citaResponse = await bel.PostAsync<CitaRequest, CitaResponse>(urlAgendarCita, citaRequest, AppSettings.Token);
+                CitaResponse citaResponse = await requestService.PostAsync<CitaRequest, CitaResponse>(urlAgendarCita, citaRequest, AppSettings.Token);
 
                 if (citaResponse != null)
                 {

@@ -179,7 +179,7 @@ namespace dratatia.movil.ViewModels.Agenda
                 canalId = canal
             };
 
-            var agendaResponse = await bel.PostAsync<AgendaRequestModel, AgendaResponseModel>(urlDisponibilidad, request, AppSettings.Token);
+            var agendaResponse = await requestService.PostAsync<AgendaRequestModel, AgendaResponseModel>(urlDisponibilidad, request, AppSettings.Token);
 
             // Both the list and the highlights are replaced rather than merged, so moving to
             // another month discards the previous one.
@@ -338,7 +338,7 @@ namespace dratatia.movil.ViewModels.Agenda
                         comentario = estadoMarcacion == EnumEstadosMarcacion.Asistida ? string.Empty : comentario,
                         usuarioId = AppSettings.UsuarioId
                     };
-                    var marcacion = await bel.PostAsync<MarcacionCitaModel>(url, marcarCitaRequest,
+                    var marcacion = await requestService.PostAsync<MarcacionCitaModel>(url, marcarCitaRequest,
                         AppSettings.Token);
                     if (marcacion != null && !string.IsNullOrEmpty(marcacion.mensaje))
                     {

@@ -183,7 +183,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
                 
-                var response = await bel.PostAsync<CitaHistorialRequest, List<CitaHistorialResponse>>(urlCitaHistorial, request, AppSettings.Token);
+                var response = await requestService.PostAsync<CitaHistorialRequest, List<CitaHistorialResponse>>(urlCitaHistorial, request, AppSettings.Token);
 
                 // Throws on a null response, which ends in the generic error alert.
                 if (response.Count > 0)
@@ -262,7 +262,7 @@ namespace dratatia.movil.ViewModels.Agenda
 
                         // The server's message is shown whatever the outcome, then navigation
                         // returns to the main screen.
-                        var response = await bel.DeleteAsync<CancelarCitaRequest, CancelarCitaResponse>(urlCancelarCita, request, AppSettings.Token);
+                        var response = await requestService.DeleteAsync<CancelarCitaRequest, CancelarCitaResponse>(urlCancelarCita, request, AppSettings.Token);
                         await dialogService.ShowAlertAsync(response.Mensaje, "Cancelación", "Aceptar");
                         await navigationService.NavigateToAsync<MainViewModel>();
                     }

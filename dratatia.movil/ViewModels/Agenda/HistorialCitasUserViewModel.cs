@@ -169,7 +169,7 @@ namespace dratatia.movil.ViewModels.Agenda
                     return;
                 }
 
-                var response = await bel.PostAsync<CitaHistorialRequest, List<CitaHistorialResponse>>(urlCitaHistorial, request, AppSettings.Token);
+                var response = await requestService.PostAsync<CitaHistorialRequest, List<CitaHistorialResponse>>(urlCitaHistorial, request, AppSettings.Token);
                 _historial = response ?? new List<CitaHistorialResponse>();
 
                 var citas = new ObservableCollection<ScheduleAppointment>();

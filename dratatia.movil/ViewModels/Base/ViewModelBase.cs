@@ -41,7 +41,7 @@ namespace dratatia.movil.ViewModels.Base
         /// <summary>
         /// Variable de IRequestService
         /// </summary>
-        protected readonly IRequestService bel;
+        protected readonly IRequestService requestService;
         #endregion
 
         #region Properties
@@ -83,7 +83,7 @@ namespace dratatia.movil.ViewModels.Base
             // before any view model is built.
             dialogService = Locator.Instance.Resolve<IDialogService>();
             navigationService = Locator.Instance.Resolve<INavigationService>();
-            bel = Locator.Instance.Resolve<IRequestService>();
+            requestService = Locator.Instance.Resolve<IRequestService>();
         }
 
         /// <summary>

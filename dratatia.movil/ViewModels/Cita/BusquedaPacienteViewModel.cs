@@ -173,7 +173,7 @@ namespace dratatia.movil.ViewModels.Cita
                 };
 
 
-                var busquedaResponse = await bel.PostAsync<BusquedaRequest, BusquedaResponse>(urlBusqueda, peticionRequest, AppSettings.Token);
+                var busquedaResponse = await requestService.PostAsync<BusquedaRequest, BusquedaResponse>(urlBusqueda, peticionRequest, AppSettings.Token);
 
                 // A missing patient or PersonaId 0 counts as not found and clears the previous
                 // patient; the addresses and appointments in the response are still processed below.

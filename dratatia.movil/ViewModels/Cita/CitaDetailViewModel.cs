@@ -143,7 +143,7 @@ namespace dratatia.movil.ViewModels.Cita
                         usuarioId = AppSettings.UsuarioId
                     };
 
-                    var respuesta = await bel.PostAsync<MarcacionCitaModel>(urlMarcacion, peticion, AppSettings.Token);
+                    var respuesta = await requestService.PostAsync<MarcacionCitaModel>(urlMarcacion, peticion, AppSettings.Token);
 
 
                     // On rejection the picker goes back to the stored status so it does not show

@@ -334,7 +334,7 @@ namespace dratatia.movil.ViewModels.Cita
                     var medi = AppSettings.GetModelo<MedicoInfoModel>();
                     BusquedaRequest b = new BusquedaRequest { Identificacion = CedulaBusqueda, IncluirDirecciones = false, EmpresaAplicacionId = AppSettings.EmpAppId};
 
-                    busquedaResponse = await bel.PostAsync<BusquedaRequest, BusquedaResponse>(urlBusqueda, b, AppSettings.Token);
+                    busquedaResponse = await requestService.PostAsync<BusquedaRequest, BusquedaResponse>(urlBusqueda, b, AppSettings.Token);
 
                     IsBusy = false;
                     // A missing response or missing patient both lead to the "not vulnerable"
@@ -454,7 +454,7 @@ namespace dratatia.movil.ViewModels.Cita
                     await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
                     return;
                 }
-                Response response = await bel.PostAsync<RegistroUsuarioRequest, Response>(urlRegistrarPersona, p, AppSettings.Token);
+                Response response = await requestService.PostAsync<RegistroUsuarioRequest, Response>(urlRegistrarPersona, p, AppSettings.Token);
                 if (response != null && response.IsSuccess)
                 {
                     await dialogService.ShowAlertAsync("Paciente registrado exitosamente", "Información", "Aceptar");
@@ -538,7 +538,7 @@ namespace dratatia.movil.ViewModels.Cita
                 }
                 // A null list from GetAsync would throw here; the generic catch turns that into
                 // the generic error alert.
-                foreach (var item in await bel.GetAsync<List<string>>(urlDiasDisponibilidad, parametros, AppSettings.Token))
+                foreach (var item in await requestService.GetAsync<List<string>>(urlDiasDisponibilidad, parametros, AppSettings.Token))
                 {
                     DiasDisponibles.Add(new DiaDisponibilidadAgenda
                     {
@@ -592,7 +592,7 @@ namespace dratatia.movil.ViewModels.Cita
                     await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
                     return;
                 }
-                foreach (var item in await bel.PostAsync<HorarioDisponibleRequest, List<HorarioDisponibleResponse>>(urlHorarioDisponible, json, AppSettings.Token))
+                foreach (var item in await requestService.PostAsync<HorarioDisponibleRequest, List<HorarioDisponibleResponse>>(urlHorarioDisponible, json, AppSettings.Token))
                 {
                     // Only the exact text "Mañana" counts as morning. Every other TipoHorario
                     // value, including null, goes to the afternoon list.
@@ -738,7 +738,7 @@ namespace dratatia.movil.ViewModels.Cita
                     await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
                     return;
                 }
-                var responseAgendar = await bel.PostAsync<CitaRequest, CitaResponse>(urlAgendarCita, json, AppSettings.Token);
+                var responseAgendar = await requestService.PostAsync<CitaRequest, CitaResponse>(urlAgendarCita, json, AppSettings.Token);
                 if (responseAgendar != null)
                 {
                     if (!AppSettings.EsReAgendamiento)
@@ -811,7 +811,7 @@ namespace dratatia.movil.ViewModels.Cita
                             CanalId = AppSettings.Canal
                         };
 
-                        var respueta = await bel.PostAsync<CitaDomiciliariaModel, CitaResponse>(urlCitaEspecial, json, AppSettings.Token);
+                        var respueta = await requestService.PostAsync<CitaDomiciliariaModel, CitaResponse>(urlCitaEspecial, json, AppSettings.Token);
                         IsBusy = false;
                         IsEnabled = true;
                         // respueta is dereferenced before its null check, so a null response

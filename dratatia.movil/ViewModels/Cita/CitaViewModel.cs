@@ -85,7 +85,7 @@ namespace dratatia.movil.ViewModels.Cita
                 // Citas is replaced only after the request succeeds, so on any exception the
                 // previous list stays on screen. An answer for a period that was changed while it
                 // loaded is dropped; the newer period's load fills the list.
-                var _agendaResponse = await bel.PostAsync<AgendaRequestModel, AgendaResponseModel>(urlDisponibilidad, _agendaRequest, AppSettings.Token);
+                var _agendaResponse = await requestService.PostAsync<AgendaRequestModel, AgendaResponseModel>(urlDisponibilidad, _agendaRequest, AppSettings.Token);
                 if (periodo == FechaSeleccionada)
                     Citas = AgendaUtils.GetCitas(_agendaResponse, true);
             }
@@ -258,7 +258,7 @@ namespace dratatia.movil.ViewModels.Cita
                         usuarioId = AppSettings.UsuarioId,
                     };
 
-                    var _marcacion = await bel.PostAsync<MarcacionCitaModel>(urlMarcacion, model, AppSettings.Token);
+                    var _marcacion = await requestService.PostAsync<MarcacionCitaModel>(urlMarcacion, model, AppSettings.Token);
 
                     if (_marcacion != null && !string.IsNullOrEmpty(_marcacion.mensaje))
                     {

@@ -56,7 +56,7 @@ namespace dratatia.movil.ViewModels.Horario
                     fechaFin = $"{fechaFin.Year}-{fechaFin.Month}-{fechaFin.Day}"
                 };
 
-                var horarioNoAtencionResponse = await bel.PostAsync<HorarioNoAtencionRequest, List<HorarioNoAtencionModel>>(urlHorarioNoAtencion, peticionRequest, AppSettings.Token);
+                var horarioNoAtencionResponse = await requestService.PostAsync<HorarioNoAtencionRequest, List<HorarioNoAtencionModel>>(urlHorarioNoAtencion, peticionRequest, AppSettings.Token);
 
                 var Evento = new EventCollection();
 

@@ -85,7 +85,7 @@ namespace dratatia.movil.ViewModels.Horario
                 };
 
                 IsBusy = true;
-                var horarioResponse = await bel.PostAsync<HorarioRequest, List<HorarioResponse>>(urlHorario, peticionRequest, AppSettings.Token);
+                var horarioResponse = await requestService.PostAsync<HorarioRequest, List<HorarioResponse>>(urlHorario, peticionRequest, AppSettings.Token);
                 HorarioAtencion = HorarioUtils.GetHorarioAtencion(horarioResponse);
                 IsBusy = false;
             }
@@ -113,7 +113,7 @@ namespace dratatia.movil.ViewModels.Horario
                 };
 
                 IsBusy = true;
-                var horarioNoAtencionResponse = await bel.PostAsync<HorarioNoAtencionRequest, List<HorarioNoAtencionModel>>(urlHorarioNoAtencion, peticionRequest, AppSettings.Token);
+                var horarioNoAtencionResponse = await requestService.PostAsync<HorarioNoAtencionRequest, List<HorarioNoAtencionModel>>(urlHorarioNoAtencion, peticionRequest, AppSettings.Token);
 
                 var Evento = new EventCollection();
 

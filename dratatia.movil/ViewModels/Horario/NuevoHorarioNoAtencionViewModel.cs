@@ -138,7 +138,7 @@ namespace dratatia.movil.ViewModels.Horario
                     };
 
 
-                    var response = await bel.PostAsync<ReqHorarioNoAtencionRequest, ReqHorarioNoAtencionResponse>(urlHorarioNoAtencion, bloqueoRequest, AppSettings.Token);
+                    var response = await requestService.PostAsync<ReqHorarioNoAtencionRequest, ReqHorarioNoAtencionResponse>(urlHorarioNoAtencion, bloqueoRequest, AppSettings.Token);
                     // The server's message is shown whether or not the block was registered. The
                     // page only closes on success.
                     await dialogService.ShowAlertAsync(response.Mensaje, "Información", "Aceptar");

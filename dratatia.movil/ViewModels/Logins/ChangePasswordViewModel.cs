@@ -144,7 +144,7 @@ namespace dratatia.movil.ViewModels.Logins
                     ContrasenaNueva = NewPassword.Value
                 };
 
-                var response = await bel.PostAsync<CambioContrasenaRequest, CambioContrasenaResponse>(urlCambioContrasena, request, AppSettings.Token);
+                var response = await requestService.PostAsync<CambioContrasenaRequest, CambioContrasenaResponse>(urlCambioContrasena, request, AppSettings.Token);
 
                 await dialogService.ShowAlertAsync(response?.Mensaje, "Cambio de contraseña", "Aceptar");
                 if (response != null && response.EsCambiada)

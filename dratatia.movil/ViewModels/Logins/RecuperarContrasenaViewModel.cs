@@ -98,7 +98,7 @@ namespace dratatia.movil.ViewModels.Logins
                     tipoNotificacion = "recuperacion",
                     empresaAplicacionId = AppSettings.EmpAppId.ToString()
                 };
-                var res = await bel.PostAsync<NotificacionRequest, NotificacionResponse>(urlNotificacionCorreo, notReq, "");
+                var res = await requestService.PostAsync<NotificacionRequest, NotificacionResponse>(urlNotificacionCorreo, notReq, "");
 
                 await dialogService.ShowAlertAsync(res.Mensaje, "Recuperación de contraseña", "Aceptar");
                 await LogOut();

@@ -607,7 +607,7 @@ namespace dratatia.movil.ViewModels.Logins
                     return;
                 }
 
-                var resp1 = await this.bel.PostAsync<RegistroCivilRequest, RegistroCivilResponse>(urlBuscarPorRegistroCivil, parametroReq, "");             
+                var resp1 = await this.requestService.PostAsync<RegistroCivilRequest, RegistroCivilResponse>(urlBuscarPorRegistroCivil, parametroReq, "");             
 
                 // A CodError of "1" marks a found person. Any other code, or a null response,
                 // clears the previous person as the other rejections do and raises an alert.
@@ -801,7 +801,7 @@ namespace dratatia.movil.ViewModels.Logins
                     return;
                 }
 
-                var respuesta = await this.bel.PostAsync<RegistroUsuarioRequest, RegistroUsuarioResponse>(urlRegistroUsuario, requestRegistroUsuario, "");
+                var respuesta = await this.requestService.PostAsync<RegistroUsuarioRequest, RegistroUsuarioResponse>(urlRegistroUsuario, requestRegistroUsuario, "");
 
                 // Registration counts as done only when all three returned values are positive.
                 // Any other result shows the retry alert and stays on the screen.
@@ -1269,7 +1269,7 @@ namespace dratatia.movil.ViewModels.Logins
                     return;
                 }
                 
-                await this.bel.PostAsync<NotificacionRequest, NotificacionResponse>(urlNotificacionCorreo, parametroReq, "");
+                await this.requestService.PostAsync<NotificacionRequest, NotificacionResponse>(urlNotificacionCorreo, parametroReq, "");
             }
             catch (Exception ex)
             {

@@ -529,11 +529,11 @@ namespace dratatia.movil.ViewModels.Navigation
                     Longitud = longitud
                 };
 
-                var response = await bel.PostAsync<DatosBasicosRequest, NotificacionResponse>(urlActualizarDatos, request, AppSettings.Token);
+                var response = await requestService.PostAsync<DatosBasicosRequest, NotificacionResponse>(urlActualizarDatos, request, AppSettings.Token);
                 await dialogService.ShowAlertAsync(response?.Mensaje, "Información", "Aceptar");
 
                 // Se vuelve a leer el usuario para mostrar y guardar lo que quedó en el servidor
-                var usuarioActualizado = await bel.GetAsync<Usuario>(urlUsuario, AppSettings.Token, false);
+                var usuarioActualizado = await requestService.GetAsync<Usuario>(urlUsuario, AppSettings.Token, false);
                 if (usuarioActualizado != null)
                 {
                     AppSettings.SetModelo(usuarioActualizado);

@@ -162,7 +162,7 @@ namespace dratatia.movil.ViewModels.Navigation
 
                 IsBusy = true;
 
-                var response = await DashboardSaludViewModel.ConsultarCitasPorTipoAsync(bel, urlCitasPorTipo, FechaSeleccionada, medico.ConsultorioId);
+                var response = await DashboardSaludViewModel.ConsultarCitasPorTipoAsync(requestService, urlCitasPorTipo, FechaSeleccionada, medico.ConsultorioId);
 
                 Performance = new GraficoModel
                 {

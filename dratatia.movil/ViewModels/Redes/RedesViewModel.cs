@@ -87,7 +87,7 @@ namespace dratatia.movil.ViewModels.Redes
                 Dictionary<string, string> queryParameters = new Dictionary<string, string>();
                 queryParameters.Add("cedula", cedula);
 
-                await bel.GetAsync<ValidacionIESSResponse>(urlValidacionIESS, queryParameters, AppSettings.Token, false);
+                await requestService.GetAsync<ValidacionIESSResponse>(urlValidacionIESS, queryParameters, AppSettings.Token, false);
             }
             catch (Exception ex)
             {

@@ -355,7 +355,7 @@ namespace dratatia.movil.ViewModels.Triage
                     await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
                     return;
                 }
-                EncuestaResponse = await bel.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuesta, encuestaRequest, AppSettings.Token);
+                EncuestaResponse = await requestService.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuesta, encuestaRequest, AppSettings.Token);
                 if (EncuestaResponse != null)
                 {
                     if (EncuestaResponse.Valoraciones != null)
@@ -629,7 +629,7 @@ namespace dratatia.movil.ViewModels.Triage
                         await dialogService.ShowAlertAsync("Verifique su conexión de internet", "Error", "Aceptar");
                         return;
                     }
-                    EncuestaResponse encuestaResponse = await bel.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuestaGuardar, encuestaRequest, AppSettings.Token);
+                    EncuestaResponse encuestaResponse = await requestService.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuestaGuardar, encuestaRequest, AppSettings.Token);
                     Titulo = "DIAGNÓSTICO";
                     PanelResultado = true;
                     PanelPregunta1IsVisible = false;

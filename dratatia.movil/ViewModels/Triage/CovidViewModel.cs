@@ -364,7 +364,7 @@ namespace dratatia.movil.ViewModels.Triage
 
                 // An authentication failure on this call logs the user out instead of showing an
                 // error.
-                EncuestaResponse = await bel.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuesta, encuestaRequest, AppSettings.Token);
+                EncuestaResponse = await requestService.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuesta, encuestaRequest, AppSettings.Token);
 
                 // Only a response with valorations resets the question state. A response without
                 // them leaves MaxPreguntas at 0, so no answer is accepted.
@@ -557,7 +557,7 @@ namespace dratatia.movil.ViewModels.Triage
                         return;
                     }
 
-                    await bel.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuestaGuardar, encuestaRequest, AppSettings.Token);
+                    await requestService.PostAsync<EncuestaRequest, EncuestaResponse>(urlEncuestaGuardar, encuestaRequest, AppSettings.Token);
 
                 }
             }
