@@ -56,13 +56,11 @@ namespace dratatia.movil
             {
                 PanelLoading.IsVisible = true;
                 DetalleDireccion detalle = await UtilCrossPlataform.ReverseGeoCoding(latitud, longitud);
-                var ciudad = detalle.Ciudad;
-                var calle = detalle.Direccion;
                 var payload = new UbicacionRequest
                 {
                     PersonaId = AppSettings.PersonaId,
-                    ciudad = ciudad,
-                    calle = calle,
+                    ciudad = detalle.Ciudad,
+                    calle = detalle.Direccion,
                     latitud = latitud,
                     longitud = longitud,
                     observacion = ""
