@@ -35,7 +35,7 @@ namespace dratatia.movil.ViewModels
             get { return _cita; }
             set { _cita = value; OnPropertyChanged(nameof(Cita)); }
         }
-        protected readonly string urlDisponibilidad = $"{AppSettings.BaseURL.ToString()}disponibilidad";
+        protected readonly string urlDisponibilidad = $"{AppSettings.BaseURL}disponibilidad";
         ObservableCollection<DisponibilidadResponse> _disponibilidad = new ObservableCollection<DisponibilidadResponse>();
         public ObservableCollection<DisponibilidadResponse> Disponibilidad
         {

@@ -17,10 +17,10 @@ namespace dratatia.movil.ViewModels
     /// </summary>
     public class SubsecuenteViewModel : ViewModelBase
     {
-        protected readonly string urlDisponibilidad = $"{AppSettings.BaseURL.ToString()}disponibilidad";
-        protected readonly string urlServicios = $"{AppSettings.BaseURL.ToString()}servicio";
-        protected readonly string urlCita = $"{AppSettings.BaseURL.ToString()}cita";
-        protected readonly string urlMotivos = $"{AppSettings.BaseURL.ToString()}motivo";
+        protected readonly string urlDisponibilidad = $"{AppSettings.BaseURL}disponibilidad";
+        protected readonly string urlServicios = $"{AppSettings.BaseURL}servicio";
+        protected readonly string urlCita = $"{AppSettings.BaseURL}cita";
+        protected readonly string urlMotivos = $"{AppSettings.BaseURL}motivo";
         ObservableCollection<DisponibilidadResponse> _disponibilidad;
         ObservableCollection<Servicio> _servicios;
         ConsultorioCitasDiariaModel _cita;

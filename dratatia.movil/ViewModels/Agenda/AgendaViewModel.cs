@@ -145,7 +145,7 @@ namespace dratatia.movil.ViewModels.Agenda
         #region "Metodos Rest"
 
         protected readonly string urlDisponibilidad =
-            string.Concat(AppSettings.BaseURL.ToString(), "disponibilidad/disponibilidadAgenda");
+            string.Concat(AppSettings.BaseURL, "disponibilidad/disponibilidadAgenda");
 
         #endregion
 
@@ -316,7 +316,7 @@ namespace dratatia.movil.ViewModels.Agenda
             try
             {
                 var cita = navigationObj as ConsultorioCitasDiariaModel;
-                var url = AppSettings.BaseURL.ToString() + "medico/marcarcita";
+                var url = AppSettings.BaseURL + "medico/marcarcita";
                 IsBusy = true;
                 // Disabled for the whole request and re-enabled in finally, so a second tap cannot
                 // send a second mark while this one runs.

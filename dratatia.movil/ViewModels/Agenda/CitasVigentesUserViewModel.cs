@@ -24,7 +24,7 @@ namespace dratatia.movil.ViewModels.Agenda
         /// </summary>
         public long CitaId { get; set; }
 
-        protected readonly string urlCitaHistorial = string.Concat(AppSettings.BaseURL.ToString(), "historial/vigentesPersona");
+        protected readonly string urlCitaHistorial = string.Concat(AppSettings.BaseURL, "historial/vigentesPersona");
         private ObservableCollection<CitaHistorialResponse> _listaCitasDia;
         public ObservableCollection<CitaHistorialResponse> ListaCitasDia
         {
@@ -84,7 +84,7 @@ namespace dratatia.movil.ViewModels.Agenda
         public ICommand ReAgendarCitaCommand => new Command(ReAgendarCita);
         public ICommand CancelarCitaCommand => new Command(CancelarCita);
 
-        protected readonly string urlCancelarCita = string.Concat(AppSettings.BaseURL.ToString(), "cita");
+        protected readonly string urlCancelarCita = string.Concat(AppSettings.BaseURL, "cita");
 
         /// <summary>
         /// The load starts here without being awaited, so the visibility flags set afterwards are

@@ -237,13 +237,13 @@ namespace dratatia.movil.ViewModels.Cita
         #endregion
 
         #region URLS
-        protected readonly string urlBusqueda = AppSettings.BaseURL.ToString() + "busqueda/buscarPacienteEspecial";
-        protected readonly string urlRegistrarPersona = AppSettings.BaseURL.ToString() + "persona/RegistrarPersonaPorMedico";
-        protected readonly string urlCitaEspecial = AppSettings.BaseURL.ToString() + "cita/especial";
-        protected readonly string urlDisponibilidad = AppSettings.BaseURL.ToString() + "disponibilidad";
-        protected readonly string urlDiasDisponibilidad = AppSettings.BaseURL.ToString() + "disponibilidad/disponibilidadFechas";
-        protected readonly string urlHorarioDisponible = AppSettings.BaseURL.ToString() + "disponibilidad";
-        protected readonly string urlAgendarCita = AppSettings.BaseURL.ToString() + "cita";
+        protected readonly string urlBusqueda = AppSettings.BaseURL + "busqueda/buscarPacienteEspecial";
+        protected readonly string urlRegistrarPersona = AppSettings.BaseURL + "persona/RegistrarPersonaPorMedico";
+        protected readonly string urlCitaEspecial = AppSettings.BaseURL + "cita/especial";
+        protected readonly string urlDisponibilidad = AppSettings.BaseURL + "disponibilidad";
+        protected readonly string urlDiasDisponibilidad = AppSettings.BaseURL + "disponibilidad/disponibilidadFechas";
+        protected readonly string urlHorarioDisponible = AppSettings.BaseURL + "disponibilidad";
+        protected readonly string urlAgendarCita = AppSettings.BaseURL + "cita";
         #endregion
 
         #region CONSTRUCTOR

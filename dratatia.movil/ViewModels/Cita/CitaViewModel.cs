@@ -16,7 +16,7 @@ namespace dratatia.movil.ViewModels.Cita
     /// </summary>
     public class CitaViewModel : ViewModelBase
     {
-        protected readonly string urlDisponibilidad = AppSettings.BaseURL.ToString() + "disponibilidad/disponibilidadAgenda";
+        protected readonly string urlDisponibilidad = AppSettings.BaseURL + "disponibilidad/disponibilidadAgenda";
         private ObservableCollection<ConsultorioCitasDiariaModel> _citas = new ObservableCollection<ConsultorioCitasDiariaModel>();
         private EnumFechas _fechaSeleccionada;
         public List<string> FechasConsulta { get; } = EnumUtil.GetListaEnumeradosFromDescripcion(typeof(EnumFechas));
@@ -236,7 +236,7 @@ namespace dratatia.movil.ViewModels.Cita
                 // cita.Estado throws, which the catch shows as an alert.
                 cita = navigationObj as ConsultorioCitasDiariaModel;
 
-                string urlMarcacion = AppSettings.BaseURL.ToString() + "medico/marcarcita";
+                string urlMarcacion = AppSettings.BaseURL + "medico/marcarcita";
 
                 IsBusy = true;
                 IsEnabled = false;

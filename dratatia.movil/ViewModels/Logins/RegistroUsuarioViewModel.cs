@@ -23,9 +23,9 @@ namespace dratatia.movil.ViewModels.Logins
         /// The endpoint URLs are built once per instance from the app settings, by plain
         /// concatenation.
         /// </summary>
-        protected readonly string urlBuscarPorRegistroCivil = AppSettings.BaseURL.ToString() + "persona";
-        protected readonly string urlRegistroUsuario = AppSettings.AuthenticationEndPoint.ToString() + "usuario/registroUsuario";
-        protected readonly string urlNotificacionCorreo = AppSettings.AuthenticationEndPoint.ToString() + "authenticate/envioNotificacion";
+        protected readonly string urlBuscarPorRegistroCivil = AppSettings.BaseURL + "persona";
+        protected readonly string urlRegistroUsuario = AppSettings.AuthenticationEndPoint + "usuario/registroUsuario";
+        protected readonly string urlNotificacionCorreo = AppSettings.AuthenticationEndPoint + "authenticate/envioNotificacion";
 
         #region Private Members
         private ObservableCollection<GooglePlaceAutoCompletePrediction> _places;

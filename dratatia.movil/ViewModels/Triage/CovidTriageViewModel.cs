@@ -236,8 +236,8 @@ namespace dratatia.movil.ViewModels.Triage
         /// Both endpoints are fixed from AppSettings.BaseURL when the view model is created, so a
         /// later change to that URL does not reach an existing instance.
         /// </summary>
-        protected readonly string urlEncuesta = AppSettings.BaseURL.ToString() + "encuesta";
-        protected readonly string urlEncuestaGuardar = AppSettings.BaseURL.ToString() + "encuesta/GuardarEncuesta";
+        protected readonly string urlEncuesta = AppSettings.BaseURL + "encuesta";
+        protected readonly string urlEncuestaGuardar = AppSettings.BaseURL + "encuesta/GuardarEncuesta";
         #endregion
         public string Mensaje { get => _mensaje; set { _mensaje = value; OnPropertyChanged(nameof(Mensaje)); } }
         private string _mensaje;
