@@ -607,26 +607,26 @@ namespace dratatia.movil.ViewModels.Logins
                     return;
                 }
 
-                var resp1 = await this.requestService.PostAsync<RegistroCivilRequest, RegistroCivilResponse>(urlBuscarPorRegistroCivil, parametroReq, "");             
+                var respuestaRegistroCivil = await this.requestService.PostAsync<RegistroCivilRequest, RegistroCivilResponse>(urlBuscarPorRegistroCivil, parametroReq, "");             
 
                 // A CodError of "1" marks a found person. Any other code, or a null response,
                 // clears the previous person as the other rejections do and raises an alert.
-                if (resp1 != null && resp1.CodError == "1")
+                if (respuestaRegistroCivil != null && respuestaRegistroCivil.CodError == "1")
                 {
-                    Identificacion = resp1.Identificacion;
-                    PrimerNombre = resp1.PrimerNombre;
-                    SegundoNombre = resp1.SegundoNombre;
-                    PrimerApellido = resp1.PrimerApellido;
-                    SegundoApellido = resp1.SegundoApellido;
-                    FechaNacimientoRegistroCivil = resp1.FechaNacimiento;
-                    EstadoCivil = resp1.EstadoCivil;
-                    Nacionalidad = resp1.Nacionalidad;
-                    Sexo = resp1.Sexo;
+                    Identificacion = respuestaRegistroCivil.Identificacion;
+                    PrimerNombre = respuestaRegistroCivil.PrimerNombre;
+                    SegundoNombre = respuestaRegistroCivil.SegundoNombre;
+                    PrimerApellido = respuestaRegistroCivil.PrimerApellido;
+                    SegundoApellido = respuestaRegistroCivil.SegundoApellido;
+                    FechaNacimientoRegistroCivil = respuestaRegistroCivil.FechaNacimiento;
+                    EstadoCivil = respuestaRegistroCivil.EstadoCivil;
+                    Nacionalidad = respuestaRegistroCivil.Nacionalidad;
+                    Sexo = respuestaRegistroCivil.Sexo;
                     // The names are joined with single spaces. An empty second name therefore
                     // leaves a double space in the full name.
                     NombreCompleto = PrimerNombre + " " + SegundoNombre + " " + PrimerApellido + " " + SegundoApellido;
                     NombreCorto = PrimerNombre + " " + PrimerApellido;
-                    PersonaEncontrada = (true);
+                    PersonaEncontrada = true;
                 }
                 else
                 {
